@@ -1,0 +1,13 @@
+using NPOI.OpenXmlFormats.Dml;
+using System;
+using System.Windows;
+
+namespace Main_App
+{
+    public enum ManualNodeCellNumberType
+    {
+        Integer = 0,
+
+        Double
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Drawing.Imaging;
+
+namespace Main_App
+{
+    /// <summary>
+    /// BEGIN_CUSTOMER and END_CUSTOMER bracket CUSTOMER, which allows customer-tier range checks by
+    /// value.
+    /// </summary>
+    [Serializable]
+    public enum UserAccount
+    {
+        ADMIN = 0,
+        BEGIN_CUSTOMER,
+        CUSTOMER,
+        END_CUSTOMER,
+        GUEST,
+    }
+}

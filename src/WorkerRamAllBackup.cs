@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+using System.Windows;
+using System.Security.Permissions;
+using System.Collections.Generic;
+using System.ComponentModel.Design;
+using static Main_App.TouchLibrary.VallaraServiceLibrary;
+
+namespace Main_App
+{
+    /// <summary>
+    /// 램 전체 다운로드
+    /// </summary>
+    public class WorkerRamAllBackup : BaseDownloader
+    {
+        /// <summary>
+        /// Each device read asks for at most 32 bytes; only the last chunk of the range can be
+        /// shorter.
+        /// </summary>
+        const int BUF_LENGTH = 32;
+
+        RemapStatus isRemap = RemapStatus.REMAP_NOTHING;
+        protected DeviceMemory memory = new DeviceMemory(MemoryType.RAM);
+        public override event EventHandler OnWorkerComplete;
+
+        /// <summary>
+        /// 램 전체 다운로드
+        /// </summary>
+        /// <param name="memory">다운로드 메모리 지정</param>
+        public WorkerRamAllBackup(DeviceMemory memory)
+        {
+            this.memory = memory;
+
+
+            // Every branch sets REMAP_NOTHING, so the memory type does not change the mode passed
+            // to DownloadAll_PrepareWork.
+            switch (memory.type)
+            {
+                case MemoryType.RAM:
+                    isRemap = RemapStatus.REMAP_NOTHING;
+                    break;
+                case MemoryType.FLASH:
+                    isRemap = RemapStatus.REMAP_NOTHING;
+                    break;
+                default:
+                    isRemap = RemapStatus.REMAP_NOTHING;
+                    break;
+            }
+        }
+
+        public override void Do()
+        {
+            isStop = false;
+
+            List<byte> SaveData = new List<byte>();
+
+            TargetMemory target = GetTargetMemory(memory);
+            if (target == null)
+            {
+                // The complete event fires even on failure, so listeners always receive exactly
+                // one result per Do call.
+                SetProgressValue(0, double.NaN, "Couldn't find any " + memory.type.ToString() + " memories.");
+                OnWorkerComplete?.Invoke(this, new WorkerResult(Touch_Comm_result.FAIL, SaveData.ToArray()));
+                return;
+            }
+
+            SetProgressValue(0, target.memory.Length, "Reading " + memory.type.ToString() + " memories...");
+            DownloadAll_PrepareWork(target.device, isRemap);
+
+            for (long iter = target.memory.StartAddress; iter < target.memory.EndAddress;)
+            {
+                if (isStop == true)
+                {
+                    SetProgressValue(double.NaN, double.NaN, "Stopped by user.");
+                    OnWorkerComplete?.Invoke(this, new WorkerResult(Touch_Comm_result.FAIL, SaveData.ToArray()));
+                    return;
+                }
+
+
+                // Reads 32 bytes unless fewer remain before EndAddress. Example: with 20 bytes
+                // left, it reads 20.
+                WorkerResult res = Read(iter, (iter + BUF_LENGTH < target.memory.EndAddress) ? BUF_LENGTH : target.memory.EndAddress - iter);
+                if (res.IsSuccess == 0)
+                {
+                    foreach (var byteItem in res.resultData)
+                    {
+                        SaveData.Add(byteItem);
+                    }
+
+                    // Steps by the full 32 even after a short last read; iter then passes
+                    // EndAddress and the loop ends.
+                    iter += BUF_LENGTH;
+                }
+                else
+                {
+                    // The reported address is relative to StartAddress, not the absolute device
+                    // address.
+                    SetProgressValue(double.NaN, double.NaN, string.Format("Reading failed at 0x{0:X08}", iter - target.memory.StartAddress));
+                    OnWorkerComplete?.Invoke(this, new WorkerResult(Touch_Comm_result.FAIL, SaveData.ToArray()));
+                    return;
+                }
+            }
+
+            // FinishWork runs only on full success; the stop and failure paths return before
+            // reaching it.
+            DownloadAll_FinishWork(target.device);
+            SetProgressValue(0, double.NaN, "Reading RAM Done!");
+
+            // Overwrites the same file in the roaming AppData folder on every successful backup.
+            File.WriteAllBytes(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\backup_memories.bin", SaveData.ToArray());
+
+            OnWorkerComplete?.Invoke(this, new WorkerResult(Touch_Comm_result.SUCCESS, SaveData.ToArray()));
+        }
+    }
+}
