@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Threading;
 
-using HID_CTRL;  //[ref] Device_Control project
 
 namespace Main_App
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using Main_App.detailFunction;
 
 namespace Main_App
 {

@@ -9,12 +9,9 @@ using System.Runtime.CompilerServices;
 using System.Runtime.Remoting.Contexts;
 using System.IO.Packaging;
 
-using FastWpfGrid;
 using System.Windows.Markup;
 using System.Diagnostics.Eventing.Reader;
-using static Main_App.ColumnRegisterData;
 using System.Globalization;
-using static FastWpfGrid.FastGridColumn;
 
 namespace Main_App
 {

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Threading;
 using Main_App.Management_HID;
-using Main_App.Usb_Serial;
 
 namespace Main_App
 {

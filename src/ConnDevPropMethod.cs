@@ -1,4 +1,3 @@
-using HidLibrary;
 using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Threading;

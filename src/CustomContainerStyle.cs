@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Markup;
 using System.Windows.Controls;
-using DataGrid2DLibrary;
 using System.Windows.Media;
 
 namespace Main_App

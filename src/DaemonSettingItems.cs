@@ -1,4 +1,3 @@
-using OSVersionExt;
 using System;
 using System.Linq;
 

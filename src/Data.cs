@@ -5,7 +5,6 @@ using System.IO.Ports;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using Comm_Module;
 using Visifire.Charts;
 using System.Windows.Ink;
 using System.Dynamic;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Windows;
-using static Main_App.App_ENums;
 
 namespace Main_App
 {

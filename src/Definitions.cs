@@ -1,6 +1,3 @@
-using Microsoft.Win32.TaskScheduler;
-using Multitouch.Contracts;
-using OSVersionExt;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -9,7 +6,7 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Threading;
 using System.Xml.Serialization;
-using static Main_App.CustomVariable;
+using Main_App.CustomVariable;
 using RegReadTable = System.Collections.Generic.List<Main_App.UiContentItemV1>;
 
 

@@ -1,4 +1,3 @@
-using UtilityHandler;
 
 namespace Main_App
 {

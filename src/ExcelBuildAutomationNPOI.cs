@@ -8,13 +8,8 @@ using System.Windows.Forms;
 using NPOI;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
-using NPOI.SS.Util;
 using NPOI.XSSF.UserModel;
-using NPOI.XSSF.UserModel.Extensions;
 using MessageBox = System.Windows.Forms.MessageBox;
-using NPOI.OpenXmlFormats;
-using NPOI.XSSF.Model;
-using NPOI.XSSF.Util;
 
 namespace Main_App
 {

@@ -1,4 +1,3 @@
-using Main_App.SubWindow;
 using System;
 using System.Collections.Generic;
 using System.Linq;

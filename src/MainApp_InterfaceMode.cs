@@ -1,4 +1,3 @@
-using HID_CTRL;
 using System;
 using System.Collections.Generic;
 using System.Windows;

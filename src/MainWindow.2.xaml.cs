@@ -1,18 +1,12 @@
 #define _SHORT_TEST__
 
-using Main_App.Sub_Parsing_Tool;
 
 using Microsoft.Win32;
 
 
-using NPOI.HSSF.UserModel;
 
-using NPOI.Util;
 
-using NPOI.XSSF.UserModel;
 
-using Spire.Xls;
-using Spire.Xls.Collections;
 
 using System;
 using System.Management;
@@ -206,7 +200,7 @@ namespace Main_App
                     FlashRunningStateInfo run_info = new FlashRunningStateInfo();
                     byte[] run_state = new byte[4];
 
-                    if (ITouch_Comm != null && ITouch_Comm.TcRead(DeviceInformation.STATE_INFO_ADDRESS, 4, run_state, null) == TouchControllerErrorCode.TCERR_SUCCESS)
+                    if (ITouch_Comm != null && ITouch_Comm.TcRead(DeviceInformation.STATE_INFO_ADDRESS, 4, run_state, null) == Touch_Comm_result.SUCCESS)
                     {
                         run_info = DeviceInformation.Parsing_DeviceInfo(run_state);
                     }
@@ -320,7 +314,7 @@ namespace Main_App
             if (reset_active == true)
             {
                 byte[] prev_read = new byte[4];
-                if (ITouch_Comm.TcRead(0x400DB030, 4, prev_read, null) == TouchControllerErrorCode.TCERR_SUCCESS)
+                if (ITouch_Comm.TcRead(0x400DB030, 4, prev_read, null) == Touch_Comm_result.SUCCESS)
                 {
                     Debug_Print.Byte_Array(string.Format("USB-HID RESET READ Value"), prev_read, 16);
                     uint reset_word = DataParser.ParsingByteToUint32(prev_read, NumberOfBytes.WORD);
@@ -358,7 +352,7 @@ namespace Main_App
             {
 
                 byte[] prev_read = new byte[4];
-                if (ITouch_Comm.TcRead(0x400DB030, 4, prev_read, null) == TouchControllerErrorCode.TCERR_SUCCESS)
+                if (ITouch_Comm.TcRead(0x400DB030, 4, prev_read, null) == Touch_Comm_result.SUCCESS)
                 {
 
                     Debug_Print.Byte_Array(string.Format("USB-HID RESET READ Value"), prev_read, 16);

@@ -10,8 +10,6 @@ namespace Main_App
     using System.Windows.Controls;
     using System.Windows.Media.Animation;
     using Microsoft.Win32;
-    using Xceed.Wpf.AvalonDock.Layout;
-    using Main_App.Custom;
     using System.Windows.Interop;
     using System.Windows.Forms;
     using System.Printing;

@@ -10,7 +10,6 @@ using System.Windows.Resources;
 using System.Windows.Threading;
 using Color = System.Windows.Media.Color;
 using Point = System.Windows.Point;
-using Xceed.Wpf.Toolkit;
 
 namespace Main_App
 {

@@ -1,4 +1,3 @@
-using ManualFastGrid;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using Visifire.Charts;
-using Xceed.Wpf.Toolkit;
 
 namespace Main_App
 {

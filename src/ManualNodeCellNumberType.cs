@@ -1,4 +1,3 @@
-using NPOI.OpenXmlFormats.Dml;
 using System;
 using System.Windows;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using HID_CTRL;
 
 namespace Main_App
 {

@@ -12,20 +12,20 @@ namespace Main_App
         public override event EventHandler OnWorkerComplete;
         public static Dictionary<uint, string> RegListItems { get; set; } = new Dictionary<uint, string>(); //읽을 레지스터 리스트
 
-        public Dictionary<string, PanelTestVariable.ParamStream> InnerPanelTestVariables { get; set; } = new Dictionary<string, PanelTestVariable.ParamStream>();
+        public Dictionary<string, ParamStream> InnerPanelTestVariables { get; set; } = new Dictionary<string, ParamStream>();
         public List<OBRERIX_RegInfo> RegValueDebuggingContent = new List<OBRERIX_RegInfo>();
         DataParserClass ParserClass = new DataParserClass();
 
 
-        public PanelRegReadWorker(Dictionary<uint, string> regList, Dictionary<string, PanelTestVariable.ParamStream> panelTestVariables) : base()
+        public PanelRegReadWorker(Dictionary<uint, string> regList, Dictionary<string, ParamStream> panelTestVariables) : base()
         {
             // The list is copied into a static property, so a new worker replaces the register
             // list seen by every other instance.
             RegListItems = new Dictionary<uint, string>(regList);
-            InnerPanelTestVariables = new Dictionary<string, PanelTestVariable.ParamStream>(panelTestVariables);
+            InnerPanelTestVariables = new Dictionary<string, ParamStream>(panelTestVariables);
             // Panel settings get a further copy of the variables, so anything that changes them
             // there leaves this worker's copy untouched.
-            TCH_Method.GetPanelSettings(new Dictionary<string, PanelTestVariable.ParamStream>(panelTestVariables));
+            TCH_Method.GetPanelSettings(new Dictionary<string, ParamStream>(panelTestVariables));
             Console.WriteLine("");
         }
         public override void Do()

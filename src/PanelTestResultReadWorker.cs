@@ -1,4 +1,3 @@
-using BelnemexTrans;
 using System;
 using System.Collections.Generic;
 using System.Linq;

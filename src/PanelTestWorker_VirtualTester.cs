@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using Touch_Comm_result = Main_App.Touch_Communications.Touch_Comm_result;
 
-using static Main_App.OBRERIX_DEF;
+using Main_App.OBRERIX_DEF;
 
 namespace Main_App
 {

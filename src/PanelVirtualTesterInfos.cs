@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using Main_App;
-using static PanelTestVariable;
 using System.Windows;
-using static PanelTestParam;
-using static Main_App.SpireExcelInterface;
 
 namespace Main_App
 {

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Xceed.Wpf.Toolkit.PropertyGrid;
 using Xceed.Wpf.Toolkit.PropertyGrid.Attributes;
 using System.IO;
 

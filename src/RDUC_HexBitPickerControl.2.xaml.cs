@@ -7,8 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media.Effects;
-using static Main_App.AppInstance;
-using Main_App.ScanPrgsGIFControl;
 
 
 namespace Main_App

@@ -1,6 +1,5 @@
 using System.CodeDom.Compiler;
 using System.Windows.Controls;
-using static Main_App.AppInstance;
 
 namespace Main_App
 {

@@ -1,4 +1,3 @@
-using Main_App.ScanPrgsGIFControl;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media.Effects;
-using static Main_App.AppInstance;
 
 namespace Main_App
 {

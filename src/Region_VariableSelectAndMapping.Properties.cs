@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Media;
-using Microsoft.Win32.TaskScheduler;
-using RALVANOControls.Controls;
 using System.Reflection;
 
 #region Exported class
@@ -34,7 +32,7 @@ namespace Main_App
 
         [Category("General")]
         [PropertyOrderAttribute(1)]
-        [Editor(typeof(DownloadPage_Tree.UserControlHexEditor), typeof(DownloadPage_Tree.UserControlHexEditor))]
+        [Editor(typeof(UserControlHexEditor), typeof(UserControlHexEditor))]
         public uint Address { get; set; }
 
         [Category("General")]
@@ -308,10 +306,8 @@ namespace Main_App
 {
     using System;
     using System.ComponentModel;
-    using System.Windows.Controls.WpfPropertyGrid;
     using System.Windows.Controls;
     using System.Windows.Media;
-    using System.Windows.Controls.WpfPropertyGrid.Controls;
     using System.Windows;
     using Xceed.Wpf.Toolkit.PropertyGrid.Attributes;
 
@@ -331,7 +327,7 @@ namespace Main_App
 
         [Category("General")]
         [PropertyOrderAttribute(1)]
-        [Editor(typeof(DownloadPage_Tree.UserControlHexEditor), typeof(DownloadPage_Tree.UserControlHexEditor))]
+        [Editor(typeof(UserControlHexEditor), typeof(UserControlHexEditor))]
         public uint Address { get; set; }
 
         [Category("General")]
@@ -556,12 +552,9 @@ namespace Main_App
 {
     using System;
     using System.ComponentModel;
-    using System.Windows.Controls.WpfPropertyGrid;
     using System.Windows.Controls;
     using System.Windows.Media;
-    using System.Windows.Controls.WpfPropertyGrid.Controls;
     using System.Windows;
-    using Main_App.Customization.Doc;
     using System.Runtime.CompilerServices;
     using Xceed.Wpf.Toolkit.PropertyGrid.Attributes;
 

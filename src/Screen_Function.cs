@@ -9,10 +9,8 @@ using System.Windows.Threading;
 using System.Drawing;
 using System.Windows.Controls;
 
-using Xceed.Wpf.Toolkit;
 
 
-using Xceed.Wpf.Toolkit.Primitives;
 
 using MSWindows = System.Windows;
 

@@ -1,6 +1,4 @@
 using System;
-using DataGrid2DLibrary;
-using static DataGrid2DLibrary.DataGrid_LIB;
 
 namespace Main_App
 {

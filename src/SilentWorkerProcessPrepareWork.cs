@@ -1,4 +1,3 @@
-using Multitouch.Contracts.Writer;
 using System;
 
 namespace Main_App

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using System.Windows.Controls;
 
-using TEGQC;
 
 namespace Main_App
 {

@@ -10,7 +10,6 @@ using System.Windows.Threading;
 using System.Collections.Concurrent;
 using System.Windows.Documents;
 using System.Reflection;
-using Xceed.Wpf.Toolkit;
 
 namespace Main_App
 {

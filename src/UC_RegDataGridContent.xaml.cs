@@ -24,17 +24,11 @@ using Foundation;
 using Foundation.Assist;
 using Foundation.Assist.Delegate;
 using Main_App;
-using WPFCustomMessageBox;
 
-using static Main_App.EnumFlag;
-using static Main_App.StatusClass;
-using static Main_App.DescArray;
-using static Main_App.Stopwatch_Profiler;
 
 using static Foundation.StaticStore.Device_RefItems;
 
 using RawInput_dll;
-using Microsoft.WindowsAPICodePack.VirtualDesktopNotificationWrapper;
 using System.Windows.Media.Converters;
 using System.ComponentModel;
 

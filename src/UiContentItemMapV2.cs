@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Main_App.UserManagement;
 
 namespace Main_App
 {

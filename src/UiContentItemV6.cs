@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using Main_App.UserManagement;
-using Touch_Studio.DevComm;
 
 namespace Main_App
 {

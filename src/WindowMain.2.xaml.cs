@@ -1,6 +1,5 @@
 using Main_App.ControlProp;
 using Main_App.DialogWindows;
-using Spire.Xls;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

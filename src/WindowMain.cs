@@ -44,10 +44,6 @@ namespace Main_App
         // Simple Download Content Control
         private ICustomContent_Control _ucSimpleDownloadControl = null;
 
-        // ListBox - Device List
-        internal ListBox _listBox_DevList;
-        // Dock Manager from AvalonDock workspace
-        internal Xceed.Wpf.AvalonDock.DockingManager _dockWinManager;
 
         // Dock Window에 연결된 Xaml Control Content Dictionary
         Dictionary<UiContentItemV6, ICustomContent_Control> mCustomControl_Contents;
@@ -68,8 +64,6 @@ namespace Main_App
 
         #region ::::: [MainWindow] :::::
 
-        // USER 정보
-        public static readonly UserAccount USER_ACCOUNT = UserAccount.USER_DRIVER;
 
         /// <summary>
         /// Clamps the saved main-window size and position to the working area of the monitor

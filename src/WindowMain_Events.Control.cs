@@ -1,8 +1,3 @@
-using DeviceConfigAssistant;
-using DeviceConfigAssistant.Device;
-using DeviceConfigAssistant.Event;
-using TouchStudio;
-using TouchStudio.Operation;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -24,7 +19,6 @@ using System.Windows.Media.TextFormatting;
 using System.Windows.Shapes;
 using System.Windows.Threading;
 
-using static TouchStudio.Global_PresetModelLegacy;
 using DataGrid2DemApp;
 
 namespace Main_App

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Security.Permissions;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
-using static Main_App.TouchLibrary.VallaraServiceLibrary;
 
 namespace Main_App
 {

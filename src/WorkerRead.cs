@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
+using static Main_App.Touch_Comm_result;
 using System.Diagnostics;
 
 

@@ -1,27 +1,12 @@
 using System.Windows;
 using System.Windows.Controls;
-using static Main_App.MainWindow;
 using System.Resources;
-using static Touch_Studio.MainWindow;
-using static Main_App.Common_Setting.CS_EVENT_DEFINE;
-using static Main_App.Common_Setting.CS_INFO_DEFINE;
-using static Main_App.Common_Setting.CS_Path;
-using static Main_App.Common_Setting.CS_SETTING;
-using static Win_ReportStyle.WGFUNC_PrintMain;
-using static Win_ReportStyle.MainWindow;
-using static Main_App.Common_Lib.CS_lib;
 using System.Windows.Media.Media3D;
 using System.Windows.Media.Animation;
 using Main_App;
-using Touch_Studio;
 
 using System.Security.Cryptography;
-using Xceed.Wpf.AvalonDock.Themes;
-using Xceed.Wpf.Toolkit.PropertyGrid.Attributes;
 using System.Security.Policy;
-using FastWpfGrid;
-using Main_App.Common_Lib;
-using Main_App.Common_Setting;
 
 
 

@@ -1,4 +1,3 @@
-using Main_App.sProtocol_Chipone;
 using System;
 using System.Collections.Generic;
 

@@ -32,30 +32,30 @@ namespace Main_App.OBRERIX_REG
     /// </summary>
     public static class PWM_MASK
     {
-        public static readonly ushort PWM_CNT_EN_Msk = (0x0001U);
-        public static readonly ushort PWM_CNT_PRIOD_Msk = (0x00FFU);
+        public static readonly ushort PWM_CNT_EN_Msk = (0x0001);
+        public static readonly ushort PWM_CNT_PRIOD_Msk = (0x00FF);
 
-        public static readonly ushort PWM_LOOP_NUM_Msk = (0x000FU);
+        public static readonly ushort PWM_LOOP_NUM_Msk = (0x000F);
 
-        public static readonly ushort PWM_INT_Msk = (0x0001U);
+        public static readonly ushort PWM_INT_Msk = (0x0001);
 
-        public static readonly ushort PWM_ALL_DUTY_Msk = (0x00FFU);
+        public static readonly ushort PWM_ALL_DUTY_Msk = (0x00FF);
 
         /// <summary>
         /// One enable bit per channel, bits 0 to 3 for PWM0 to PWM3.
         /// </summary>
-        public static readonly ushort PWM_EN_Msk = (0x000FU);
+        public static readonly ushort PWM_EN_Msk = (0x000F);
 
-        public static readonly ushort PWM_DUTY_Msk = (0x00FFU);
+        public static readonly ushort PWM_DUTY_Msk = (0x00FF);
 
-        public static readonly ushort PWM_INVERT_Msk = (0x0001U);
+        public static readonly ushort PWM_INVERT_Msk = (0x0001);
 
         /// <summary>
         /// MANUAL packs an enable in bit 0 and a 4-bit value in bits 1 to 4, so the value must be
         /// shifted left by PWM_MANUAL_VAL_Pos before masking, e.g. 0x5 becomes 0x0A.
         /// </summary>
-        public static readonly ushort PWM_MANUAL_EN_Msk = (0x0001U);
-        public static readonly ushort PWM_MANUAL_VAL_Pos = (1U);
+        public static readonly ushort PWM_MANUAL_EN_Msk = (0x0001);
+        public static readonly ushort PWM_MANUAL_VAL_Pos = (1);
         public static readonly ushort PWM_MANUAL_VAL_Msk = (ushort)((0xF) << PWM_MANUAL_VAL_Pos);
     }
 }

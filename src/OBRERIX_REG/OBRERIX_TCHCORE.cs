@@ -81,7 +81,7 @@ namespace Main_App.OBRERIX_REG
         /// <summary>
         /// This duplicates TCH_CORE_MASK.TCH_MODE_NORMAL_Msk with the same value 0x0001.
         /// </summary>
-        public static readonly ushort TCH_MODE_NORMAL_Pos = 0U;
+        public static readonly ushort TCH_MODE_NORMAL_Pos = 0;
         public static readonly ushort TCH_MODE_NORMAL_Msk = (ushort)(1L << TCH_MODE_NORMAL_Pos);
     }
 
@@ -93,88 +93,88 @@ namespace Main_App.OBRERIX_REG
     {
 
        
-        public static readonly ushort TCH_MODE_NORMAL_Pos = 0U;
+        public static readonly ushort TCH_MODE_NORMAL_Pos = 0;
         public static readonly ushort TCH_MODE_NORMAL_Msk = (ushort)((1) << TCH_MODE_NORMAL_Pos);
-        public static readonly ushort TCH_MODE_DELAY_CORR_Pos = 1U;
+        public static readonly ushort TCH_MODE_DELAY_CORR_Pos = 1;
         public static readonly ushort TCH_MODE_DELAY_CORR_Msk = (ushort)((1) << TCH_MODE_DELAY_CORR_Pos);
-        public static readonly ushort TCH_MODE_STOP_Pos = 2U;
+        public static readonly ushort TCH_MODE_STOP_Pos = 2;
         public static readonly ushort TCH_MODE_STOP_Msk = (ushort)((1) << TCH_MODE_STOP_Pos);
-        public static readonly ushort TCH_ERROR_WRONG_SET_Pos = 0U;
+        public static readonly ushort TCH_ERROR_WRONG_SET_Pos = 0;
         public static readonly ushort TCH_ERROR_WRONG_SET_Msk = (ushort)((1) << TCH_ERROR_WRONG_SET_Pos);
-        public static readonly ushort TCH_SENSING_MODE_Pos = 0U;
+        public static readonly ushort TCH_SENSING_MODE_Pos = 0;
         public static readonly ushort TCH_SENSING_MODE_Msk = (ushort)((3) << TCH_SENSING_MODE_Pos);
 
-        public static readonly ushort TCH_AS_MODE_FRAME_CNT_WU_Pos = 4U;
+        public static readonly ushort TCH_AS_MODE_FRAME_CNT_WU_Pos = 4;
         public static readonly ushort TCH_AS_MODE_FRAME_CNT_WU_Msk = (ushort)((1) << TCH_AS_MODE_FRAME_CNT_WU_Pos);
-        public static readonly ushort TCH_AS_MODE_RAW_DIFF_WU_Pos = 5U;
+        public static readonly ushort TCH_AS_MODE_RAW_DIFF_WU_Pos = 5;
         public static readonly ushort TCH_AS_MODE_RAW_DIFF_WU_Msk = (ushort)((1) << TCH_AS_MODE_RAW_DIFF_WU_Pos);
         /// <summary>
         /// The 2-bit auto sensing mode covers bits 4 to 5, the same bits as the two single-bit
         /// wake-up flags at positions 4 and 5.
         /// </summary>
-        public static readonly ushort TCH_AUTO_SENSING_MODE_Pos = 4U;
+        public static readonly ushort TCH_AUTO_SENSING_MODE_Pos = 4;
         public static readonly ushort TCH_AUTO_SENSING_MODE_Msk = (ushort)((3) << TCH_AUTO_SENSING_MODE_Pos);
-        public static readonly ushort TCH_MULTI_DRIVING_MODE_Pos = 6U;
+        public static readonly ushort TCH_MULTI_DRIVING_MODE_Pos = 6;
         public static readonly ushort TCH_MULTI_DRIVING_MODE_Msk = (ushort)((1) << TCH_MULTI_DRIVING_MODE_Pos);
-        public static readonly ushort TCH_X_PULSE_PRD_Pos = 0U;
+        public static readonly ushort TCH_X_PULSE_PRD_Pos = 0;
         /// <summary>
         /// Field widths: pulse period is 10 bits, max 1023, and pulse count is 9 bits, max 511;
         /// larger values are cut off by the mask.
         /// </summary>
         public static readonly ushort TCH_X_PULSE_PRD_Msk = (ushort)((1023) << TCH_X_PULSE_PRD_Pos);
-        public static readonly ushort TCH_X_PULSE_CNT_Pos = 0U;
+        public static readonly ushort TCH_X_PULSE_CNT_Pos = 0;
         public static readonly ushort TCH_X_PULSE_CNT_Msk = (ushort)((511) << TCH_X_PULSE_CNT_Pos);
         /// <summary>
         /// Delay start and end are 6-bit fields, 0 to 63, in bits 0 to 5 and 8 to 13, with the mode
         /// flag in bit 15.
         /// </summary>
-        public static readonly ushort TCH_DELAY_CON_START_Pos = 0U;
+        public static readonly ushort TCH_DELAY_CON_START_Pos = 0;
         public static readonly ushort TCH_DELAY_CON_START_Msk = (ushort)((63) << TCH_DELAY_CON_START_Pos);
-        public static readonly ushort TCH_DELAY_CON_END_Pos = 8U;
+        public static readonly ushort TCH_DELAY_CON_END_Pos = 8;
         public static readonly ushort TCH_DELAY_CON_END_Msk = (ushort)((63) << TCH_DELAY_CON_END_Pos);
         /// <summary>
         /// Bit 15 shifted gives 0x8000, the top bit that still fits in ushort.
         /// </summary>
-        public static readonly ushort TCH_DELAY_CON_MODE_Pos = 15U;
+        public static readonly ushort TCH_DELAY_CON_MODE_Pos = 15;
         public static readonly ushort TCH_DELAY_CON_MODE_Msk = (ushort)((1) << TCH_DELAY_CON_MODE_Pos);
 
         /// <summary>
         /// Filter control has four 2-bit stage settings in bits 0 to 7, followed by single-bit
         /// flags from bit 8 upward; bit 9 is left unused here.
         /// </summary>
-        public static readonly ushort TCH_FLT_CON_DEC_Pos = 0U;
+        public static readonly ushort TCH_FLT_CON_DEC_Pos = 0;
         public static readonly ushort TCH_FLT_CON_DEC_Msk = (ushort)((3) << TCH_FLT_CON_DEC_Pos);
-        public static readonly ushort TCH_FLT_CON_CIC_Pos = 2U;
+        public static readonly ushort TCH_FLT_CON_CIC_Pos = 2;
         public static readonly ushort TCH_FLT_CON_CIC_Msk = (ushort)((3) << TCH_FLT_CON_CIC_Pos);
-        public static readonly ushort TCH_FLT_CON_IIR_Pos = 4U;
+        public static readonly ushort TCH_FLT_CON_IIR_Pos = 4;
         public static readonly ushort TCH_FLT_CON_IIR_Msk = (ushort)((3) << TCH_FLT_CON_IIR_Pos);
-        public static readonly ushort TCH_FLT_CON_FIR_Pos = 6U;
+        public static readonly ushort TCH_FLT_CON_FIR_Pos = 6;
         public static readonly ushort TCH_FLT_CON_FIR_Msk = (ushort)((3) << TCH_FLT_CON_FIR_Pos);
-        public static readonly ushort TCH_FLT_CON_CIC_M_Pos = 8U;
+        public static readonly ushort TCH_FLT_CON_CIC_M_Pos = 8;
         public static readonly ushort TCH_FLT_CON_CIC_M_Msk = (ushort)((1) << TCH_FLT_CON_CIC_M_Pos);
-        public static readonly ushort TCH_FLT_CON_IIR_M_Pos = 10U;
+        public static readonly ushort TCH_FLT_CON_IIR_M_Pos = 10;
         public static readonly ushort TCH_FLT_CON_IIR_M_Msk = (ushort)((1) << TCH_FLT_CON_IIR_M_Pos);
-        public static readonly ushort TCH_FLT_CON_FIR_M_Pos = 11U;
+        public static readonly ushort TCH_FLT_CON_FIR_M_Pos = 11;
         public static readonly ushort TCH_FLT_CON_FIR_M_Msk = (ushort)((1) << TCH_FLT_CON_FIR_M_Pos);
-        public static readonly ushort TCH_FLT_CON_FIR_DEC_Pos = 12U;
+        public static readonly ushort TCH_FLT_CON_FIR_DEC_Pos = 12;
         public static readonly ushort TCH_FLT_CON_FIR_DEC_Msk = (ushort)((1) << TCH_FLT_CON_FIR_DEC_Pos);
-        public static readonly ushort TCH_FLT_INIT_MODE_Pos = 13U;
+        public static readonly ushort TCH_FLT_INIT_MODE_Pos = 13;
         public static readonly ushort TCH_FLT_INIT_MODE_Msk = (ushort)((1) << TCH_FLT_INIT_MODE_Pos);
-        public static readonly ushort TCH_FLT_IIR_SKIP_Pos = 14U;
+        public static readonly ushort TCH_FLT_IIR_SKIP_Pos = 14;
         public static readonly ushort TCH_FLT_IIR_SKIP_Msk = (ushort)((1) << TCH_FLT_IIR_SKIP_Pos);
 
         /// <summary>
         /// Base calibration value is 6 bits, 0 to 63, with its clock select in bit 6.
         /// </summary>
-        public static readonly ushort TCH_BASE_CAL_CON_Pos = 0U;
+        public static readonly ushort TCH_BASE_CAL_CON_Pos = 0;
         public static readonly ushort TCH_BASE_CAL_CON_Msk = (ushort)((63) << TCH_BASE_CAL_CON_Pos);
-        public static readonly ushort TCH_BASE_CAL_CLK_SEL_Pos = 6U;
+        public static readonly ushort TCH_BASE_CAL_CLK_SEL_Pos = 6;
         public static readonly ushort TCH_BASE_CAL_CLK_SEL_Msk = (ushort)((1) << TCH_BASE_CAL_CLK_SEL_Pos);
 
-        public static readonly ushort TCH_DLY_CLK_INV_Pos = 3U;
+        public static readonly ushort TCH_DLY_CLK_INV_Pos = 3;
         public static readonly ushort TCH_DLY_CLK_INV_Msk = (ushort)((1) << TCH_DLY_CLK_INV_Pos);
 
-        public static readonly ushort TCH_AUTO_SENS_FRAME_CNT_Pos = 0U;
+        public static readonly ushort TCH_AUTO_SENS_FRAME_CNT_Pos = 0;
         /// <summary>
         /// Frame count is a 4-bit field, 0 to 15.
         /// </summary>

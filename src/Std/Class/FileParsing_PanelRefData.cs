@@ -45,8 +45,8 @@ namespace Main_App.Std.Class
             List<string> RefStrList = new List<string>();
             // All node values are read from a single row, one column per node, starting at this
             // cell.
-            int start_row = Std.Idx.PAN_EXC_IDX.REF_GATHER_RAW_AVG_START.Row;
-            int start_col = Std.Idx.PAN_EXC_IDX.REF_GATHER_RAW_AVG_START.Col;
+            int start_row = PAN_EXC_IDX.REF_GATHER_RAW_AVG_START.Row;
+            int start_col = PAN_EXC_IDX.REF_GATHER_RAW_AVG_START.Col;
 
             resNodeRefArr.Clear();
 

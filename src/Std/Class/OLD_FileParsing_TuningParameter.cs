@@ -88,11 +88,11 @@ namespace Main_App.Std.Class
                                 // gets Header + "007" + Tail in front of its name, which keeps
                                 // keys unique even when the names repeat.
                                 string NUM = "{0:D";
-                                NUM += Std.PropDictionaryNameMethod.NumberWidth.ToString();
+                                NUM += PropDictionaryNameMethod.NumberWidth.ToString();
                                 NUM += "}";
-                                string HEADER = Std.PropDictionaryNameMethod.Header;
+                                string HEADER = PropDictionaryNameMethod.Header;
                                 HEADER += string.Format(NUM, TuningParameter.Count);
-                                HEADER += Std.PropDictionaryNameMethod.Tail;
+                                HEADER += PropDictionaryNameMethod.Tail;
                                 streamVal.ParamPropKeyName = streamVal.ParamPropKeyName.Insert(0, HEADER);
                                 // Add throws if a key repeats. That row is then reported and
                                 // skipped.
@@ -115,7 +115,7 @@ namespace Main_App.Std.Class
                 }
                 // Stores the sheet's parameters under the sheet name after passing them through
                 // GetParamVariableOptimize.
-                variables.InsertParamSheet(sheetName, Std.Func.ParameterParser.GetParamVariableOptimize(TuningParameter));
+                variables.InsertParamSheet(sheetName, ParameterParser.GetParamVariableOptimize(TuningParameter));
                 
             }
             excl.CloseExcel();
@@ -346,7 +346,7 @@ namespace Main_App.Std.Class
                 object valueToBe = null;
 
                 // A conversion that fails leaves the limit null, which means no lower bound.
-                if (Std.Func.ParameterParser.OrgStringToObjectValue(ParamIdx.VAL_EDIT_MIN, streamVal, TmpVal, ref valueToBe, true).Result == ParamObjectMakeRes.Fail)
+                if (ParameterParser.OrgStringToObjectValue(ParamIdx.VAL_EDIT_MIN, streamVal, TmpVal, ref valueToBe, true).Result == ParamObjectMakeRes.Fail)
                 {
                     valueToBe = null;
                 }
@@ -360,7 +360,7 @@ namespace Main_App.Std.Class
             {
                 object valueToBe = null;
 
-                if (Std.Func.ParameterParser.OrgStringToObjectValue(ParamIdx.VAL_EDIT_MAX, streamVal, TmpVal, ref valueToBe, true).Result == ParamObjectMakeRes.Fail)
+                if (ParameterParser.OrgStringToObjectValue(ParamIdx.VAL_EDIT_MAX, streamVal, TmpVal, ref valueToBe, true).Result == ParamObjectMakeRes.Fail)
                 {
                     valueToBe = null;
                 }
@@ -377,10 +377,10 @@ namespace Main_App.Std.Class
 
                 // The conversion result is not checked here. A failure leaves objValue null, which
                 // the retry below handles.
-                Std.Func.ParameterParser.OrgStringToObjectValue(ParamIdx.VALUE, streamVal, TmpVal, ref objValue, false);
+                ParameterParser.OrgStringToObjectValue(ParamIdx.VALUE, streamVal, TmpVal, ref objValue, false);
                 // When the range check reports a limit state, the value is replaced by a bound.
                 // Min is used whenever it is set, otherwise Max.
-                if (!Std.Func.ParameterParser.GetParamValueRangeLimitState(streamVal))
+                if (!ParameterParser.GetParamValueRangeLimitState(streamVal))
                 {
                     streamVal.objVal = objValue;
                 }
@@ -402,7 +402,7 @@ namespace Main_App.Std.Class
                 //result value making.
                 if (objValue == null)
                 {
-                    Std.Func.ParameterParser.OrgStringToObjectValue(ParamIdx.VALUE, streamVal, TmpVal, ref objValue, false);
+                    ParameterParser.OrgStringToObjectValue(ParamIdx.VALUE, streamVal, TmpVal, ref objValue, false);
                     streamVal.objVal = objValue;
                 }
                 
