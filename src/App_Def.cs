@@ -89,7 +89,7 @@ namespace Main_App
 		/// </summary>
 		public Touch_Comm_result Get_Result(Touch_Comm_result retVal, string currPosition)
 		{
-			if (retVal != Touch_Comm_result.RESULT_SUCCESS)
+			if (retVal != Touch_Comm_result.SUCCESS)
 			{
 				System.Console.WriteLine("[" + currPosition + "] ->\t :: " + retVal.ToString());
 			}

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Threading;
-using Main_App.Management_HID;
+using static Main_App.Management_HID;
 
 namespace Main_App
 {

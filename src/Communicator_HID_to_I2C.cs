@@ -1,6 +1,5 @@
 using Main_App;
 using Main_App.CSharp.Utility.FileStreamIO2;
-using RawInput_Dll;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-using Management_HID;
+using static Main_App.Management_HID;
 using System;
 using System.Collections.Generic;
 using System.IO;

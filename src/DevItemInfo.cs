@@ -1,6 +1,6 @@
 using Linearstar.Windows.RawInput;
 using Linearstar.Windows.RawInput.Native;
-using Management_HID;
+using static Main_App.Management_HID;
 using System;
 using System.Windows;
 using System.Windows.Media;

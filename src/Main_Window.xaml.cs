@@ -104,3 +104,10 @@ namespace Main_App
 
     }
 }
+
+namespace Main_App.Usb_Serial
+{
+    public enum ExtendedInfoClassStatus
+    {
+    }
+}

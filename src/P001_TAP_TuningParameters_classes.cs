@@ -736,7 +736,7 @@ namespace Main_App
         {
             get
             {
-                return typeof(MyPropertyDescriptor);
+                return typeof(CustomPropertyDescriptor);
             }
         }
 

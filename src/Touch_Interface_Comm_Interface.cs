@@ -75,5 +75,9 @@ namespace Main_App
         DEVICE_ADDRESS = 0x06,
         READHOST = 0x07,
         WRITEHOST = 0x08,
+        /// <summary>
+        /// A read that the I2C worker serves like READ.
+        /// </summary>
+        RECON_READ = 0x09,
     }
 }

@@ -16,7 +16,7 @@ namespace Main_App
     /// <summary>
     /// Nothing is 0, so a default-constructed DisplayActionType means no drawing.
     /// </summary>
-    public enum DisplayActionType { Nothing=0, Drawing, Erasing }
+    public enum DisplayActionType { Nothing=0, Drawing, Erasing, DotDraw }
 
     /// <summary>
     /// Display options for drawing touch points. They are copied to and from UiContentItemV6 field

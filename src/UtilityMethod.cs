@@ -12,7 +12,7 @@ namespace Main_App
         /// serializable. On any failure the original reference is returned, so the result may not
         /// be a copy.
         /// </summary>
-        public static T DeepClone<T>(T obj)
+        public static T DeepClone<T>(this T obj)
         {
             using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
             {
@@ -72,7 +72,7 @@ namespace Main_App
         /// Rounds down by rounding up and then stepping back one unit. (10, 4) gives 8, (3, 4)
         /// gives 0, and exact multiples are unchanged.
         /// </summary>
-        public static UInt32 get_Alignment_Decrease(UInt32 real_Length, UInt32 AlignmentSize)
+        public static UInt32 get_Alignment_Decrease(UInt32 real_Length, UInt32 AlignmentSize = 4)
         {
             UInt32 ratio = real_Length / AlignmentSize;
             UInt32 remain = real_Length - ratio * AlignmentSize;

@@ -1,0 +1,28 @@
+using System;
+
+namespace Main_App
+{
+    /// <summary>
+    /// A content view docked in the main window: it gets the communicator and its layout item from
+    /// the window, and asks for communication through Evt_ContentItem_CommunicationRequest.
+    /// </summary>
+    public interface ICustomContent_Control
+    {
+        string DevelopModeTag { get; set; }
+
+        /// <summary>
+        /// True once the view's Loaded event has fired.
+        /// </summary>
+        bool CustomControlLoaded { get; set; }
+
+        event EventHandler Evt_ContentItem_ConfigUpdate;
+        event EventHandler Evt_ContentItem_CommunicationRequest;
+
+        void SetITouchDelegator(ITouch_Communicator d);
+        void SetUiLayoutDelegator(UiContentItemV6 _uiLayout);
+        UiContentItemV6 GetUiContentItemDelegator();
+
+        void ContentItem_WorkStop();
+        void ContentItem_Refresh(UiContentItemV6 NewLayoutReg, bool reinit = false);
+    }
+}

@@ -1,0 +1,295 @@
+// Stand-in for the touch controller hardware, which is not here: a HidSharp HidDevice whose
+// stream answers the HID reports the program's two communicators send, from a memory-backed
+// 32-bit address space. Connection.DirectHid answers Communicator_HID_BELVEVEX126's packets
+// (output report 0x63 header, feature report 0x64 payload); Connection.HidToI2cBridge answers
+// Communicator_HID_to_I2C as an FT260 bridge (system 0xA1, GPIO 0xB0, I2C status 0xC0, I2C read
+// 0xC2 and write 0xD0..0xDE reports) with the controller on I2C slave 0x3C.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using HidSharp;
+
+namespace Stubs.TouchController
+{
+    public class StandInTouchController : HidDevice
+    {
+        public enum Connection { DirectHid, HidToI2cBridge }
+
+        public const int REPORT_LENGTH = 64;
+
+        private readonly Dictionary<uint, byte> memory = new Dictionary<uint, byte>();
+        private readonly int vendorId;
+        private readonly int productId;
+        private readonly string path;
+
+        public Connection Link { get; }
+
+        /// <summary>
+        /// While false, every report fails as with a device that stopped answering.
+        /// </summary>
+        public bool Answering { get; set; } = true;
+
+        public StandInTouchController(Connection link, int vendorId, int productId, string path)
+        {
+            Link = link;
+            this.vendorId = vendorId;
+            this.productId = productId;
+            this.path = path;
+        }
+
+        public byte[] ReadMemory(uint address, int length)
+        {
+            byte[] data = new byte[length];
+            lock (memory)
+            {
+                for (int i = 0; i < length; i++)
+                {
+                    byte value;
+                    memory.TryGetValue(address + (uint)i, out value);
+                    data[i] = value;
+                }
+            }
+            return data;
+        }
+
+        public void WriteMemory(uint address, byte[] data, int offset, int length)
+        {
+            lock (memory)
+            {
+                for (int i = 0; i < length; i++)
+                    memory[address + (uint)i] = data[offset + i];
+            }
+        }
+
+        public override string DevicePath => path;
+        public override int VendorID => vendorId;
+        public override int ProductID => productId;
+        public override int ReleaseNumberBcd => 0x0100;
+        public override int GetMaxInputReportLength() => REPORT_LENGTH;
+        public override int GetMaxOutputReportLength() => REPORT_LENGTH;
+        public override int GetMaxFeatureReportLength() => REPORT_LENGTH;
+        public override string GetFileSystemName() => path;
+
+        protected override DeviceStream OpenDeviceAndRestrictAccess(OpenConfiguration openConfig) => OpenDeviceDirectly(openConfig);
+
+        protected override DeviceStream OpenDeviceDirectly(OpenConfiguration openConfig)
+        {
+            if (Link == Connection.DirectHid)
+                return new DirectHidStream(this);
+            return new Ft260Stream(this);
+        }
+
+        /// <summary>
+        /// What both protocols share: the answering switch, timeouts and the reports waiting to be
+        /// read.
+        /// </summary>
+        private abstract class StandInStream : HidStream
+        {
+            protected readonly StandInTouchController controller;
+            protected readonly Queue<byte[]> inputReports = new Queue<byte[]>();
+
+            protected StandInStream(StandInTouchController controller) : base(controller)
+            {
+                this.controller = controller;
+            }
+
+            public override int ReadTimeout { get; set; } = 3000;
+            public override int WriteTimeout { get; set; } = 3000;
+
+            protected void CheckAnswering()
+            {
+                if (!controller.Answering)
+                    throw new IOException("The device does not answer.");
+            }
+
+            public override int Read(byte[] buffer, int offset, int count)
+            {
+                CheckAnswering();
+                if (inputReports.Count == 0)
+                    throw new TimeoutException("No input report.");
+                byte[] report = inputReports.Dequeue();
+                int length = Math.Min(count, report.Length);
+                Buffer.BlockCopy(report, 0, buffer, offset, length);
+                return length;
+            }
+
+            public override void Write(byte[] buffer, int offset, int count)
+            {
+                CheckAnswering();
+                OnOutputReport(buffer, offset, count);
+            }
+
+            public override void GetFeature(byte[] buffer, int offset, int count)
+            {
+                CheckAnswering();
+                OnGetFeature(buffer, offset, count);
+            }
+
+            public override void SetFeature(byte[] buffer, int offset, int count)
+            {
+                CheckAnswering();
+                OnSetFeature(buffer, offset, count);
+            }
+
+            protected abstract void OnOutputReport(byte[] buffer, int offset, int count);
+            protected abstract void OnGetFeature(byte[] buffer, int offset, int count);
+            protected abstract void OnSetFeature(byte[] buffer, int offset, int count);
+
+            protected static uint ToUInt32(byte[] b, int i) => (uint)(b[i] | b[i + 1] << 8 | b[i + 2] << 16 | b[i + 3] << 24);
+            protected static int ToUInt16(byte[] b, int i) => b[i] | b[i + 1] << 8;
+        }
+
+        /// <summary>
+        /// Header | 0x63 | seq | dir ('w' 0x77 / 'r' 0x72) | address (4) | length (2) |, then the
+        /// payload | 0x64 | seq | data | as a set feature (write) or get feature (read).
+        /// </summary>
+        private class DirectHidStream : StandInStream
+        {
+            private const byte HEADER_REPORT_ID = 0x63;
+            private const byte PAYLOAD_REPORT_ID = 0x64;
+            private const byte DIR_WRITE = 0x77;
+            private const byte DIR_READ = 0x72;
+
+            private byte[] header;
+
+            public DirectHidStream(StandInTouchController controller) : base(controller) { }
+
+            protected override void OnOutputReport(byte[] b, int offset, int count)
+            {
+                if (b[offset] != HEADER_REPORT_ID)
+                    throw new IOException("Unknown output report.");
+                header = new byte[9];
+                Buffer.BlockCopy(b, offset, header, 0, header.Length);
+            }
+
+            protected override void OnSetFeature(byte[] b, int offset, int count)
+            {
+                if (b[offset] != PAYLOAD_REPORT_ID || header == null || header[2] != DIR_WRITE || b[offset + 1] != header[1])
+                    throw new IOException("Payload without its write header.");
+                controller.WriteMemory(ToUInt32(header, 3), b, offset + 2, ToUInt16(header, 7));
+                header = null;
+            }
+
+            protected override void OnGetFeature(byte[] b, int offset, int count)
+            {
+                if (b[offset] != PAYLOAD_REPORT_ID || header == null || header[2] != DIR_READ)
+                    throw new IOException("Read payload without its read header.");
+                byte[] data = controller.ReadMemory(ToUInt32(header, 3), ToUInt16(header, 7));
+                b[offset + 1] = header[1];
+                Buffer.BlockCopy(data, 0, b, offset + 2, Math.Min(data.Length, count - 2));
+                header = null;
+            }
+        }
+
+        /// <summary>
+        /// The FT260 in I2C-only mode (4-byte register addresses). An I2C write carries the
+        /// address (low byte first) and then the data; a read returns the bytes from the address
+        /// the last write set.
+        /// </summary>
+        private class Ft260Stream : StandInStream
+        {
+            private const byte SLAVE_ADDRESS = 0x3C;
+            private const byte CHIP_MODE_I2C_ONLY = 0x01;
+            private const int ADDRESS_BYTES = 4;
+
+            private const byte STATUS_ERROR = 0x02;
+            private const byte STATUS_ADDR_NACK = 0x04;
+            private const byte STATUS_IDLE = 0x20;
+            private const byte FLAG_START = 0x02;
+
+            private bool i2cEnabled;
+            private byte busStatus = STATUS_IDLE;
+            private int speedKhz = 100;
+            private readonly byte[] gpio = new byte[4];
+            private uint pointer;
+            private int addressBytesSeen;
+
+            public Ft260Stream(StandInTouchController controller) : base(controller) { }
+
+            protected override void OnGetFeature(byte[] b, int offset, int count)
+            {
+                switch (b[offset])
+                {
+                    case 0xA1:
+                        b[offset + 1] = CHIP_MODE_I2C_ONLY;
+                        b[offset + 5] = (byte)(i2cEnabled ? 1 : 0);
+                        break;
+                    case 0xB0:
+                        Buffer.BlockCopy(gpio, 0, b, offset + 1, gpio.Length);
+                        break;
+                    case 0xC0:
+                        b[offset + 1] = busStatus;
+                        b[offset + 2] = (byte)(speedKhz & 0xFF);
+                        b[offset + 3] = (byte)(speedKhz >> 8);
+                        break;
+                    default:
+                        throw new IOException("Unknown feature report.");
+                }
+            }
+
+            protected override void OnSetFeature(byte[] b, int offset, int count)
+            {
+                switch (b[offset])
+                {
+                    case 0xA1:
+                        if (b[offset + 1] == 0x02) i2cEnabled = b[offset + 2] != 0;
+                        else if (b[offset + 1] == 0x20) busStatus = STATUS_IDLE;
+                        else if (b[offset + 1] == 0x22) speedKhz = ToUInt16(b, offset + 2);
+                        break;
+                    case 0xB0:
+                        Buffer.BlockCopy(b, offset + 1, gpio, 0, gpio.Length);
+                        break;
+                    default:
+                        throw new IOException("Unknown feature report.");
+                }
+            }
+
+            protected override void OnOutputReport(byte[] b, int offset, int count)
+            {
+                byte reportId = b[offset];
+                if (!i2cEnabled || b[offset + 1] != SLAVE_ADDRESS)
+                {
+                    busStatus = STATUS_IDLE | STATUS_ERROR | STATUS_ADDR_NACK;
+                    return;
+                }
+
+                if (reportId >= 0xD0 && reportId <= 0xDE)
+                {
+                    if ((b[offset + 2] & FLAG_START) != 0)
+                    {
+                        pointer = 0;
+                        addressBytesSeen = 0;
+                    }
+                    int length = b[offset + 3];
+                    for (int i = 0; i < length; i++)
+                    {
+                        byte value = b[offset + 4 + i];
+                        if (addressBytesSeen < ADDRESS_BYTES)
+                            pointer |= (uint)value << (8 * addressBytesSeen++);
+                        else
+                            controller.WriteMemory(pointer++, new[] { value }, 0, 1);
+                    }
+                }
+                else if (reportId == 0xC2)
+                {
+                    int length = ToUInt16(b, offset + 3);
+                    for (int done = 0; done < length; done += 60)
+                    {
+                        int chunk = Math.Min(60, length - done);
+                        byte[] report = new byte[REPORT_LENGTH];
+                        report[0] = (byte)(0xD0 + (chunk - 1) / 4);
+                        report[1] = (byte)chunk;
+                        Buffer.BlockCopy(controller.ReadMemory(pointer, chunk), 0, report, 2, chunk);
+                        pointer += (uint)chunk;
+                        inputReports.Enqueue(report);
+                    }
+                }
+                else
+                {
+                    throw new IOException("Unknown output report.");
+                }
+                busStatus = STATUS_IDLE;
+            }
+        }
+    }
+}
