@@ -160,6 +160,23 @@ namespace Main_App
             workSheet.Protect(password, false, true, true, true);
         }
 
+        public bool SelectWorkSheet(string name)
+        {
+            // Finds the sheet by its exact name and keeps it in workSheet, without making it the
+            // active sheet (SetActiveSheet does that). A missing name leaves workSheet as it was.
+            foreach (object obj in ((_Workbook)wb).Worksheets)
+            {
+                Worksheet worksheet = (Worksheet)obj;
+                if (worksheet.Name == name)
+                {
+                    workSheet = worksheet;
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
         // Token: 0x0600012B RID: 299 RVA: 0x000035F4 File Offset: 0x000017F4
         public void DeleteWorkSheet(string name)
         {

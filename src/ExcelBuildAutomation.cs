@@ -303,6 +303,22 @@ namespace Main_App
                 Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
         }
 
+        public bool SelectWorkSheet(string name)
+        {
+            // Finds the sheet by its exact name and keeps it in workSheet; the active sheet does
+            // not change (SetActiveSheet selects it). A missing name leaves workSheet as it was.
+            foreach (Worksheet item in wb.Worksheets)
+            {
+                if (item.Name == name)
+                {
+                    workSheet = item;
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
         public void DeleteWorkSheet(string name)
         {
             // SelectWorkSheet sets workSheet when it returns true; each of these methods acts on
