@@ -55,6 +55,33 @@ namespace Main_App
     }
 
     /// <summary>
+    /// A download-view worker (BaseDownloader): the ISilentDownloadWorker members its callers use.
+    /// </summary>
+    public interface IDownloadWorker
+    {
+        void SetResult(EventArgs arg);
+        void Do();
+        void SetProgressBar(ProgressBar bar);
+        void SetTouch_Interface(ITouch_Communicator TcInterface);
+        void RequestStop();
+        void Set_AutoResetEvent(bool ext_result = true);
+
+        event EventHandler OnWorkerComplete;
+        event EventHandler OnWorkerRequest;
+        event EventHandler evt_MainCommandRequest;
+
+        bool PrepareWorkRun { get; set; }
+        bool FinishWorkRun { get; set; }
+    }
+
+    /// <summary>
+    /// A worker of the main window's start-up sequence (CustomWorker_Base).
+    /// </summary>
+    public interface IMainSeqWorker
+    {
+    }
+
+    /// <summary>
     /// Two fixed 70-unit margins, before and after the transfer, so COMMON_MARGIN is 140.
     /// </summary>
     public static class ProgressMargin

@@ -7,6 +7,8 @@ namespace Main_App
     {
         Integer = 0,
 
-        Double
+        Double,
+
+        INTEGERX100,
     }
 }

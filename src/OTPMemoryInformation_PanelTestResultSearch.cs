@@ -264,7 +264,7 @@ namespace Main_App
                 case ManualNodeCellNumberType.Double:
                     retList = dataParser.ParsingFloatUnitToStringUnit(resultSrc.NodeCellObjectValues, resultSrc.NodeInfo.FloatTypeInfo.FloatCount);
                     break;
-                case ManualNodeCellNumberType.INTEGER:
+                case ManualNodeCellNumberType.Integer:
                 case ManualNodeCellNumberType.INTEGERX100:
                 default:
                     retList = dataParser.ParsingIntegerUnitToStringUnit(resultSrc.NodeCellObjectValues);

@@ -6,7 +6,8 @@ namespace Main_App
     public enum PanelTestType
     {
         Reference_Gathering = 0,
-        MassProduct_Test
+        MassProduct_Test,
+        PanelLoader,
     }
 
     [System.Serializable]

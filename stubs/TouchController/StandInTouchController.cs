@@ -25,7 +25,8 @@ namespace Stubs.TouchController
         public Connection Link { get; }
 
         /// <summary>
-        /// While false, every report fails as with a device that stopped answering.
+        /// While false the touch controller does not answer: over direct HID every report fails;
+        /// behind the FT260 bridge, which still answers, its I2C transfers get no acknowledge.
         /// </summary>
         public bool Answering { get; set; } = true;
 
@@ -96,7 +97,7 @@ namespace Stubs.TouchController
             public override int ReadTimeout { get; set; } = 3000;
             public override int WriteTimeout { get; set; } = 3000;
 
-            protected void CheckAnswering()
+            protected virtual void CheckAnswering()
             {
                 if (!controller.Answering)
                     throw new IOException("The device does not answer.");
@@ -206,6 +207,10 @@ namespace Stubs.TouchController
 
             public Ft260Stream(StandInTouchController controller) : base(controller) { }
 
+            protected override void CheckAnswering()
+            {
+            }
+
             protected override void OnGetFeature(byte[] b, int offset, int count)
             {
                 switch (b[offset])
@@ -247,7 +252,7 @@ namespace Stubs.TouchController
             protected override void OnOutputReport(byte[] b, int offset, int count)
             {
                 byte reportId = b[offset];
-                if (!i2cEnabled || b[offset + 1] != SLAVE_ADDRESS)
+                if (!controller.Answering || !i2cEnabled || b[offset + 1] != SLAVE_ADDRESS)
                 {
                     busStatus = STATUS_IDLE | STATUS_ERROR | STATUS_ADDR_NACK;
                     return;

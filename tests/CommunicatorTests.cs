@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using Stubs.TouchController;
+using Xunit;
+
+namespace Main_App.Tests
+{
+    public class CommunicatorTests
+    {
+        private static readonly byte[] Data = { 0x11, 0x22, 0x33, 0x44, 0x55, 0x66, 0x77, 0x88, 0x99, 0xAA };
+
+        internal static ResultCommCompleteEventArgs Serve(ITouch_Communicator comm, uint address, ReqType rw, int length, List<byte> write = null)
+        {
+            var item = new RequestCommunicationItem(null, address, rw, length, write, null);
+            var done = new ManualResetEvent(false);
+            ResultCommCompleteEventArgs result = null;
+            EventHandler handler = (s, e) =>
+            {
+                var r = (ResultCommCompleteEventArgs)e;
+                if (r.requestedItem == item) { result = r; done.Set(); }
+            };
+            comm.HidCommRequest_CompleteEvt += handler;
+            comm.CommWorker_AddRequest(new RequestCommunicationEventArgs(item));
+            Assert.True(done.WaitOne(20000), "no completion event");
+            comm.HidCommRequest_CompleteEvt -= handler;
+            return result;
+        }
+
+        private static void WriteThenReadBack(ITouch_Communicator comm, StandInTouchController device)
+        {
+            // An unaligned address and a length over one 60-byte packet.
+            byte[] block = new byte[130];
+            for (int i = 0; i < block.Length; i++) block[i] = (byte)(i * 7 + 3);
+
+            Assert.Equal(Touch_Comm_result.SUCCESS, Serve(comm, 0x20001002, ReqType.WRITE, block.Length, new List<byte>(block)).isSuccess);
+            Assert.Equal(block, device.ReadMemory(0x20001002, block.Length));
+
+            var read = Serve(comm, 0x20001002, ReqType.READ, block.Length);
+            Assert.Equal(Touch_Comm_result.SUCCESS, read.isSuccess);
+            Assert.Equal(block, read.Value.ToArray());
+        }
+
+        [Fact]
+        public void HidToI2c_RegisterWriteThenReadBack()
+        {
+            var device = new StandInTouchController(StandInTouchController.Connection.HidToI2cBridge, 0x7777, 0xB030, "standin-ft260");
+            var comm = new Communicator_HID_to_I2C(new Management_HID.USBDeviceInfo(device));
+
+            Assert.Equal(USB_INTERFACE_READY_STATE.SUCCESS, comm.InitializeReadyState);
+            Assert.Equal(4, comm.InterfaceInfos.HostProp.AddrByteLength);
+            WriteThenReadBack(comm, device);
+        }
+
+        [Fact]
+        public void DirectHid_RegisterWriteThenReadBack()
+        {
+            var device = new StandInTouchController(StandInTouchController.Connection.DirectHid, 0x32D7, 0x0001, "standin-hid");
+            var comm = new Communicator_HID_BELVEVEX126(new Management_HID.USBDeviceInfo(device));
+
+            WriteThenReadBack(comm, device);
+        }
+
+        [Fact]
+        public void HidToI2c_ControllerStopsAnswering_FailsThenRecoversTheBus()
+        {
+            var device = new StandInTouchController(StandInTouchController.Connection.HidToI2cBridge, 0x7777, 0xB030, "standin-ft260");
+            var comm = new Communicator_HID_to_I2C(new Management_HID.USBDeviceInfo(device));
+            device.WriteMemory(0x20000000, Data, 0, Data.Length);
+
+            device.Answering = false;
+            Assert.Equal(Touch_Comm_result.FAIL, Serve(comm, 0x20000000, ReqType.READ, Data.Length).isSuccess);
+
+            // The failed transfer ran the bus recovery (I2C off, stop condition, I2C on again),
+            // so the next request gets through.
+            device.Answering = true;
+            var read = Serve(comm, 0x20000000, ReqType.READ, Data.Length);
+            Assert.Equal(Touch_Comm_result.SUCCESS, read.isSuccess);
+            Assert.Equal(Data, read.Value.ToArray());
+        }
+    }
+}
