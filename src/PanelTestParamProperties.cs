@@ -175,7 +175,7 @@ namespace Main_App
                 var acc = UserAccountDef.getCurrAccount();
                 // A non-administrator never sees the switch, and it is forced off so it cannot
                 // stay on without being shown.
-                if (acc != UserAccount.Administrator && UtilityMethod.GetMemberName(() => DefaultDocEnable).Equals(pd.Name))
+                if (acc != UserAccount.ADMIN && UtilityMethod.GetMemberName(() => DefaultDocEnable).Equals(pd.Name))
                 {
 
                     if (DefaultDocEnable == true)

@@ -742,7 +742,7 @@ namespace Main_App
                 // The account is read again for each property, so a role change between calls is
                 // picked up on the next listing.
                 UserAccount currAccount = UserAccountDef.getCurrAccount();
-                if (currAccount != UserAccount.Administrator &&
+                if (currAccount != UserAccount.ADMIN &&
                     UtilityMethod.GetMemberName<bool>(() => DefaultDocEnable)
                     .Equals(prop.Name))
                 {
