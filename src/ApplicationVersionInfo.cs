@@ -180,9 +180,9 @@ namespace Main_App
             VersionInfoString += "_";
             VersionInfoString += STR_FW_VERSION;
 
-            // Only accounts at or below Manage in enum order see the base firmware version,
+            // Only ADMIN, the lowest account in enum order, sees the base firmware version,
             // prefixed with "B", and the compile time.
-            if(account <= UserAccount.Manage)
+            if(account <= UserAccount.ADMIN)
             {
 				VersionInfoString += "_";
 				VersionInfoString += "B" + STR_BASE_FW_VERSION;

@@ -168,9 +168,9 @@ namespace Main_App
             VersionInfoString += Ver_Minor.ToString() + ".";
             VersionInfoString += Ver_Revision.ToString();
 
-            // Accounts at or below Manage in enum order also get the tail text; others see only
+            // Only ADMIN, the lowest account in enum order, also gets the tail text; others see only
             // the header and version.
-            if (account <= UserAccount.Manage)
+            if (account <= UserAccount.ADMIN)
             {
                 VersionInfoString += TailString;
             }

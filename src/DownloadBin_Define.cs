@@ -40,7 +40,7 @@ namespace Main_App
                 // Write infos and ParamInsertInfos stay null unless parsing reports success.
                 parseStream = parsing.AppBinary_Parsing(BinSource_Firmware, false);
 
-                if (parseStream.isResult == true)
+                if (parseStream.isResult != BinParsingResult.NULL_INPUT)
                 {
                     BinSource_FirmwareWrite_Infos = new List<BinWrite_info>();
                     BinSource_FirmwareWrite_Infos.Clear();

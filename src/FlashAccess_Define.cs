@@ -84,4 +84,16 @@ namespace Main_App
     public enum CompleteAction
     {
     }
+
+    /// <summary>
+    /// Options of the download view, copied from its WriterRegister.
+    /// </summary>
+    public class DownloadProperties
+    {
+        public MemoryType Target { get; set; }
+        public bool Erase { get; set; }
+        public bool Verify { get; set; }
+        public uint SpecificAddress { get; set; }
+        public ushort SpecificLength { get; set; }
+    }
 }

@@ -63,7 +63,7 @@ namespace Main_App
 
                 if (targetMem == null)
                 {
-                    SetProgressValue(double.NaN, double.NaN, "Couldn't find any flash memories.", notEorror: true);
+                    SetProgressValue(double.NaN, double.NaN, "Couldn't find any flash memories.", percentEnable: true);
                     if (OnWorkerComplete != null)
                     {
                         OnWorkerComplete(this, new WorkerResult(Touch_Comm_result.FAIL, wr_item.wrData));
@@ -76,7 +76,7 @@ namespace Main_App
                 binaryEndAddress = (uint)wr_item.wrData.Length + targetMem.StartAddress;
                 if (binaryEndAddress > targetMem.EndAddress)
                 {
-                    SetProgressValue(double.NaN, double.NaN, "The file size overflowed.", notEorror: true);
+                    SetProgressValue(double.NaN, double.NaN, "The file size overflowed.", percentEnable: true);
                     if (OnWorkerComplete != null)
                     {
                         OnWorkerComplete(this, new WorkerResult(Touch_Comm_result.FAIL, wr_item.wrData));
@@ -113,7 +113,7 @@ namespace Main_App
                         System.Console.WriteLine("");
                         System.Console.WriteLine("\t\t-----------------------------------------------");
 
-                        SetProgressValue(PROG_BAR.PREPARE_FAIL_VALUE, PROG_BAR.PREPARE_FAIL_MAXIMUM, this.MyClassName + "Fail:" + parsResult, notEorror: false);
+                        SetProgressValue(PROG_BAR.PREPARE_FAIL_VALUE, PROG_BAR.PREPARE_FAIL_MAXIMUM, this.MyClassName + "Fail:" + parsResult, percentEnable: false);
                         /* finish */
                         if (OnWorkerComplete != null)
                         {
@@ -128,7 +128,7 @@ namespace Main_App
                     {
                         MemWriteResult.Make(0x400D5C00, (int)0x1ACCE551, NumberOfBytes.WORD);
 
-                        SetProgressValue(double.NaN, double.NaN, this.MyClassName + " :: WDT-UNLOCK fail", notEorror: true);
+                        SetProgressValue(double.NaN, double.NaN, this.MyClassName + " :: WDT-UNLOCK fail", percentEnable: true);
                         if (OnWorkerComplete != null)
                         {
                             OnWorkerComplete(this, new WorkerResult(Touch_Comm_result.FAIL, null));
@@ -140,7 +140,7 @@ namespace Main_App
                     if (Write(0x400D5008, list).IsSuccess != Touch_Comm_result.SUCCESS)
                     {
                         MemWriteResult.Make(0x400D5008, (int)0, NumberOfBytes.WORD);
-                        SetProgressValue(double.NaN, double.NaN, this.MyClassName + " :: WDT-Control fail", notEorror: true);
+                        SetProgressValue(double.NaN, double.NaN, this.MyClassName + " :: WDT-Control fail", percentEnable: true);
                         if (OnWorkerComplete != null)
                         {
                             OnWorkerComplete(this, new WorkerResult(Touch_Comm_result.FAIL, null));
@@ -152,7 +152,7 @@ namespace Main_App
                     if (Write(0x400D5C00, list).IsSuccess != Touch_Comm_result.SUCCESS)
                     {
                         MemWriteResult.Make(0x400D5C00, (int)0, NumberOfBytes.WORD);
-                        SetProgressValue(double.NaN, double.NaN, this.MyClassName + " :: WDT-LOCK fail", notEorror: true);
+                        SetProgressValue(double.NaN, double.NaN, this.MyClassName + " :: WDT-LOCK fail", percentEnable: true);
 
                         /* finish */
                         if (OnWorkerComplete != null)
@@ -179,7 +179,7 @@ namespace Main_App
 
                 if (targetMem == null)
                 {
-                    SetProgressValue(double.NaN, double.NaN, "Couldn't find any flash memories.", notEorror: true);
+                    SetProgressValue(double.NaN, double.NaN, "Couldn't find any flash memories.", percentEnable: true);
                     if (OnWorkerComplete != null)
                     {
                         OnWorkerComplete(this, new WorkerResult(Touch_Comm_result.FAIL, write_info[i].wrData));
@@ -221,7 +221,7 @@ namespace Main_App
 
                 if (resultDet.Result == false)
                 {
-                    SetProgressValue(double.NaN, double.NaN, resultDet.Desc, notEorror: true);
+                    SetProgressValue(double.NaN, double.NaN, resultDet.Desc, percentEnable: true);
                     if (OnWorkerComplete != null)
                     {
                         OnWorkerComplete(this, new WorkerResult(Touch_Comm_result.FAIL, write_info[i].wrData));
@@ -263,7 +263,7 @@ namespace Main_App
                     Console.WriteLine("");
                     Console.WriteLine("\t\t-----------------------------------------------");
 
-                    SetProgressValue(PROG_BAR.PREPARE_FAIL_VALUE, PROG_BAR.PREPARE_FAIL_MAXIMUM, this.MyClassName + "Fail:" + parsResult, notEorror: false);
+                    SetProgressValue(PROG_BAR.PREPARE_FAIL_VALUE, PROG_BAR.PREPARE_FAIL_MAXIMUM, this.MyClassName + "Fail:" + parsResult, percentEnable: false);
                     /* finish */
                     if (OnWorkerComplete != null)
                     {

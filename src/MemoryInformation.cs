@@ -55,7 +55,7 @@ namespace Main_App
         /// <summary>
         /// The two built-in layouts are fixed here; only the specific range comes from the caller.
         /// </summary>
-        public DeviceMemory(MemoryType type, MemoryInformation specific)
+        public DeviceMemory(MemoryType type, MemoryInformation specific = null)
         {
             this.type = type;
 

@@ -212,4 +212,17 @@ namespace Main_App
             this.isSuccess = result;
         }
     }
+
+    /// <summary>
+    /// A silent worker asks the main window to talk to this device.
+    /// </summary>
+    public class RequestDeviceSilentSelectionEventArgs : EventArgs
+    {
+        public Management_HID.USBDeviceInfo SelectedDevice { get; private set; }
+
+        public RequestDeviceSilentSelectionEventArgs(Management_HID.USBDeviceInfo selectedDevice)
+        {
+            this.SelectedDevice = selectedDevice;
+        }
+    }
 }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using static ext_RegDevMonitor.ext_HwRegMon;
 
 namespace Main_App
 {
