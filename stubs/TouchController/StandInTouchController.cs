@@ -4,6 +4,12 @@
 // (output report 0x63 header, feature report 0x64 payload); Connection.HidToI2cBridge answers
 // Communicator_HID_to_I2C as an FT260 bridge (system 0xA1, GPIO 0xB0, I2C status 0xC0, I2C read
 // 0xC2 and write 0xD0..0xDE reports) with the controller on I2C slave 0x3C.
+// Writes that come over the link also do what the firmware workers expect of the controller: a
+// CPU reset (0x400DB030 bit 1 released, or the system reset word at 0xE000ED0C) restarts it in the
+// run mode its boot pin (GPIO_OUT 0x400D4000 bit 4) selects and reports that mode in the state
+// information word at 0x400DB004; a write into main flash while the flash controller's MODE
+// register is not 0 is a command (erase a page, program a page from the page buffer, erase all),
+// after which WSTATE reads 1.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -36,6 +42,90 @@ namespace Stubs.TouchController
             this.vendorId = vendorId;
             this.productId = productId;
             this.path = path;
+
+            // Powered up running its application, with the boot pin high.
+            WriteMemory(GPIO_OUT, BitConverter.GetBytes(BOOT_PIN), 0, 4);
+            Restart();
+        }
+
+        // State information word: byte 3 is the run mode (DeviceInformation).
+        private const uint STATE_INFO = 0x400DB004;
+        private const byte RUN_IS_BOOT = 0xB7;
+        private const byte RUN_IS_APPLICATION = 0xA1;
+
+        // Reset: bit 1 of 0x400DB030 holds the CPU in reset; the system reset word at 0xE000ED0C
+        // (the direct HID link's reset) restarts it at once.
+        private const uint RESET_CONTROL = 0x400DB030;
+        private const uint RESET_BIT = 0x2;
+        private const uint SYSTEM_RESET = 0xE000ED0C;
+        private const uint SYSTEM_RESET_WORD = 0x05FA0004;
+
+        // Boot pin: GPIO4 high starts the application, low the bootloader.
+        private const uint GPIO_OUT = 0x400D4000;
+        private const uint BOOT_PIN = 0x10;
+
+        // Flash: two 64 KiB main areas, each with its controller registers (4 bytes apart) and its
+        // 128-byte page buffer; erased flash reads 0xFF.
+        private const uint MAIN_FLASH_END = 0x20000;
+        private const uint AREA_LENGTH = 0x10000;
+        private const uint PAGE_LENGTH = 128;
+        private const uint MODE_OFFSET = 0x03 * 4;
+        private const uint WSTATE_OFFSET = 0x09 * 4;
+        private const uint MODE_PROGRAM = 2;
+        private const uint MODE_ERASE = 3;
+        private const uint MODE_ALL_ERASE = 6;
+        private const byte ERASED = 0xFF;
+
+        private uint ReadWord(uint address) => BitConverter.ToUInt32(ReadMemory(address, 4), 0);
+
+        private void WriteWord(uint address, uint value) => WriteMemory(address, BitConverter.GetBytes(value), 0, 4);
+
+        private void Fill(uint address, uint length, byte value)
+        {
+            lock (memory)
+            {
+                for (uint i = 0; i < length; i++)
+                    memory[address + i] = value;
+            }
+        }
+
+        private void Restart()
+        {
+            byte mode = (ReadWord(GPIO_OUT) & BOOT_PIN) != 0 ? RUN_IS_APPLICATION : RUN_IS_BOOT;
+            WriteMemory(STATE_INFO + 3, new[] { mode }, 0, 1);
+        }
+
+        /// <summary>
+        /// A write that comes over the link: stored, unless it is a flash command, and then what
+        /// the controller does on it.
+        /// </summary>
+        private void HostWrite(uint address, byte[] data, int offset, int length)
+        {
+            if (address < MAIN_FLASH_END)
+            {
+                uint area = address & ~(AREA_LENGTH - 1);
+                uint registers = area == 0 ? 0x400D0000u : 0x400D1000u;
+                uint mode = ReadWord(registers + MODE_OFFSET);
+                if (mode != 0)
+                {
+                    uint page = address & ~(PAGE_LENGTH - 1);
+                    if (mode == MODE_ERASE)
+                        Fill(page, PAGE_LENGTH, ERASED);
+                    else if (mode == MODE_PROGRAM)
+                        WriteMemory(page, ReadMemory(area == 0 ? 0x30000u : 0x80000u, (int)PAGE_LENGTH), 0, (int)PAGE_LENGTH);
+                    else if (mode == MODE_ALL_ERASE)
+                        Fill(area, AREA_LENGTH, ERASED);
+                    WriteWord(registers + WSTATE_OFFSET, 1);
+                    return;
+                }
+            }
+
+            uint resetBefore = ReadWord(RESET_CONTROL);
+            WriteMemory(address, data, offset, length);
+            if ((resetBefore & RESET_BIT) != 0 && (ReadWord(RESET_CONTROL) & RESET_BIT) == 0)
+                Restart();
+            else if (address == SYSTEM_RESET && ReadWord(SYSTEM_RESET) == SYSTEM_RESET_WORD)
+                Restart();
         }
 
         public byte[] ReadMemory(uint address, int length)
@@ -167,7 +257,7 @@ namespace Stubs.TouchController
             {
                 if (b[offset] != PAYLOAD_REPORT_ID || header == null || header[2] != DIR_WRITE || b[offset + 1] != header[1])
                     throw new IOException("Payload without its write header.");
-                controller.WriteMemory(ToUInt32(header, 3), b, offset + 2, ToUInt16(header, 7));
+                controller.HostWrite(ToUInt32(header, 3), b, offset + 2, ToUInt16(header, 7));
                 header = null;
             }
 
@@ -266,13 +356,13 @@ namespace Stubs.TouchController
                         addressBytesSeen = 0;
                     }
                     int length = b[offset + 3];
-                    for (int i = 0; i < length; i++)
+                    int i = 0;
+                    for (; i < length && addressBytesSeen < ADDRESS_BYTES; i++)
+                        pointer |= (uint)b[offset + 4 + i] << (8 * addressBytesSeen++);
+                    if (i < length)
                     {
-                        byte value = b[offset + 4 + i];
-                        if (addressBytesSeen < ADDRESS_BYTES)
-                            pointer |= (uint)value << (8 * addressBytesSeen++);
-                        else
-                            controller.WriteMemory(pointer++, new[] { value }, 0, 1);
+                        controller.HostWrite(pointer, b, offset + 4 + i, length - i);
+                        pointer += (uint)(length - i);
                     }
                 }
                 else if (reportId == 0xC2)
