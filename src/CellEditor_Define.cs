@@ -1,4 +1,7 @@
 using System;
+using System.Globalization;
+using System.Windows.Data;
+using System.Windows.Media;
 
 namespace Main_App
 {
@@ -60,5 +63,31 @@ namespace Main_App
     {
         string EvtSrcIdentityName { get; }
         string EvtLogString { get; }
+    }
+
+    /// <summary>
+    /// Which debug traces a grid or cell-editor class prints (DataGridDebugFeature, InnerDebugMsg).
+    /// </summary>
+    public class DebugFeature
+    {
+        public bool Location { get; set; }
+        public bool Desc { get; set; }
+    }
+
+    /// <summary>
+    /// Text colour of an editor for its edit level: black when the value can be edited, dim grey
+    /// when it is read-only (as CUC_SpecialStringEditor colours its boxes).
+    /// </summary>
+    public class Converter_DataGridEditLevelToTextColor : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return (value is EditLevel && (EditLevel)value == EditLevel.ReadWrite) ? Brushes.Black : Brushes.DimGray;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return Binding.DoNothing;
+        }
     }
 }

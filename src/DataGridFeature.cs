@@ -69,7 +69,7 @@ namespace Main_App
 
         // desc에 Description 관련 정보를 넣는다...
         // note를 여러개 쓸 수도 있어서 note 단순화....       
-        public void LocationInfo(string desc, string note, string sec_note)
+        public void LocationInfo(string desc, string note = "", string sec_note = "")
         {
             if (LOCATION_INFO == true)
             {
@@ -78,7 +78,7 @@ namespace Main_App
                 DetailDebugScope(CLASS_NAME, DEPTH, desc, note, sec_note);
             }
         }
-        public void DescInfo(string desc, string note)
+        public void DescInfo(string desc, string note = "")
         {
             if (DESC_INFO == true)
             {

@@ -345,7 +345,7 @@ namespace Main_App
             if (catch_loadedValues.TryGetValue(ParamIdx.VAL_EDIT_MIN, out now_Str))
             {      
                 object temp_value = null;
-                ParamObjectBuildResult GetRes = ParameterParser.OrgStringToObjectValue(ParamIdx.VAL_EDIT_MIN, catch_Stream, now_Str, ref temp_value, ignoreValue: true);
+                ParamObjectBuildResult GetRes = ParameterParser.OrgStringToObjectValue(ParamIdx.VAL_EDIT_MIN, catch_Stream, now_Str, ref temp_value, obj_nullable: true);
                 if(GetRes.Result == ParamObjectMakeRes.Fail)
                 {
                     temp_value = null;
@@ -356,7 +356,7 @@ namespace Main_App
             if (catch_loadedValues.TryGetValue(ParamIdx.VAL_EDIT_MAX, out now_Str))
             {
                 object temp_value = null;
-                ParamObjectBuildResult GetRes = ParameterParser.OrgStringToObjectValue(ParamIdx.VAL_EDIT_MAX, catch_Stream, now_Str, ref temp_value, ignoreValue: true);
+                ParamObjectBuildResult GetRes = ParameterParser.OrgStringToObjectValue(ParamIdx.VAL_EDIT_MAX, catch_Stream, now_Str, ref temp_value, obj_nullable: true);
                 if (GetRes.Result == ParamObjectMakeRes.Fail)
                 {
                     temp_value = null;
@@ -368,7 +368,7 @@ namespace Main_App
             if (catch_loadedValues.TryGetValue(ParamIdx.VALUE, out now_Str))
             {
                 object temp_value = null;
-                ParamObjectBuildResult GetRes = ParameterParser.OrgStringToObjectValue(ParamIdx.VALUE, catch_Stream, now_Str, ref temp_value, ignoreValue: false);
+                ParamObjectBuildResult GetRes = ParameterParser.OrgStringToObjectValue(ParamIdx.VALUE, catch_Stream, now_Str, ref temp_value, obj_nullable: false);
                 // When the range check reports a limit state, the value is replaced by the minimum
                 // if one is set, otherwise by the maximum.
                 if (!ParameterParser.GetParamValueRangeLimitState(catch_Stream))
@@ -395,7 +395,7 @@ namespace Main_App
                 // replacement above.
                 if (temp_value == null)
                 {
-                    ParamObjectBuildResult GetRes_InternalRetry = ParameterParser.OrgStringToObjectValue(ParamIdx.VALUE, catch_Stream, now_Str, ref temp_value, ignoreValue: false);
+                    ParamObjectBuildResult GetRes_InternalRetry = ParameterParser.OrgStringToObjectValue(ParamIdx.VALUE, catch_Stream, now_Str, ref temp_value, obj_nullable: false);
                     catch_Stream.objVal = temp_value;
                 }
             }

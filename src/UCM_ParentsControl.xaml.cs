@@ -333,9 +333,9 @@ namespace Main_App
             SpecialFormatInfo fmtVer = Parser_SpecialFormatString.GetFormatInfo("$[Ver : ]##.##");
             SpecialFormatInfo fmtLicen = Parser_SpecialFormatString.GetFormatInfo("$[Inch : ]#####.##[\"]");
 
-            String strVal = Parser_SpecialFormatString.GetDivSpecNumStr((uint)0x1234, fmt.NumberFormat);
-            String strValVer = Parser_SpecialFormatString.GetDivSpecNumStr((uint)0x5678, fmtVer.NumberFormat);
-            String strValLicen = Parser_SpecialFormatString.GetDivSpecNumStr((uint)0x87654321, fmtLicen.NumberFormat);
+            SpecialNumStr strVal = Parser_SpecialFormatString.GetDivSpecNumStr((uint)0x1234, fmt.NumberFormat);
+            SpecialNumStr strValVer = Parser_SpecialFormatString.GetDivSpecNumStr((uint)0x5678, fmtVer.NumberFormat);
+            SpecialNumStr strValLicen = Parser_SpecialFormatString.GetDivSpecNumStr((uint)0x87654321, fmtLicen.NumberFormat);
 
             Console.WriteLine("");
 

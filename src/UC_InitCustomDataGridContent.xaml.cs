@@ -72,7 +72,7 @@ namespace Main_App
 
             InitialCustomDataItemVariables.CellItemControlEventInterface += CellCustomItemEventHandler;
 
-            InitialCustomDataItemVariables.Instance.CreateVariable(dataGridItem);
+            InitialCustomDataItemVariables.Instance.CreateVariable(dataGridItem, null);
 
             // The instance is assigned again after CreateVariable so the provider refers to the
             // filled singleton.

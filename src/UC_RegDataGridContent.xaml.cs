@@ -20,15 +20,10 @@ using System.Windows.Threading;
 
 using System.Diagnostics;
 
-using Foundation;
-using Foundation.Assist;
-using Foundation.Assist.Delegate;
 using Main_App;
 
 
-using static Foundation.StaticStore.Device_RefItems;
 
-using RawInput_dll;
 using System.Windows.Media.Converters;
 using System.ComponentModel;
 
@@ -133,7 +128,7 @@ namespace Main_App
 
             // The variables are rebuilt in place on the same instance, so the provider and its
             // bindings keep pointing at it.
-            InnerItemVariables.CreateVariable(dataGridItem);
+            InnerItemVariables.CreateVariable(dataGridItem, null);
 
 
             // Now, all the preparation is completed so let's bind.
