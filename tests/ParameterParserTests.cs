@@ -1,0 +1,53 @@
+using Xunit;
+
+namespace Main_App.Tests
+{
+    public class ParameterParserTests
+    {
+        private static object Parse(ParamStream param, string text, ParamObjectMakeRes expected, bool nullable = false)
+        {
+            object value = null;
+            Assert.Equal(expected, ParameterParser.OrgStringToObjectValue(ParamIdx.VALUE, param, text, ref value, nullable).Result);
+            return value;
+        }
+
+        [Fact]
+        public void EditedTextToValueToDeviceBytesAndBack_BadTextRejected()
+        {
+            // A signed 16-bit number goes to the device little-endian and reads back signed.
+            var dec = new ParamStream(ParamValueType.dec) { ByteSize = 2 };
+            dec.objVal = Parse(dec, "-300", ParamObjectMakeRes.Success);
+            byte[] decBytes = ParameterParser.getObjectValueToWriteValue(dec, PARAM_AREA_SEL.Ram);
+            Assert.Equal(new byte[] { 0xD4, 0xFE }, decBytes);
+            Assert.Equal(-300, ParameterParser.ByteArrayToParamObjectValue(dec, decBytes));
+
+            // Hex text is widened to ByteSize*2 digits and written low byte first.
+            var hex = new ParamStream(ParamValueType.hex) { ByteSize = 4 };
+            hex.objVal = Parse(hex, "0x1A2B", ParamObjectMakeRes.Success);
+            Assert.Equal("0x00001A2B", hex.objVal);
+            byte[] hexBytes = ParameterParser.getObjectValueToWriteValue(hex, PARAM_AREA_SEL.Ram);
+            Assert.Equal(new byte[] { 0x2B, 0x1A, 0x00, 0x00 }, hexBytes);
+            Assert.Equal("0x00001A2B", ParameterParser.ByteArrayToParamObjectValue(hex, hexBytes));
+
+            var flag = new ParamStream(ParamValueType.boolean) { ByteSize = 1 };
+            flag.objVal = Parse(flag, "TRUE", ParamObjectMakeRes.Success);
+            Assert.Equal(new byte[] { 0x01 }, ParameterParser.getObjectValueToWriteValue(flag, PARAM_AREA_SEL.Ram));
+            Assert.Equal(true, ParameterParser.ByteArrayToParamObjectValue(flag, new byte[] { 0x01 }));
+
+            // Bad text fails; a value that may be empty comes back null, others get a default.
+            Assert.Equal(0, Parse(dec, "12a", ParamObjectMakeRes.Fail));
+            Assert.Null(Parse(dec, "12a", ParamObjectMakeRes.Fail, nullable: true));
+            Assert.Equal(false, Parse(flag, "yes", ParamObjectMakeRes.Fail));
+            Parse(hex, "0x123456789", ParamObjectMakeRes.Fail);   // more digits than 4 bytes hold
+            Parse(hex, "0xZZ", ParamObjectMakeRes.Fail);
+            Parse(hex, "1A2B", ParamObjectMakeRes.Fail);          // no 0x
+            Assert.Null(Parse(dec, " ", ParamObjectMakeRes.Fail, nullable: true));
+            Assert.Equal(0, Parse(dec, " ", ParamObjectMakeRes.Success));
+
+            // A range limit applies once either bound is set.
+            Assert.False(ParameterParser.GetParamValueRangeLimitState(dec));
+            dec.ValRange_Max = 100;
+            Assert.True(ParameterParser.GetParamValueRangeLimitState(dec));
+        }
+    }
+}
