@@ -81,5 +81,13 @@ namespace Main_App
 
             return info;
         }
+
+        /// <summary>
+        /// Same as Make with an Int32; the data word keeps its bit pattern.
+        /// </summary>
+        public static MemoryWriteDetailResult Make(long Addr, UInt32 raw_src, NumberOfBytes bytes = NumberOfBytes.WORD)
+        {
+            return Make(Addr, (Int32)raw_src, bytes);
+        }
     }
 }
