@@ -98,8 +98,8 @@ namespace Main_App
         {
             if (workbook != null)
             {
-                // Clear is called before the reference is dropped, so later calls see no workbook.
-                workbook.Clear();
+                // Close is called before the reference is dropped, so later calls see no workbook.
+                workbook.Close();
                 workbook = null;
             }
 
@@ -895,13 +895,13 @@ namespace Main_App
             // index comes from the standard colour set.
             var palette = new HSSFPalette(new NPOI.HSSF.Record.PaletteRecord());
             NPOI.HSSF.Util.HSSFColor myColor = palette.FindSimilarColor(color.R, color.G, color.B);
-            SetColorIndex(Row, Column, myColor.GetIndex());
+            SetColorIndex(Row, Column, myColor.Indexed);
         }
         public void SetColor(int Row, int Column, byte r, byte g, byte b)
         {
             var palette = new HSSFPalette(new NPOI.HSSF.Record.PaletteRecord());
             NPOI.HSSF.Util.HSSFColor myColor = palette.FindSimilarColor(r, g, b);
-            SetColorIndex(Row, Column, myColor.GetIndex());
+            SetColorIndex(Row, Column, myColor.Indexed);
 
         }
         public void SetColor(int Row, int Column, int color)
@@ -914,7 +914,7 @@ namespace Main_App
 
             var palette = new HSSFPalette(new NPOI.HSSF.Record.PaletteRecord());
             NPOI.HSSF.Util.HSSFColor myColor = palette.FindSimilarColor(r, g, b);
-            SetColorIndex(Row, Column, myColor.GetIndex());
+            SetColorIndex(Row, Column, myColor.Indexed);
 
         }
         public void SetColor(int startRow, int endRow, int startColumn, int endColumn, int color)

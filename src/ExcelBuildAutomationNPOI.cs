@@ -554,9 +554,9 @@ namespace Main_App
         {
             if (workbook != null)
             {
-                // Clear empties the workbook before the reference is dropped; every later call
+                // Close releases the workbook before the reference is dropped; every later call
                 // then acts as if nothing is open.
-                workbook.Clear();
+                workbook.Close();
 
                 workbook = null;
             }

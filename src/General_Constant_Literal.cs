@@ -156,6 +156,16 @@ namespace Main_App
         WORD = 0x04,
     }
 
+    /// <summary>
+    /// Byte sizes as integers, for the length arguments of register reads (the same values as
+    /// NumberOfBytes without a cast).
+    /// </summary>
+    public static class ByteSizeOfDataType
+    {
+        public const int HWORD = 2;
+        public const int WORD = 4;
+    }
+
     public enum Sign
     {
         Signed = 0x00,

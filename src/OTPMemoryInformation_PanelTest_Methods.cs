@@ -115,6 +115,11 @@ namespace Main_App
     {
         public UInt32 StatusRaw { get; private set; }
 
+        public PanelTestStatus()
+        {
+            this.StatusRaw = 0;
+        }
+
         public PanelTestStatus(UInt32 SrcWord)
         {
             this.StatusRaw = SrcWord;

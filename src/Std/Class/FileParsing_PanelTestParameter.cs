@@ -27,7 +27,7 @@ namespace Main_App.Std.Class
 
             PanelTestParameterVariables variables = new PanelTestParameterVariables();
             ExcelAutomation excl = new ExcelAutomation();
-            excl.OpenExcel(filename);
+            excl.OpenExcel(filename, false, false, true);
             List<string> sheetNames = excl.GetWorkSheetNames();
 
             List<string> sheetParsedDone = new List<string>() { };
