@@ -1,0 +1,32 @@
+// Run-time stand-in for WPF's PresentationCore under Mono (no WPF there), with what the tested
+// program paths touch: the panel-test result colours (System.Windows.Media.Color and Colors).
+namespace System.Windows.Media
+{
+    public struct Color
+    {
+        public byte A { get; private set; }
+        public byte R { get; private set; }
+        public byte G { get; private set; }
+        public byte B { get; private set; }
+
+        public static Color FromRgb(byte r, byte g, byte b)
+        {
+            return new Color { A = 0xFF, R = r, G = g, B = b };
+        }
+    }
+
+    /// <summary>
+    /// The named colours the result view uses, with WPF's RGB values.
+    /// </summary>
+    public static class Colors
+    {
+        public static Color Black => Color.FromRgb(0x00, 0x00, 0x00);
+        public static Color CadetBlue => Color.FromRgb(0x5F, 0x9E, 0xA0);
+        public static Color HotPink => Color.FromRgb(0xFF, 0x69, 0xB4);
+        public static Color Coral => Color.FromRgb(0xFF, 0x7F, 0x50);
+        public static Color Yellow => Color.FromRgb(0xFF, 0xFF, 0x00);
+        public static Color LimeGreen => Color.FromRgb(0x32, 0xCD, 0x32);
+        public static Color Brown => Color.FromRgb(0xA5, 0x2A, 0x2A);
+        public static Color Gray => Color.FromRgb(0x80, 0x80, 0x80);
+    }
+}

@@ -1,0 +1,37 @@
+// Run-time stand-in for WPF's PresentationFramework under Mono (no WPF there), with what the tested
+// program paths touch: the workers' ProgressBar field and the Excel builders' MessageBox calls.
+// Nothing is drawn; a message box writes its text to the console and answers OK.
+namespace System.Windows.Controls
+{
+    public class ProgressBar : System.Windows.Threading.DispatcherObject
+    {
+    }
+}
+
+namespace System.Windows
+{
+    public enum MessageBoxButton
+    {
+        OK = 0,
+    }
+
+    public enum MessageBoxImage
+    {
+        Hand = 16,
+        Error = 16,
+    }
+
+    public enum MessageBoxResult
+    {
+        OK = 1,
+    }
+
+    public static class MessageBox
+    {
+        public static MessageBoxResult Show(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon)
+        {
+            Console.WriteLine("[MessageBox] " + caption + ": " + messageBoxText);
+            return MessageBoxResult.OK;
+        }
+    }
+}
