@@ -12,15 +12,6 @@ namespace Main_App.Tests
     /// PresentationFramework and its Windows Forms needs an X display, so these tests run on .NET
     /// Framework only.
     /// </summary>
-    public sealed class WorkerFactAttribute : FactAttribute
-    {
-        public WorkerFactAttribute()
-        {
-            if (Type.GetType("Mono.Runtime") != null)
-                Skip = "The download workers need WPF (PresentationFramework) and Windows Forms at run time.";
-        }
-    }
-
     public class DownloadWorkerTests
     {
         private static readonly byte[] Code = Enumerable.Range(0, 200).Select(i => (byte)(i * 7 + 1)).ToArray();
@@ -109,7 +100,7 @@ namespace Main_App.Tests
             };
         }
 
-        [WorkerFact]
+        [Fact]
         public void Download_ParsedBinIsWrittenInTheBootloaderVerifiedAndTheDeviceBackInTheApplication()
         {
             var device = Device();
@@ -129,7 +120,7 @@ namespace Main_App.Tests
             Assert.Equal(FLASH_RUN_MODE.APPLICATION, DeviceInformation.Parsing_DeviceInfo(device.ReadMemory(DeviceInformation.STATE_INFO_ADDRESS, 4)).Run_Mode);
         }
 
-        [WorkerFact]
+        [Fact]
         public void Verify_OneByteDiffers_Fails()
         {
             var device = Device();
@@ -143,7 +134,7 @@ namespace Main_App.Tests
             Assert.Equal(Touch_Comm_result.FAIL, Run(verify, comm, false, false).IsSuccess);
         }
 
-        [WorkerFact]
+        [Fact]
         public void EraseThenRead_GivesErasedFlash()
         {
             var device = Device();

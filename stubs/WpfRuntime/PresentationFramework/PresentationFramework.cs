@@ -28,6 +28,12 @@ namespace System.Windows
 
     public static class MessageBox
     {
+        public static MessageBoxResult Show(string messageBoxText)
+        {
+            Console.WriteLine("[MessageBox] " + messageBoxText);
+            return MessageBoxResult.OK;
+        }
+
         public static MessageBoxResult Show(string messageBoxText, string caption, MessageBoxButton button, MessageBoxImage icon)
         {
             Console.WriteLine("[MessageBox] " + caption + ": " + messageBoxText);

@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using Stubs.TouchController;
+using Xunit;
+
+namespace Main_App.Tests
+{
+    public class ParamWorkerTests
+    {
+        private static WorkerResult Run(ITouch_Communicator comm, BaseDownloader worker)
+        {
+            WorkerResult done = null;
+            EventHandler toDevice = (s, e) =>
+            {
+                var req = (RequestCommunicationItem)e;
+                comm.CommWorker_AddRequest(new RequestCommunicationEventArgs(
+                    new RequestCommunicationItem(null, req.address, req.rw, req.byteLength, req.writeData, req), Communication_Priorty.HIGHEST));
+            };
+            EventHandler fromDevice = (s, e) => worker.SetResult(e);
+            worker.OnWorkerRequest += toDevice;
+            comm.HidCommRequest_CompleteEvt += fromDevice;
+            worker.OnWorkerComplete += (s, e) => done = (WorkerResult)e;
+            worker.Do();
+            comm.HidCommRequest_CompleteEvt -= fromDevice;
+            return done;
+        }
+
+        [Fact]
+        public void ParameterWrittenToRamReadsBack_StoreCompleteSeesTheDevice()
+        {
+            var device = new StandInTouchController(StandInTouchController.Connection.DirectHid, 0x32D7, 0x0001, "standin-hid");
+            var comm = new Communicator_HID_BELVEVEX126(new Management_HID.USBDeviceInfo(device));
+            device.WriteMemory(DeviceInformation.STATE_INFO_ADDRESS, new byte[] { 0xA1, 0x03, 0x00, 0x00 }, 0, 4);
+            var gain = new ParamStream(ParamValueType.dec)
+            {
+                ByteSize = 2,
+                Addr = new AddressInfo { Default = 0x20001000, Store = 0x20002000, Apply = 0x20003000 },
+                objVal = -12,
+            };
+
+            var write = new RamWorkerPartialWrite(new List<BinWrite_info>
+            {
+                new BinWrite_info { wrData = ParameterParser.getObjectValueToWriteValue(gain, PARAM_AREA_SEL.Ram), Dest_Addr = gain.Addr.Apply },
+            });
+            Assert.Equal(Touch_Comm_result.SUCCESS, Run(comm, write).IsSuccess);
+            Assert.Equal(new byte[] { 0xF4, 0xFF }, device.ReadMemory(0x20003000, 2));
+
+            WorkerResult read = Run(comm, new RamWorkerRead_SelectedParameter(PARAM_AREA_SEL.Ram, gain));
+            Assert.Equal(Touch_Comm_result.SUCCESS, read.IsSuccess);
+            Assert.Equal(-12, ParameterParser.ByteArrayToParamObjectValue(gain, read.resultData));
+
+            Assert.Equal(Touch_Comm_result.SUCCESS, Run(comm, new WorkerParamStoreCompleteAction(default(CompleteAction))).IsSuccess);
+        }
+    }
+}
