@@ -6,12 +6,6 @@ using Xunit;
 
 namespace Main_App.Tests
 {
-    /// <summary>
-    /// The download workers hold a WPF ProgressBar (BaseDownloader) and wait with
-    /// All_EmemRegister.MsDelay, which pumps Windows Forms messages. Mono has no
-    /// PresentationFramework and its Windows Forms needs an X display, so these tests run on .NET
-    /// Framework only.
-    /// </summary>
     public class DownloadWorkerTests
     {
         private static readonly byte[] Code = Enumerable.Range(0, 200).Select(i => (byte)(i * 7 + 1)).ToArray();
@@ -59,36 +53,6 @@ namespace Main_App.Tests
         }
 
         /// <summary>
-        /// Runs one worker step as UC_SimpleDownloadView and the main window do: a request goes to
-        /// the communicator wrapped as extendInfo of the item sent (worker_OnWorkerRequest), the
-        /// completion comes back through SetResult (SetResultOfCommunication), and a hot-plug
-        /// request is acknowledged with Set_AutoResetEvent (Additional_EvtHandler_HotPlugThreadControl).
-        /// </summary>
-        private static WorkerResult Run(BaseDownloader worker, ITouch_Communicator comm, bool prepare, bool finish)
-        {
-            WorkerResult result = null;
-            EventHandler reply = (s, e) => worker.SetResult(e);
-            worker.SetProgressBar(null);
-            worker.SetTouch_Interface(comm);
-            worker.OnWorkerComplete += (s, e) => result = result ?? (WorkerResult)e;
-            worker.OnWorkerRequest += (s, e) =>
-            {
-                var args = (RequestCommunicationItem)e;
-                comm.CommWorker_AddRequest(new RequestCommunicationEventArgs(
-                    new RequestCommunicationItem(null, args.address, args.rw, args.byteLength, args.writeData, args),
-                    Communication_Priorty.HIGHEST));
-            };
-            worker.evt_MainCommandRequest += (s, e) => { if (e is RequestHotPlugThreadEnable) worker.Set_AutoResetEvent(true); };
-            worker.PrepareWorkRun = prepare;
-            worker.FinishWorkRun = finish;
-
-            comm.HidCommRequest_CompleteEvt += reply;
-            worker.Do();
-            comm.HidCommRequest_CompleteEvt -= reply;
-            return result;
-        }
-
-        /// <summary>
         /// The write and verify options DownloadWorker_WriteStart gives its steps.
         /// </summary>
         private static FlashAccess_CommonProp Prop(FLASH_RUN_MODE prepareMode, CPU_RESET_MODE prepareReset, FLASH_RUN_MODE finishMode, bool hotPlugAtExit)
@@ -109,11 +73,11 @@ namespace Main_App.Tests
             Assert.Equal(BinParsingResult.ONLY_APPLICATION, parsed.isResult);
 
             // The chain the view queues: prepare, write (with prepare work), verify (with finish work).
-            Assert.Equal(Touch_Comm_result.SUCCESS, Run(new WorkerProcessPrepareWork(), comm, false, false).IsSuccess);
+            Assert.Equal(Touch_Comm_result.SUCCESS, WorkerRouting.Run(new WorkerProcessPrepareWork(), comm, false, false).IsSuccess);
             var write = new FlashWorkerWrite(parsed.infoValues, Prop(FLASH_RUN_MODE.BOOTLOADER, CPU_RESET_MODE.ACTIVE, FLASH_RUN_MODE.APPLICATION, false));
-            Assert.Equal(Touch_Comm_result.SUCCESS, Run(write, comm, true, false).IsSuccess);
+            Assert.Equal(Touch_Comm_result.SUCCESS, WorkerRouting.Run(write, comm, true, false).IsSuccess);
             var verify = new WorkerVerify(parsed.infoValues, Prop(FLASH_RUN_MODE.UNKNOWN_MODE, CPU_RESET_MODE.ACTIVE, FLASH_RUN_MODE.UNKNOWN_MODE, true));
-            Assert.Equal(Touch_Comm_result.SUCCESS, Run(verify, comm, false, true).IsSuccess);
+            Assert.Equal(Touch_Comm_result.SUCCESS, WorkerRouting.Run(verify, comm, false, true).IsSuccess);
 
             Assert.Equal(Code, device.ReadMemory(0x0000, Code.Length));
             Assert.Equal(Param, device.ReadMemory(ParamDest, Param.Length));
@@ -131,7 +95,7 @@ namespace Main_App.Tests
             device.WriteMemory(ParamDest + 10, new byte[] { (byte)(Param[10] ^ 0x01) }, 0, 1);
 
             var verify = new WorkerVerify(sections, Prop(FLASH_RUN_MODE.UNKNOWN_MODE, CPU_RESET_MODE.ACTIVE, FLASH_RUN_MODE.UNKNOWN_MODE, true));
-            Assert.Equal(Touch_Comm_result.FAIL, Run(verify, comm, false, false).IsSuccess);
+            Assert.Equal(Touch_Comm_result.FAIL, WorkerRouting.Run(verify, comm, false, false).IsSuccess);
         }
 
         [Fact]
@@ -143,8 +107,8 @@ namespace Main_App.Tests
             device.WriteMemory(0x1FF00, Param, 0, Param.Length);
             var prop = new FlashAccess_CommonProp() { TargetDevCtrlProp = ConnDevPropMethod.GetDevProp(comm) };
 
-            Assert.Equal(Touch_Comm_result.SUCCESS, Run(new WorkerErase(prop), comm, false, false).IsSuccess);
-            WorkerResult read = Run(new WorkerRead(prop), comm, false, false);
+            Assert.Equal(Touch_Comm_result.SUCCESS, WorkerRouting.Run(new WorkerErase(prop), comm, false, false).IsSuccess);
+            WorkerResult read = WorkerRouting.Run(new WorkerRead(prop), comm, false, false);
 
             Assert.Equal(Touch_Comm_result.SUCCESS, read.IsSuccess);
             Assert.Equal(0x20000, read.resultData.Length);
@@ -172,6 +136,24 @@ namespace Main_App.Tests
 
             Assert.Equal(BinParsingResult.NULL_INPUT, parsed.isResult);
             Assert.Empty(parsed.infoValues);
+        }
+
+        [Fact]
+        public void RamBackup_WritesAllRamToTheBackupFile()
+        {
+            var device = new StandInTouchController(StandInTouchController.Connection.DirectHid, 0x32D7, 0x0001, "standin-hid");
+            var comm = new Communicator_HID_BELVEVEX126(new Management_HID.USBDeviceInfo(device));
+            device.WriteMemory(0x20000000, Code, 0, Code.Length);
+            device.WriteMemory(0x2001FFC0, Param, 0, Param.Length);
+
+            Assert.Equal(Touch_Comm_result.SUCCESS, WorkerRouting.Run(new WorkerRamAllBackup(new DeviceMemory(MemoryType.RAM)), comm).IsSuccess);
+
+            string path = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "backup_memories.bin");
+            byte[] saved = System.IO.File.ReadAllBytes(path);
+            System.IO.File.Delete(path);
+            Assert.Equal(0x20000, saved.Length);
+            Assert.Equal(Code, saved.Take(Code.Length));
+            Assert.Equal(Param, saved.Skip(0x20000 - Param.Length));
         }
     }
 }

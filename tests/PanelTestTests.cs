@@ -11,30 +11,6 @@ namespace Main_App.Tests
 {
     public class PanelTestTests
     {
-        /// <summary>
-        /// Runs a worker against the communicator the way the main window routes its requests: the
-        /// worker's request item travels as extendInfo of the item sent to the communicator, and the
-        /// completion comes back through SetResult.
-        /// </summary>
-        private static WorkerResult Run(BaseDownloader worker, ITouch_Communicator comm)
-        {
-            WorkerResult done = null;
-            EventHandler reply = (s, e) => worker.SetResult(e);
-            worker.OnWorkerRequest += (s, e) =>
-            {
-                var req = (RequestCommunicationItem)e;
-                comm.CommWorker_AddRequest(new RequestCommunicationEventArgs(
-                    new RequestCommunicationItem(null, req.address, req.rw, req.byteLength, req.writeData, req)));
-            };
-            worker.OnWorkerComplete += (s, e) => done = (WorkerResult)e;
-            // Hot-plug on/off requests are acknowledged at once, as the main window does.
-            worker.evt_MainCommandRequest += (s, e) => worker.Set_AutoResetEvent();
-            comm.HidCommRequest_CompleteEvt += reply;
-            worker.Do();
-            comm.HidCommRequest_CompleteEvt -= reply;
-            return done;
-        }
-
         private static byte[] HWords(params int[] values)
         {
             return values.SelectMany(v => BitConverter.GetBytes((ushort)v)).ToArray();
@@ -76,11 +52,11 @@ namespace Main_App.Tests
 
             var addressWorker = new PanelTestResultAddressSetWorker(addrItems);
             addressWorker.setBasicInfo(new PanelBasicInfo { DrivingNumber = 2, SensingNumber = 3, RefBuffAddress = 0x20002000 });
-            Assert.Equal(Touch_Comm_result.SUCCESS, Run(addressWorker, comm).IsSuccess);
+            Assert.Equal(Touch_Comm_result.SUCCESS, WorkerRouting.Run(addressWorker, comm).IsSuccess);
             Assert.Equal(0x20001500u, addressWorker.resultAddressList[addrItems[5]].Address);
 
             var doneWorker = new PanelTestDoneCheckWorker(doneStream, PanelTestType.MassProduct_Test);
-            WorkerResult done = Run(doneWorker, comm);
+            WorkerResult done = WorkerRouting.Run(doneWorker, comm);
             Assert.Equal(Touch_Comm_result.SUCCESS, done.IsSuccess);
             Assert.Equal(HostCommandControl.DO_PANEL_TEST, device.ReadMemory(HostCommandControl.ADDRESS, 4));
             Assert.Equal(BitConverter.GetBytes(0x00000004u), device.ReadMemory(0x20000200, 4));
@@ -90,7 +66,7 @@ namespace Main_App.Tests
 
             var readWorker = new PanelTestResultReadWorker(PanelTestType.MassProduct_Test);
             readWorker.ResultSourceUpdate(addressWorker.resultAddressList);
-            Assert.Equal(Touch_Comm_result.SUCCESS, Run(readWorker, comm).IsSuccess);
+            Assert.Equal(Touch_Comm_result.SUCCESS, WorkerRouting.Run(readWorker, comm).IsSuccess);
 
             var results = readWorker.PanelResultData.ToDictionary(r => r.Key.Type, r => r.Value.NodeCellObjectValues);
             Assert.Equal(new object[] { 1000, 1010, 990, 1005, 995, 1020 }, results[ParamValueType.AddrSig]);
@@ -216,7 +192,7 @@ namespace Main_App.Tests
             byte[] frame = HWords(1000, 1010, 990, 1005, node4Signal, 1020);
             device.WriteMemory(0x60008000, frame, 0, frame.Length);
 
-            Assert.Equal(Touch_Comm_result.SUCCESS, Run(tester, comm).IsSuccess);
+            Assert.Equal(Touch_Comm_result.SUCCESS, WorkerRouting.Run(tester, comm).IsSuccess);
 
             var status = new PanelTestStatus(tester.PanelTestResultBits);
             Assert.Equal(pass, status.getIsSuccess());

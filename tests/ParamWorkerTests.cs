@@ -8,24 +8,6 @@ namespace Main_App.Tests
 {
     public class ParamWorkerTests
     {
-        private static WorkerResult Run(ITouch_Communicator comm, BaseDownloader worker)
-        {
-            WorkerResult done = null;
-            EventHandler toDevice = (s, e) =>
-            {
-                var req = (RequestCommunicationItem)e;
-                comm.CommWorker_AddRequest(new RequestCommunicationEventArgs(
-                    new RequestCommunicationItem(null, req.address, req.rw, req.byteLength, req.writeData, req), Communication_Priorty.HIGHEST));
-            };
-            EventHandler fromDevice = (s, e) => worker.SetResult(e);
-            worker.OnWorkerRequest += toDevice;
-            comm.HidCommRequest_CompleteEvt += fromDevice;
-            worker.OnWorkerComplete += (s, e) => done = (WorkerResult)e;
-            worker.Do();
-            comm.HidCommRequest_CompleteEvt -= fromDevice;
-            return done;
-        }
-
         [Fact]
         public void ParameterWrittenToRamReadsBack_StoreCompleteSeesTheDevice()
         {
@@ -43,14 +25,14 @@ namespace Main_App.Tests
             {
                 new BinWrite_info { wrData = ParameterParser.getObjectValueToWriteValue(gain, PARAM_AREA_SEL.Ram), Dest_Addr = gain.Addr.Apply },
             });
-            Assert.Equal(Touch_Comm_result.SUCCESS, Run(comm, write).IsSuccess);
+            Assert.Equal(Touch_Comm_result.SUCCESS, WorkerRouting.Run(write, comm).IsSuccess);
             Assert.Equal(new byte[] { 0xF4, 0xFF }, device.ReadMemory(0x20003000, 2));
 
-            WorkerResult read = Run(comm, new RamWorkerRead_SelectedParameter(PARAM_AREA_SEL.Ram, gain));
+            WorkerResult read = WorkerRouting.Run(new RamWorkerRead_SelectedParameter(PARAM_AREA_SEL.Ram, gain), comm);
             Assert.Equal(Touch_Comm_result.SUCCESS, read.IsSuccess);
             Assert.Equal(-12, ParameterParser.ByteArrayToParamObjectValue(gain, read.resultData));
 
-            Assert.Equal(Touch_Comm_result.SUCCESS, Run(comm, new WorkerParamStoreCompleteAction(default(CompleteAction))).IsSuccess);
+            Assert.Equal(Touch_Comm_result.SUCCESS, WorkerRouting.Run(new WorkerParamStoreCompleteAction(default(CompleteAction)), comm).IsSuccess);
         }
     }
 }
