@@ -16,6 +16,7 @@ using NPOI.SS;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
 using NPOI.XSSF.UserModel;
+using Stubs.Excel;
 
 namespace Microsoft.Office.Interop.Excel
 {
@@ -481,27 +482,7 @@ namespace Microsoft.Office.Interop.Excel
         {
             IRow row = owner.Sheet.GetRow(rowIndex) ?? owner.Sheet.CreateRow(rowIndex);
             ICell cell = row.GetCell(colIndex) ?? row.CreateCell(colIndex);
-            switch (value)
-            {
-                case null:
-                    cell.SetCellType(CellType.Blank);
-                    break;
-                case string text:
-                    cell.SetCellValue(text);
-                    break;
-                case bool flag:
-                    cell.SetCellValue(flag);
-                    break;
-                case DateTime date:
-                    cell.SetCellValue(date);
-                    break;
-                case IConvertible number when !(value is char):
-                    cell.SetCellValue(number.ToDouble(null));
-                    break;
-                default:
-                    cell.SetCellValue(value.ToString());
-                    break;
-            }
+            NpoiCells.SetValue(cell, value);
 
             owner.Owner.Saved = false;
         }

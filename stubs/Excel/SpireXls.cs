@@ -18,6 +18,7 @@ using NPOI.SS.Util;
 using NPOI.XSSF.UserModel;
 using Spire.Xls.Collections;
 using Spire.Xls.Core.Spreadsheet;
+using Stubs.Excel;
 
 namespace Spire.Xls.Core.Spreadsheet
 {
@@ -172,27 +173,7 @@ namespace Spire.Xls
             for (int i = 0; i < arrObject.Length; i++)
             {
                 ICell cell = isVertical ? CellAt(firstRow + i, firstColumn) : CellAt(firstRow, firstColumn + i);
-                switch (arrObject[i])
-                {
-                    case null:
-                        cell.SetCellType(CellType.Blank);
-                        break;
-                    case string text:
-                        cell.SetCellValue(text);
-                        break;
-                    case bool flag:
-                        cell.SetCellValue(flag);
-                        break;
-                    case DateTime date:
-                        cell.SetCellValue(date);
-                        break;
-                    case IConvertible number when !(number is char):
-                        cell.SetCellValue(number.ToDouble(null));
-                        break;
-                    default:
-                        cell.SetCellValue(arrObject[i].ToString());
-                        break;
-                }
+                NpoiCells.SetValue(cell, arrObject[i]);
             }
         }
 
