@@ -155,5 +155,16 @@ namespace Main_App.Tests
             Assert.Equal(Code, saved.Take(Code.Length));
             Assert.Equal(Param, saved.Skip(0x20000 - Param.Length));
         }
+
+        [Fact]
+        public void HostCommand_IsWrittenToTheHostCommandWord_NoCommandFails()
+        {
+            var device = new StandInTouchController(StandInTouchController.Connection.DirectHid, 0x32D7, 0x0001, "standin-hid");
+            var comm = new Communicator_HID_BELVEVEX126(new Management_HID.USBDeviceInfo(device));
+
+            Assert.Equal(Touch_Comm_result.SUCCESS, WorkerRouting.Run(new RamWorkerWrite_HostCmd(HostCommandControl.ADDRESS, HostCommandControl.DO_PARAM_REINIT), comm).IsSuccess);
+            Assert.Equal(HostCommandControl.DO_PARAM_REINIT, device.ReadMemory(HostCommandControl.ADDRESS, 4));
+            Assert.Equal(Touch_Comm_result.FAIL, WorkerRouting.Run(new RamWorkerWrite_HostCmd(HostCommandControl.ADDRESS), comm).IsSuccess);
+        }
     }
 }
