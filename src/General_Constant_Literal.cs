@@ -313,6 +313,7 @@ namespace Main_App
         AT_UNKOWN = 0,
         AT_READY,
         AT_RUNNING,
+        AT_SUCCESS,
     }
 
     public struct RectPointArray
