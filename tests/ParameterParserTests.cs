@@ -49,5 +49,23 @@ namespace Main_App.Tests
             dec.ValRange_Max = 100;
             Assert.True(ParameterParser.GetParamValueRangeLimitState(dec));
         }
+
+        [Fact]
+        public void ParameterTextExport_LineHoldsIndexAddressesNameAndValue()
+        {
+            var gain = new ParamStream(ParamValueType.dec)
+            {
+                ByteSize = 2,
+                ParamPropKeyName = PropDictionaryNameMethod.BuildPropKeyName(7, "Gain"),
+                Addr = new AddressInfo { Default = 0x1000, Store = 0x2000, Apply = 0x20003000 },
+                objVal = -12,
+            };
+            var writer = new ParamTextWriterVariable(true);
+            writer.StreamAdd(gain);
+
+            // Index, addresses (apply / store / default) and name padded to their column widths, then the value.
+            Assert.Equal("7      \tADDR:[0x20003000 / 0x00002000 / 0x00001000]\t\tGain" + new string(' ', 58) + "\t-12", writer.StreamOut(gain.ParamPropKeyName));
+            Assert.Null(writer.StreamOut("(008)_Other"));
+        }
     }
 }
