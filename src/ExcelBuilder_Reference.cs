@@ -485,7 +485,7 @@ namespace Main_App {
 
 				// Node Graph Header indicator
 				this.excelExt.SetValue(graphRangeRow - 2, graphRangeColumn - 1, "NodeView");
-				this.excelExt.SetValue(graphRangeRow - 1, graphRangeColumn, this.HeaderInfo.ColHeaders.ToArray());
+				this.excelExt.SetValue(graphRangeRow - 1, graphRangeColumn, this.HeaderInfo.ColHeaders.ToArray(), false);
 				this.excelExt.SetNodeHeaderStyle(graphRangeRow - 1, graphRangeRow - 1, graphRangeColumn, graphRangeColumn + this.BasicInfo.SensingNumber - 1);
 				this.excelExt.SetValue(graphRangeRow, graphRangeColumn - 1, this.HeaderInfo.RowHeaders.ToArray(), true);
 				this.excelExt.SetNodeHeaderStyle(graphRangeRow, graphRangeRow + this.BasicInfo.DrivingNumber - 1, graphRangeColumn - 1, graphRangeColumn - 1);

@@ -282,7 +282,7 @@ namespace Main_App
                                     if (valueString.Count > 0)
                                     {
                                         // alarm, status byte, Node values each Times
-                                        this.excelExt.SetValue(rowTempNext, colTempNext, valueString.ToArray());
+                                        this.excelExt.SetValue(rowTempNext, colTempNext, valueString.ToArray(), false);
                                     }
 
                                     // Table.3. Update Line-Graph range
@@ -534,7 +534,8 @@ namespace Main_App
                 this.excelExt.SetValue(
                     rowStart - 1,
                     colStart,
-                    this.HeaderInfo.ColHeaders.ToArray());
+                    this.HeaderInfo.ColHeaders.ToArray(),
+                    false);
                 this.excelExt.SetNodeHeaderStyle(
                     rowStart - 1,
                     rowStart - 1,

@@ -337,7 +337,7 @@ namespace Main_App
                                             // An empty result list still leaves the index cell
                                             // written but adds no data cells.
                                             if (dataList.Count > 0)
-                                                this.excelExt.SetValue(curRow, curCol, dataList.ToArray());
+                                                this.excelExt.SetValue(curRow, curCol, dataList.ToArray(), false);
                                         }
                                     }
                                 }
@@ -546,7 +546,7 @@ namespace Main_App
             int excelNodeViewRow = PAN_EXC_IDX.COMMON_RAW_START.Row + PAN_EXC_IDX.LINE_GRAPH_HEIGHT + PAN_EXC_IDX.LINE_GRAPH_BOTTOM_MARGIN;
             int excelNodeViewCol = PAN_EXC_IDX.COMMON_RAW_START.Col;
             this.excelExt.SetValue(excelNodeViewRow - 2, excelNodeViewCol - 1, "NodeView");
-            this.excelExt.SetValue(excelNodeViewRow - 1, excelNodeViewCol, this.HeaderInfo.ColHeaders.ToArray());
+            this.excelExt.SetValue(excelNodeViewRow - 1, excelNodeViewCol, this.HeaderInfo.ColHeaders.ToArray(), false);
 
             this.excelExt.SetNodeHeaderStyle(excelNodeViewRow - 1, excelNodeViewRow - 1, excelNodeViewCol, excelNodeViewCol + this.BasicInfo.SensingNumber - 1);
             this.excelExt.SetValue(excelNodeViewRow, excelNodeViewCol - 1, this.HeaderInfo.RowHeaders.ToArray(), true);

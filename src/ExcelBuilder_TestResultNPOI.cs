@@ -586,7 +586,7 @@ namespace Main_App
             excelExt.SetValue(common_row_start - 2, common_col_start - 1, "NodeView");
 
             // 여기서 부터 Setting :: Node Index
-            excelExt.SetValue(common_row_start - 1, common_col_start, HeaderInfo.ColHeaders.ToArray());
+            excelExt.SetValue(common_row_start - 1, common_col_start, HeaderInfo.ColHeaders.ToArray(), false);
             // The column headers span exactly SensingNumber columns, and the row headers below
             // span DrivingNumber rows.
             excelExt.SetNodeHeaderStyle(common_row_start - 1, common_row_start - 1, common_col_start, common_col_start + BasicInfo.SensingNumber - 1);

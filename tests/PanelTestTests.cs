@@ -138,6 +138,8 @@ namespace Main_App.Tests
                 Assert.Equal(new[] { "1", "150", "160", "155" }, RowValues(book, "Offset", row, col - 1, 4));
                 Assert.Equal(new[] { "1", "0", "0", "0", "4", "0", "0" }, RowValues(book, "ResultNode", row, col - 1, 7));
                 Assert.Equal(new[] { "1" }, RowValues(book, "Working", PAN_EXC_IDX.RESULT_WORK_PANEL_NO.Row, PAN_EXC_IDX.RESULT_WORK_PANEL_NO.Col, 1));
+                // The Working sheet's node view has its column headers above the grid.
+                Assert.Equal(builder.HeaderInfo.ColHeaders, RowValues(book, "Working", row - 1, col, 3));
 
                 // A second export starts a new workbook and keeps the first under its last write time.
                 string backupName = "PanelTestResult_Backup_" + File.GetLastWriteTime(workbook).ToString("yyyyMMdd_HHmmss_ff") + ".xlsx";
