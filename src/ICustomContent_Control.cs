@@ -17,6 +17,7 @@ namespace Main_App
 
         event EventHandler Evt_ContentItem_ConfigUpdate;
         event EventHandler Evt_ContentItem_CommunicationRequest;
+        event EventHandler Evt_MainComm_AdditionalRequest;
 
         void SetITouchDelegator(ITouch_Communicator d);
         void SetUiLayoutDelegator(UiContentItemV6 _uiLayout);
