@@ -23,6 +23,11 @@ namespace Main_App
         void SetUiLayoutDelegator(UiContentItemV6 _uiLayout);
         UiContentItemV6 GetUiContentItemDelegator();
 
+        /// <summary>
+        /// Takes the communicator's ResultCommCompleteEventArgs for a request this view sent.
+        /// </summary>
+        UiContentItemV6 SetResultOfCommunication(EventArgs arg, object extendedInfo = null);
+
         void ContentItem_WorkStop();
         void ContentItem_Refresh(UiContentItemV6 NewLayoutReg, bool reinit = false);
     }
