@@ -12,7 +12,6 @@ namespace Main_App
     using Microsoft.Win32;
     using System.Windows.Interop;
     using System.Windows.Forms;
-    using System.Printing;
 
     /// <summary>
     /// WindowMain.xaml에 대한 상호 작용 논리

@@ -15,5 +15,12 @@ namespace Main_App
         CUSTOMER,
         END_CUSTOMER,
         GUEST,
+        USER_DRIVER,
+        DEVELOPER,
+        ENGINEER,
+        FUSEMASTER,
+        FUSEMASTER_TOUCH_DOWN,
+        TOUCH_OPERATOR,
+        NONE,
     }
 }

@@ -1,5 +1,3 @@
-using Main_App.ControlProp;
-using Main_App.DialogWindows;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -329,6 +327,63 @@ namespace Main_App
             }
         }
 
+
+        /// <summary>
+        /// Opens the communicator the device's interface needs (the FT260 bridge or direct HID),
+        /// routes its results, hands it to every view and shows the daemon panel of the device.
+        /// The device that is already open keeps its communicator.
+        /// </summary>
+        private void MainHandler_SelectionChange(Management_HID.USBDeviceInfo USB_Info)
+        {
+            if (ITouch_Comm != null && ReferenceEquals(prev_Selected_USBDevice, USB_Info))
+                return;
+
+            if (ITouch_Comm != null)
+            {
+                ITouch_Comm.HidCommRequest_CompleteEvt -= EvtHandler_CommRequestComplete;
+                ITouch_Comm.Communicator_Close();
+            }
+
+            if (USB_Info.GetDevice().usb_interface == INTERFACE_MODE.USB_HID_TO_I2C)
+            {
+                ITouch_Comm = new Communicator_HID_to_I2C(USB_Info);
+            }
+            else
+            {
+                ITouch_Comm = new Communicator_HID_BELVEVEX126(USB_Info);
+            }
+            ITouch_Comm.HidCommRequest_CompleteEvt += EvtHandler_CommRequestComplete;
+            prev_Selected_USBDevice = USB_Info;
+
+            ContentsTouchDelegatorUpdate();
+            SimpleIconUpdate(true, USB_Info.DevPath());
+        }
+
+        /// <summary>
+        /// Closes the communicator and takes it from the views; the daemon panel is removed.
+        /// </summary>
+        private void MainHandler_DeviceDeselection(Management_HID.USBDeviceInfo USB_Info)
+        {
+            if (ITouch_Comm != null)
+            {
+                ITouch_Comm.HidCommRequest_CompleteEvt -= EvtHandler_CommRequestComplete;
+                ITouch_Comm.Communicator_Close();
+                ITouch_Comm = null;
+            }
+            prev_Selected_USBDevice = null;
+
+            ContentsTouchDelegatorUpdate();
+            SimpleIconUpdate(false);
+        }
+
+        private void ContentsTouchDelegatorUpdate()
+        {
+            List<ICustomContent_Control> contents = new List<ICustomContent_Control>(mCustomControl_Contents.Values) { _ucDownloadControl, _ucSimpleDownloadControl };
+            foreach (ICustomContent_Control content in contents)
+            {
+                content?.SetITouchDelegator(ITouch_Comm);
+            }
+        }
 
         private void DevControlPanelItemVisibilityControl(bool enable)
         {

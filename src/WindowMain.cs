@@ -52,6 +52,71 @@ namespace Main_App
         private string CheckName;
         // 튜닝 파라미터 시트 버전
         private TuningParamSheetVersion TunnigParamInfo = null;
+
+        private DataParserClass DataParser = new DataParserClass();
+        private MainInfo_LoadedState mLoadedState = new MainInfo_LoadedState();
+        private LoadingSplashWindow mSplashWindow = null;
+        private WindowsVersionHelper CustomWindowVersionInfo = null;
+        private double prev_DebugWindow_Size = 0;
+
+        // HID device management: the connectable-device file, the scanned devices and the selection
+        private Management_HID hid_communicator;
+        private DevInitFileManagement IniDeviceList;
+        private List<Management_HID.USBDeviceInfo> hid_dev_list = new List<Management_HID.USBDeviceInfo>();
+        private Management_HID.USBDeviceInfo prev_Selected_USBDevice = null;
+        private List<Management_HID.USBDeviceInfo> m_BootScanDev_list = new List<Management_HID.USBDeviceInfo>();
+        private bool NewDeviceAttachActionRun = false;
+
+        // Recovery scan thread
+        private Thread RecoveryScanThread = null;
+        private volatile bool recoveryScanThreadCancel = false;
+        private Management_HID.USBDeviceInfo RecoveryInfo = null;
+        private bool AfterProcessEnable = false;
+        private int RecoveryScanMaxCount = 0;
+        private int recoveryScanThreadInterval_ms = 0;
+        public event EventHandler mEvent_AdditionalFeature;
+
+        // Workspace folders and the layout / contents files of the current account
+        private const string LayoutFileExtensionName = ".layout";
+        private const string ContentsFileExtensionName = ".contents";
+        private string MainStd_FolderPath;
+        private string PropertiesFolderPath;
+        private string PropFolderPath_GUI;
+        private string TempCopyFolderPath;
+        private string OlderFileFolderPath;
+        private string mUiLayoutMap_FilePath;
+        private string mUiContentsItem_FilePath;
+        private event EventHandler Event_UiLayoutMapChanged;
+        private List<string> seqLoad_AlreadyContents = new List<string>();
+        private List<UiContentItemV6> syncContentAddItem = new List<UiContentItemV6>();
+        private List<string> syncContentCloseItem = new List<string>();
+        private readonly double FloatingZeroStartPos_Top = 0;
+        private readonly double FloatingZeroStartPos_Left = 0;
+
+        // Tray icon
+        private System.Windows.Forms.NotifyIcon ni = new System.Windows.Forms.NotifyIcon();
+        private const string TrayMenuName_Exit = "Exit";
+        private const string TrayMenuName_Beep = "Beep";
+        private const string TrayMenuName_Open = "Open";
+
+        // Communication lamps
+        private const double COMM_INDICATOR_OPACITY_END = 0.2;
+        private const double COMM_INDICATOR_FADING_DURATION_SEC = 0.5;
+        private System.Windows.Media.Animation.DoubleAnimation FadingAnimation_CommEllipse = null;
+        private System.Windows.Media.LinearGradientBrush wr_fill_info, wrd_fill_info, rd_fill_info, rdd_fill_info;
+
+        // Backing fields of the notifying properties
+        private Visibility _simpleIconVisibleControl = Visibility.Collapsed;
+        private string _simpleIcon_Spelling = "-";
+        private string _simpleIcon_IdStr = "-";
+        private string _simpleIcon_SummaryProductInfo = "-";
+        private System.Windows.Media.SolidColorBrush _simpleIcon_Foreground = DevIconColor.Unknown_Foreground;
+        private System.Windows.Media.SolidColorBrush _simpleIcon_Background = DevIconColor.Unknown_Background;
+        private string _simpleIcon_DevModelName = "-";
+        private Visibility _simpleIconDevModelNameVisibleControl = Visibility.Collapsed;
+        private System.Windows.Media.SolidColorBrush _simpleIconDevModelName_Foreground;
+        private System.Windows.Media.SolidColorBrush _simpleIconDevModelName_Background;
+        private string _oS_VersionInfoString = "";
         
         #endregion ########## [MEMBER_VARIABLE BLOCK] ##########
 
@@ -63,6 +128,145 @@ namespace Main_App
 
 
         #region ::::: [MainWindow] :::::
+
+        /// <summary>
+        /// The start sequence follows TimeStampType: the visual tree, the device management, the
+        /// raw-input hook, the tray icon; the folders and the layout follow when the window is loaded.
+        /// </summary>
+        public WindowMain()
+        {
+            CusTimeStamp.TimeStampInfoInsert(TimeStampType.BEFORE_COMPONENT_INIT, "Before InitializeComponent", true, null);
+            InitializeComponent();
+            CusTimeStamp.TimeStampInfoInsert(TimeStampType.COMPONENT_INIT_COMPLETE, "InitializeComponent Complete", true, null);
+
+            this.TitleInformationUpdate();
+            this.mCustomControl_Contents = new Dictionary<UiContentItemV6, ICustomContent_Control>();
+            this.mContentItemInfo = new UiContentItemMapV6(USER_ACCOUNT);
+            this._menuMainWindow._menuItem_PressBtn_Sender += _menuItem_PressBtn_Recipient;
+
+            // Device management: the connectable devices of DeviceList.ini (the defaults when there
+            // is no file yet) are handed to the HID manager and written back to the file.
+            this.hid_communicator = new Management_HID();
+            this.IniDeviceList = new DevInitFileManagement(DevListFileProp.Dictionary, DevListFileProp.FileName);
+            List<DeviceConnectInfo> addItems = new List<DeviceConnectInfo>(DevListControl.getDefaultInitInfo());
+            if (IniDeviceList.IsNewGenSuccess)
+            {
+                addItems = IniDeviceList.GetSections().SelectMany(section => IniDeviceList.GetValidDevItemVariable(section)).ToList();
+            }
+            this.hid_communicator.DevConnItems_Addition(DevListControl.Set_HidenItemRecovery(addItems));
+            this.hid_communicator.DevConnItems_DefaultCheck();
+            foreach (DeviceConnectInfo item in this.hid_communicator.DevConnItems_Get())
+            {
+                IniDeviceList.DevUpdate(item);
+            }
+            this.hid_communicator.HidDeviceListChanged += Hid_DeviceListChanged;
+            this.hid_communicator.HidBootScanChanged += Additional_HidBootScanChanged;
+            this.hid_communicator.HotPlugThread_Control(new RequestHotPlugThreadEnable(true, true));
+            CusTimeStamp.TimeStampInfoInsert(TimeStampType.DEV_MGMT_INIT_COMPLETE, "Device Management Complete", true, null);
+
+            HidRawHooking_Renewal(this.HookingEnableState);
+            CusTimeStamp.TimeStampInfoInsert(TimeStampType.HOOKING_INIT_COMPLETE, "Hooking Initialize Complete", true, null);
+
+            TrayIcon_Initialize(DaemonSystemProp.BeepInfo.IsActivate);
+
+            this.Loaded += WindowMain_Loaded;
+            this.Closed += (s, e) => ProgramClosingProcess();
+        }
+
+        private void WindowMain_Loaded(object sender, RoutedEventArgs e)
+        {
+            PropertiesFilePathGenerator();
+            ExcelParsingDefaultDocumentFolderGenerator();
+            WindowsVersionInfo_Setup();
+            Comm_Indicator_Animation_Init();
+            UiLayoutContentBuild_Initialize();
+        }
+
+        /// <summary>
+        /// The exit path (tray Exit, title-bar Close, and any other close of the window): the window
+        /// size and the layout are saved, the threads the window started are stopped and the tray
+        /// icon is removed before the application shuts down. It runs once.
+        /// </summary>
+        private void ProgramClosingProcess()
+        {
+            if (ni == null)
+                return;
+
+            Save_WindowSize(mContentItemInfo.getMainWindowSizeRegister(), this);
+            Save_PropertiesFile();
+
+            foreach (ICustomContent_Control content in new List<ICustomContent_Control>(mCustomControl_Contents.Values))
+            {
+                content.ContentItem_WorkStop();
+            }
+            DockDeserializeWaitThread_Control(false);
+            RecoveryScanThread_Control(false);
+            hid_communicator.HotPlugThread_Control(new RequestHotPlugThreadEnable(false));
+            if (ITouch_Comm != null)
+            {
+                ITouch_Comm.Communicator_Close();
+            }
+
+            ni.Visible = false;
+            ni.Dispose();
+            ni = null;
+            Application.Current.Shutdown();
+        }
+
+        private void TitleInformationUpdate()
+        {
+            this.Title = TitleNameGen.getProgramName(USER_ACCOUNT);
+            this._txtBlk_ProgramName.Text = TitleNameGen.getProgramInfoElementName(USER_ACCOUNT);
+            this._txtBlk_ProgramVersion.Text = TitleNameGen.getProgramVersionString(USER_ACCOUNT);
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void OnPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        public void WindowCommandBinding_CanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = true;
+        }
+
+        public void CustomWindowCommandHandler_Close(object sender, ExecutedRoutedEventArgs e)
+        {
+            ProgramClosingProcess();
+        }
+
+        public void CustomWindowCommandHandler_Maximize(object sender, ExecutedRoutedEventArgs e)
+        {
+            SystemCommands.MaximizeWindow(this);
+        }
+
+        public void CustomWindowCommandHandler_Minimize(object sender, ExecutedRoutedEventArgs e)
+        {
+            SystemCommands.MinimizeWindow(this);
+        }
+
+        public void CustomWindowCommandHandler_Restore(object sender, ExecutedRoutedEventArgs e)
+        {
+            SystemCommands.RestoreWindow(this);
+        }
+
+        /// <summary>
+        /// The combinations of KEY_COMB_TYPE. Only Ctrl+Alt+H (FW_ERASE_VISIBILITY: the erase button
+        /// of the download view) has an action in this window.
+        /// </summary>
+        private void Window_KeyDown(object sender, KeyEventArgs e)
+        {
+            Key key = (e.Key == Key.System) ? e.SystemKey : e.Key;
+            if (Keyboard.Modifiers == (ModifierKeys.Control | ModifierKeys.Alt) && key == Key.H && ManualDownloadContentItem != null)
+            {
+                Console.WriteLine("[KEY  C O M B I N A T I O N ] >> " + Enum.GetName(typeof(KEY_COMB_TYPE), KEY_COMB_TYPE.FW_ERASE_VISIBILITY));
+                ManualDownloadContentItem.IsDownloadProp_EraseButtonEnable = !ManualDownloadContentItem.IsDownloadProp_EraseButtonEnable;
+                Update_LayoutContent(ManualDownloadContentItem);
+                e.Handled = true;
+            }
+        }
 
 
         /// <summary>
@@ -518,6 +722,56 @@ namespace Main_App
                 foreach (KeyValuePair<UiContentItemV6, ICustomContent_Control> entry in this.mCustomControl_Contents)
                 {
                     this.mContentItemInfo.AddItem(entry.Key);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A view changed its layout item: the view and the item map are renewed and the map is
+        /// saved through Event_UiLayoutMapChanged.
+        /// </summary>
+        private void EvtHandler_LayoutContentConfigUpdate(object sender, EventArgs e)
+        {
+            if (sender is ICustomContent_Control)
+            {
+                Update_LayoutContent((sender as ICustomContent_Control).GetUiContentItemDelegator());
+                Event_UiLayoutMapChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// A view's or worker's request is queued on the selected device's communicator. With no
+        /// device selected it is answered at once with FAIL.
+        /// </summary>
+        private void EvtHandler_CommRequestCommunicator(object sender, EventArgs e)
+        {
+            if (e is RequestCommunicationEventArgs)
+            {
+                RequestCommunicationEventArgs request = e as RequestCommunicationEventArgs;
+                if (ITouch_Comm != null)
+                {
+                    ITouch_Comm.CommWorker_AddRequest(request);
+                }
+                else
+                {
+                    EvtHandler_CommRequestComplete(null, new ResultCommCompleteEventArgs(Touch_Comm_result.FAIL, null, request.item));
+                }
+            }
+        }
+
+        /// <summary>
+        /// The communicator's result goes back to the view that sent the request, and the lamp of
+        /// its direction flashes.
+        /// </summary>
+        private void EvtHandler_CommRequestComplete(object sender, EventArgs e)
+        {
+            if (e is ResultCommCompleteEventArgs)
+            {
+                ResultCommCompleteEventArgs result = e as ResultCommCompleteEventArgs;
+                Comm_Indicator_Renewal(result.requestedItem.rw);
+                if (result.requestedItem.sender is ICustomContent_Control)
+                {
+                    (result.requestedItem.sender as ICustomContent_Control).SetResultOfCommunication(result);
                 }
             }
         }

@@ -19,7 +19,6 @@ using System.Windows.Media.TextFormatting;
 using System.Windows.Shapes;
 using System.Windows.Threading;
 
-using DataGrid2DemApp;
 
 namespace Main_App
 {

@@ -25,12 +25,12 @@ namespace Main_App
     /// per-window-type size registers.
     /// </summary>
     [Serializable]
-    public class UiContentItemMapV5
+    public class UiContentItemMapV6
     {
         private WindowSizeRegister mainWindowSize;
         public MainItemFileManagement MainFileMgmt { get; set; }
 
-        private List<UiContentItemV5> iList;
+        private List<UiContentItemV6> iList;
         private String owner = "";
         private WriterRegister wRegister;
         private SimulatorRegister sRegister;
@@ -46,9 +46,9 @@ namespace Main_App
         /// Only the writer, simulator and parameter registers are created here. The other registers
         /// are created lazily by their getters.
         /// </summary>
-        public UiContentItemMapV5(UserAccount usrAcc)
+        public UiContentItemMapV6(UserAccount usrAcc)
         {
-            iList = new List<UiContentItemV5>();
+            iList = new List<UiContentItemV6>();
             wRegister = new WriterRegister();
             sRegister = new SimulatorRegister();
             parameterRegister = new ParameterRegister();
@@ -62,7 +62,7 @@ namespace Main_App
         public void setUserAccount(UserAccount account)
         {
             userAccount = account;
-            foreach (UiContentItemV5 item in iList)
+            foreach (UiContentItemV6 item in iList)
             {
                 item.UserAccount = account;
             }
@@ -112,11 +112,11 @@ namespace Main_App
         /// <summary>
         /// Returns the live list, so changes made by the caller alter this map directly.
         /// </summary>
-        public List<UiContentItemV5> GetiListCollector()
+        public List<UiContentItemV6> GetiListCollector()
         {
             return iList;
         }
-        public void SetiListCollector(List<UiContentItemV5> newList)
+        public void SetiListCollector(List<UiContentItemV6> newList)
         {
             iList = newList;
         }
@@ -124,18 +124,18 @@ namespace Main_App
         {
             return iList.Count;
         }
-        public void AddItem(UiContentItemV5 register)
+        public void AddItem(UiContentItemV6 register)
         {
             iList.Add(register);
         }
-        public void InsterItem(int index, UiContentItemV5 register)
+        public void InsterItem(int index, UiContentItemV6 register)
         {
             iList.Insert(index, register);
         }
         /// <summary>
         /// An index at or past the end is ignored. A negative index still throws.
         /// </summary>
-        public void ModifyItem(int index, UiContentItemV5 register)
+        public void ModifyItem(int index, UiContentItemV6 register)
         {
             if (index >= iList.Count)
             {
@@ -151,10 +151,10 @@ namespace Main_App
         /// Removes only the first item with the same Name, matching by name rather than by
         /// reference.
         /// </summary>
-        public void RemoveItem(UiContentItemV5 r)
+        public void RemoveItem(UiContentItemV6 r)
         {
-            var list = new List<UiContentItemV5>(iList);
-            foreach (UiContentItemV5 item in list)
+            var list = new List<UiContentItemV6>(iList);
+            foreach (UiContentItemV6 item in list)
             {
                 if (r.Name == item.Name)
                 {
@@ -168,8 +168,8 @@ namespace Main_App
         /// </summary>
         public void SelectedOp_Remove(DevOprMode selOp)
         {
-            var list = new List<UiContentItemV5>(iList);
-            foreach (UiContentItemV5 ui in list)
+            var list = new List<UiContentItemV6>(iList);
+            foreach (UiContentItemV6 ui in list)
             {
                 if (ui.Op == selOp)
                 {
@@ -180,11 +180,11 @@ namespace Main_App
         /// <summary>
         /// Returns the first FW_DOWNLOAD window, or null if there is none.
         /// </summary>
-        public UiContentItemV5 getDownloadContentItem()
+        public UiContentItemV6 getDownloadContentItem()
         {
-            UiContentItemV5 selectedItem = null;
-            var list = new List<UiContentItemV5>(iList);
-            foreach (UiContentItemV5 item in list)
+            UiContentItemV6 selectedItem = null;
+            var list = new List<UiContentItemV6>(iList);
+            foreach (UiContentItemV6 item in list)
             {
                 if (item.Op == DevOprMode.FW_DOWNLOAD)
                 {
@@ -200,7 +200,7 @@ namespace Main_App
         /// </summary>
         public void RenameItem(String oldName, String newName)
         {
-            foreach (UiContentItemV5 item in iList)
+            foreach (UiContentItemV6 item in iList)
             {
                 if (item.Name == oldName)
                 {
@@ -219,7 +219,7 @@ namespace Main_App
             if (idx >= 0)
             { iList[idx].IsEnable = en; }
         }
-        public UiContentItemV5 GetItem(int index)
+        public UiContentItemV6 GetItem(int index)
         {
             return iList[index];
         }

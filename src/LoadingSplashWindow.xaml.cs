@@ -1,0 +1,37 @@
+using System;
+using System.Windows;
+
+namespace Main_App
+{
+    /// <summary>
+    /// Shown over the main window while the layout loads: the window title and the current
+    /// loading step. Both methods may be called from any thread.
+    /// </summary>
+    public partial class LoadingSplashWindow : Window
+    {
+        public double PosLeft { get; private set; }
+        public double PosTop { get; private set; }
+
+        public LoadingSplashWindow(string title)
+        {
+            InitializeComponent();
+            _txtBlk_Title.Text = title;
+        }
+
+        public void currWindowPosInfoSet(double left, double top)
+        {
+            PosLeft = left;
+            PosTop = top;
+        }
+
+        public void loading_message_update(string message)
+        {
+            Dispatcher.BeginInvoke(new Action(() => _txtBlk_LoadingMessage.Text = message));
+        }
+
+        public void SplashClose()
+        {
+            Dispatcher.BeginInvoke(new Action(Close));
+        }
+    }
+}
