@@ -5,7 +5,6 @@ using System.Windows.Controls;
 
 using System.Windows.Media;
 using System.Windows.Shapes;
-using DataGrid2DLibrary;
 using System.Windows.Media.Effects;
 
 using System.Runtime.CompilerServices;
