@@ -1,4 +1,3 @@
-using Main_App.All_Global_Variable;
 using Main_App.Enum_Define;
 using Main_App.Local_Class;
 using System;
@@ -176,7 +175,7 @@ namespace Main_App
             ReqType reqType = ReqType.READ;
             // Only one request is tracked, because InnerReqItem and InnerWaitWorkResult are single
             // fields. Callers must not overlap reads and writes on this window.
-            this.InnerReqItem = new RequestCommunicationItem(this, address, reqType, length);
+            this.InnerReqItem = new RequestCommunicationItem(this, address, reqType, length, null, null);
             if (this.CommunicationManager != null)
             {
                 CommunicationManager(this, new RequestCommunicationEventArgs(this.InnerReqItem, priorty));
@@ -242,7 +241,7 @@ namespace Main_App
         {
             this.AutoKick.Reset();
             ReqType reqType = ReqType.WRITE;
-            this.InnerReqItem = new RequestCommunicationItem(this, address, reqType, data.Count, data);
+            this.InnerReqItem = new RequestCommunicationItem(this, address, reqType, data.Count, data, null);
             if (this.CommunicationManager != null)
             {
                 CommunicationManager(this, new RequestCommunicationEventArgs(this.InnerReqItem, priorty));
