@@ -170,15 +170,101 @@ namespace Main_App
                 switch (arg_ev.menu_id)
                 {
                     case MainWindow_MenuId.EDIT_NEW:
+                        NewDevelopItem_Add_Process();
                         break;
                     case MainWindow_MenuId.SETTINGS_SAVE:
+                        Save_PropertiesFile();
                         break;
                     case MainWindow_MenuId.SETTINGS_SAVE_AS:
+                        _devItemLayout_SaveAs_Click(sender, null);
                         break;
                     case MainWindow_MenuId.SETTINGS_LOAD:
+                        _devItemLayout_Open_Click(sender, null);
                         break;
                 }
             }
+        }
+
+        private void NewDevelopItemAdd_Click(object sender, RoutedEventArgs e)
+        {
+            NewDevelopItem_Add_Process();
+        }
+
+        /// <summary>
+        /// Opens a saved layout: the folder of the chosen contents file, which must also hold the
+        /// layout file of the same name.
+        /// </summary>
+        private void _devItemLayout_Open_Click(object sender, RoutedEventArgs e)
+        {
+            OpenFileDialog dlg = new OpenFileDialog() { Filter = "Layout (*" + ContentsFileExtensionName + ")|*" + ContentsFileExtensionName };
+            if (dlg.ShowDialog() == true)
+            {
+                string folder = System.IO.Path.GetDirectoryName(dlg.FileName);
+                if (valid_PropertiesFiles(folder))
+                {
+                    UiLayoutContentBuild_Rebuild(folder);
+                }
+            }
+        }
+
+        private void _devItemLayout_SaveAs_Click(object sender, RoutedEventArgs e)
+        {
+            using (System.Windows.Forms.FolderBrowserDialog dlg = new System.Windows.Forms.FolderBrowserDialog())
+            {
+                if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    SaveAs_PropertiesFile(dlg.SelectedPath);
+                }
+            }
+        }
+
+        private void _btn_ContentItemZeroPosition_Click(object sender, RoutedEventArgs e)
+        {
+            FloatingWindow_Reposition();
+        }
+
+        private void _ucDownloadPanel_Loaded(object sender, RoutedEventArgs e)
+        {
+            _dockPan_Download.Visibility = Visibility.Collapsed;
+        }
+
+        /// <summary>
+        /// Shows or hides the download view; it is made on first use, with the download item of
+        /// the layout, and wired to the window as the docked views are.
+        /// </summary>
+        private void _btn_DownloadPanelVisibleControl_Click(object sender, RoutedEventArgs e)
+        {
+            if (_ucDownloadControl == null)
+            {
+                if (ManualDownloadContentItem == null)
+                {
+                    ManualDownloadContentItem = new UiContentItemV6() { Op = DevOprMode.FW_DOWNLOAD };
+                }
+                _ucDownloadControl = Make_NewCustomControl(ManualDownloadContentItem, true);
+                _dockPan_Download.Children.Add(_ucDownloadControl as UIElement);
+            }
+            _dockPan_Download.Visibility = (_dockPan_Download.Visibility == Visibility.Visible) ? Visibility.Collapsed : Visibility.Visible;
+        }
+
+        /// <summary>
+        /// Shows or hides the simple download of the selected device; it is made on first use.
+        /// </summary>
+        private void _btn_VisibilityControl_Click(object sender, RoutedEventArgs e)
+        {
+            if (_ucSimpleDownloadControl == null)
+            {
+                if (ManualDownloadContentItem == null)
+                {
+                    ManualDownloadContentItem = new UiContentItemV6() { Op = DevOprMode.FW_DOWNLOAD };
+                }
+                UC_SimpleDownloadView simpleDownload = new UC_SimpleDownloadView(ManualDownloadContentItem, ITouch_Comm);
+                simpleDownload.Evt_ContentItem_CommunicationRequest += this.EvtHandler_CommRequestCommunicator;
+                simpleDownload.Evt_MainComm_AdditionalRequest += this.Additional_EventHandler_Process;
+                _ucSimpleDownloadControl = simpleDownload;
+                _panel_SimpleDownload.Children.Add(simpleDownload);
+                _panel_SimpleDownload.Visibility = Visibility.Collapsed;
+            }
+            _panel_SimpleDownload.Visibility = (_panel_SimpleDownload.Visibility == Visibility.Visible) ? Visibility.Collapsed : Visibility.Visible;
         }
         private void _tempTest_btn_Click(object sender, RoutedEventArgs e)
         {

@@ -27,6 +27,36 @@ namespace Main_App
     {
         #region ====== [Event Handling] <-> [Contents Control] ========
 
+        /// <summary>
+        /// Side requests of the views and their workers: recovery scan, boot scan and run-mode
+        /// switch, hot-plug pause and resume, and the download busy state.
+        /// </summary>
+        private void Additional_EventHandler_Process(object sender, EventArgs e)
+        {
+            if (e is RequestHidDeviceRecovery_Control)
+            {
+                Additional_EvtHandler_HidDeviceRecovery_Control(sender, e as RequestHidDeviceRecovery_Control);
+            }
+            else if (e is RequestHidDeviceBootScan_Control)
+            {
+                Additional_EvtHandler_HidDeviceBootScan_Control(sender, e as RequestHidDeviceBootScan_Control);
+            }
+            else if (e is RequestHotPlugThreadEnable)
+            {
+                Additional_EvtHandler_HotPlugThreadControl(sender, e as RequestHotPlugThreadEnable);
+            }
+            else if (e is RequestDownloadWorkerStatus)
+            {
+                // A running download pauses the hot-plug scan and locks the device list.
+                bool busy = (e as RequestDownloadWorkerStatus).DownloadWorkingBusy;
+                this.hid_communicator.HotPlugThread_Control(new RequestHotPlugThreadEnable(!busy));
+                DownloadWorking_Indicator(busy);
+                TaskBarProgressControl(busy);
+                ProtectionFeatureControl(busy);
+                (sender as IDownloadWorker)?.Set_AutoResetEvent(true);
+            }
+        }
+
         ///<summary>
         ///[2109R]
         /// 1. 생성자에서 Caution Message 출력 조건 해당 부분 해제.

@@ -176,6 +176,10 @@ namespace Main_App
         {
             hotPlugInfos.ScanMode = req.BootScanMode;
             hotPlugInfos.DetailView = req.BootScanDetailView;
+            // The boot-scan handler waits for the scans' lists, so a boot scan runs even while the
+            // worker has paused hot-plug.
+            if (req.BootScanMode == SCAN_MODE.BootScan)
+                HotPlugThread_Start();
             hotPlugWake.Set();
         }
 

@@ -978,7 +978,7 @@ namespace Main_App
                 SimpleIcon_DevModelName = "-";
                 SimpleIconDevModelNameVisibleControl = Visibility.Collapsed;
                 // An Unknown device type keeps the model name hidden and shows "-".
-                if (connProp.DeviceType != TargetDevType.Unknown)
+                if (connProp.DeviceType != TargetDevType.UNKNOWN_DEV)
                 {
                     SimpleIconDevModelNameVisibleControl = Visibility.Visible;
                     // The enum member name, upper-cased, is the displayed model name.

@@ -77,8 +77,8 @@ namespace Main_App
         public event EventHandler mEvent_AdditionalFeature;
 
         // Workspace folders and the layout / contents files of the current account
-        private const string LayoutFileExtensionName = ".layout";
-        private const string ContentsFileExtensionName = ".contents";
+        private readonly string LayoutFileExtensionName = ".layout";
+        private readonly string ContentsFileExtensionName = ".contents";
         private string MainStd_FolderPath;
         private string PropertiesFolderPath;
         private string PropFolderPath_GUI;

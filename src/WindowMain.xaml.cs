@@ -643,6 +643,65 @@ namespace Main_App
             LayoutProperties_Apply(loadFilePath);
         }
 
+        /// <summary>
+        /// Reads the contents file of a layout folder into the item map, so the window size and
+        /// the items of that layout are checked before it is applied.
+        /// </summary>
+        private void Load_PropertiesFile_for_ContentItemVerify(string PropertiesFolder)
+        {
+            Dictionary<string, PropertiesMemberPathInfo> propertiesCollector = getPropertiesFiles(PropertiesFolder);
+            if (propertiesCollector.ContainsKey(ContentsFileExtensionName))
+            {
+                UiContentsItem_Load(propertiesCollector[ContentsFileExtensionName].Path);
+            }
+        }
+
+        /// <summary>
+        /// A freshly loaded layout holds no views yet: the view table starts empty.
+        /// </summary>
+        private void LayoutContentRemap_Init()
+        {
+            mCustomControl_Contents.Clear();
+        }
+
+        /// <summary>
+        /// The layout's contents were made anew by the layout load: they get the close handlers again.
+        /// </summary>
+        private void LayoutContentRemap_Reload()
+        {
+            foreach (LayoutContent content in get_layout_Item_all_list())
+            {
+                content.Closing -= LayoutContentEvt_Closing;
+                content.Closed -= LayoutContentEvt_Closed;
+                content.Closing += LayoutContentEvt_Closing;
+                content.Closed += LayoutContentEvt_Closed;
+            }
+        }
+
+        /// <summary>
+        /// Makes the view of every saved item under its saved name: a content of the loaded
+        /// layout with that title gets it, else a new document is docked.
+        /// </summary>
+        private void CustomControlItem_Remake(List<UiContentItemV6> items)
+        {
+            foreach (UiContentItemV6 item in new List<UiContentItemV6>(items))
+            {
+                LayoutContent loaded = get_layout_Item_all_list().FirstOrDefault(c => c.Title == item.Name && c.Content == null);
+                if (loaded == null)
+                {
+                    Create_LayoutContent(item, new FloatContentInfo(false, default(Rect)));
+                    continue;
+                }
+                ICustomContent_Control control = Make_NewCustomControl(item, true);
+                if (control != null)
+                {
+                    loaded.Content = control;
+                    mCustomControl_Contents[item] = control;
+                }
+            }
+            LayoutContentRemap_Reload();
+        }
+
         private void setLayoutLoadingBusy(bool busy)
         {
             bool done = false;

@@ -369,6 +369,21 @@ namespace Main_App
             this.SimpleIconViewer.Children.Add(this._brd_SimpleDevIcon);
             this._stkPanel_ConnectedDev.Children.Add(this.SimpleIconViewer);
 
+            // The simple icon, the model name and the OS text show the window's notifying properties.
+            Action<FrameworkElement, DependencyProperty, string> bindToWindow =
+                (element, property, path) => element.SetBinding(property, new System.Windows.Data.Binding(path) { Source = this });
+            bindToWindow(this.SimpleIconViewer, UIElement.VisibilityProperty, "SimpleIconVisibleControl");
+            bindToWindow(this._txtBlk_DevSpellingStr, TextBlock.TextProperty, "SimpleIcon_Spelling");
+            bindToWindow(this._txtBlk_DevIdStr, TextBlock.TextProperty, "SimpleIcon_IdStr");
+            bindToWindow(this._txtBlk_SimpleIconSummaryInfo, TextBlock.TextProperty, "SimpleIcon_SummaryProductInfo");
+            bindToWindow(this._brd_SimpleDevIcon, TextElement.ForegroundProperty, "SimpleIcon_Foreground");
+            bindToWindow(this._brd_SimpleDevIcon, Border.BackgroundProperty, "SimpleIcon_Background");
+            bindToWindow(this._txtBlk_AdminSimpleModelName, TextBlock.TextProperty, "SimpleIcon_DevModelName");
+            bindToWindow(this._txtBlk_AdminSimpleModelName, UIElement.VisibilityProperty, "SimpleIconDevModelNameVisibleControl");
+            bindToWindow(this._txtBlk_AdminSimpleModelName, TextBlock.ForegroundProperty, "SimpleIconDevModelName_Foreground");
+            bindToWindow(this._txtBlk_AdminSimpleModelName, TextBlock.BackgroundProperty, "SimpleIconDevModelName_Background");
+            bindToWindow(this._txtBlk_OS_VerInfo, TextBlock.TextProperty, "OS_VersionInfoString");
+
             this._btn_DownloadPanelVisibleControl = new Button() { Name = "_btn_DownloadPanelVisibleControl", Content = "Download" };
             this._btn_DownloadPanelVisibleControl.Click += _btn_DownloadPanelVisibleControl_Click;
             this._dockPan_Download = new DockPanel() { Name = "_dockPan_Download" };

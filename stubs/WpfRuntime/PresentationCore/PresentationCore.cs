@@ -1,5 +1,6 @@
 // Run-time stand-in for WPF's PresentationCore under Mono (no WPF there), with what the tested
-// program paths touch: the panel-test result colours (System.Windows.Media.Color and Colors).
+// program paths touch: the panel-test result colours (System.Windows.Media.Color and Colors) and the
+// Visibility that the saved layout items hold.
 namespace System.Windows.Media
 {
     public struct Color
@@ -28,5 +29,15 @@ namespace System.Windows.Media
         public static Color LimeGreen => Color.FromRgb(0x32, 0xCD, 0x32);
         public static Color Brown => Color.FromRgb(0xA5, 0x2A, 0x2A);
         public static Color Gray => Color.FromRgb(0x80, 0x80, 0x80);
+    }
+}
+
+namespace System.Windows
+{
+    public enum Visibility : byte
+    {
+        Visible = 0,
+        Hidden = 1,
+        Collapsed = 2,
     }
 }

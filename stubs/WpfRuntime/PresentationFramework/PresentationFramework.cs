@@ -1,5 +1,6 @@
 // Run-time stand-in for WPF's PresentationFramework under Mono (no WPF there), with what the tested
-// program paths touch: the workers' ProgressBar field and the Excel builders' MessageBox calls.
+// program paths touch: the workers' ProgressBar field, the Excel builders' MessageBox calls and the
+// WindowState that the saved layout map holds.
 // Nothing is drawn; a message box writes its text to the console and answers OK.
 namespace System.Windows.Controls
 {
@@ -24,6 +25,13 @@ namespace System.Windows
     public enum MessageBoxResult
     {
         OK = 1,
+    }
+
+    public enum WindowState
+    {
+        Normal = 0,
+        Minimized = 1,
+        Maximized = 2,
     }
 
     public static class MessageBox
