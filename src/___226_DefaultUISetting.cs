@@ -734,4 +734,102 @@ namespace Main_App
             }
         }
     }
+
+    /// <summary>
+    /// What the device's table does to a saved view: NEW_GEN keeps a view that is no fixed content,
+    /// UPDATE renews a fixed view from its pack, REMOVE closes a fixed view the table no longer shows.
+    /// </summary>
+    public enum FixedContentActionType
+    {
+        NEW_GEN,
+        UPDATE,
+        REMOVE,
+    }
+
+    /// <summary>
+    /// Bits of a pack's option byte (byte 1), counted from bit 0.
+    /// </summary>
+    public enum FixedContentOptionBit
+    {
+        VISIBLE = 0,
+        AUTO_START,
+        GRAPH_ZIGZAG_ENABLE,
+    }
+
+    public class FixedContentOptionControl
+    {
+        private byte option;
+
+        public FixedContentOptionControl(byte option)
+        {
+            this.option = option;
+        }
+
+        public bool getOptionState(FixedContentOptionBit bit)
+        {
+            return (option & (1 << (int)bit)) != 0;
+        }
+    }
+
+    /// <summary>
+    /// The table info at OfficialFixedInfos.TABLE_INFO_ADDRESS: header 0x5A, the number of packs, the
+    /// size of one pack, four reserved bytes, tail 0xA5.
+    /// </summary>
+    public class FixedLayout_Content_Table_Info
+    {
+        public int TableCount { get; set; }
+        public int TableSize { get; set; }
+    }
+
+    /// <summary>
+    /// The start-up read of the device's default views: channel info, table info, parameter sheet
+    /// version, then the content packs, which follow the parameter sheet information, parsed for the
+    /// given account. SUCCESS once the packs are parsed.
+    /// </summary>
+    public class WorkerDefaultUiSettingRead : CustomWorker_Base
+    {
+        public override event EventHandler OnWorkerComplete;
+
+        private DefaultUiSettingRead DefaultUi;
+        private TuningParamSheetVersion ParamSheetVersion;
+        private UserAccount User;
+
+        public WorkerDefaultUiSettingRead(DefaultUiSettingRead defaultUi, TuningParamSheetVersion paramSheetVersion, UserAccount user)
+        {
+            DefaultUi = defaultUi;
+            ParamSheetVersion = paramSheetVersion;
+            User = user;
+        }
+
+        public override void Do()
+        {
+            WorkerResult read = this.Read(OfficialFixedInfos.ADDR_CHANNEL_INFO_BUFFER, OfficialFixedInfos.CHANNEL_INFO_READ_LENGTH);
+            if (read.IsSuccess == Touch_Comm_result.SUCCESS)
+                DefaultUi.Ch_Info.update_Channel_Info(read.resultData);
+
+            read = this.Read(OfficialFixedInfos.TABLE_INFO_ADDRESS, OfficialFixedInfos.TABLE_INFO_SIZE);
+            bool tableValid = read.IsSuccess == Touch_Comm_result.SUCCESS
+                && read.resultData[0] == OfficialFixedInfos.TABLE_INFO_HEADER
+                && read.resultData[OfficialFixedInfos.TABLE_INFO_SIZE - 1] == OfficialFixedInfos.TABLE_INFO_TAIL;
+            if (tableValid)
+                DefaultUi.ContentTableInfo = new FixedLayout_Content_Table_Info() { TableCount = read.resultData[1], TableSize = read.resultData[2] };
+
+            read = this.Read(OfficialFixedInfos.PARAM_SHEET_VER_ADDRESS, OfficialFixedInfos.PARAM_SHEET_INFO_SIZE);
+            if (read.IsSuccess == Touch_Comm_result.SUCCESS)
+                ParamSheetVersion.UpdateTuningParamVersion(new List<byte>(read.resultData));
+
+            bool parsed = false;
+            if (tableValid)
+            {
+                int packsLength = DefaultUi.ContentTableInfo.TableCount * DefaultUi.ContentTableInfo.TableSize;
+                // An empty table is read as no packs, so every saved fixed view comes out REMOVE.
+                read = packsLength > 0 ? this.Read(OfficialFixedInfos.PARAM_SHEET_VER_ADDRESS + OfficialFixedInfos.PARAM_SHEET_INFO_SIZE, packsLength)
+                                       : new WorkerResult(Touch_Comm_result.SUCCESS, new byte[0]);
+                parsed = read.IsSuccess == Touch_Comm_result.SUCCESS && DefaultUi.Parsing_MakeContentItems(read.resultData, User);
+            }
+
+            if (OnWorkerComplete != null)
+                OnWorkerComplete(this, new WorkerResult(parsed ? Touch_Comm_result.SUCCESS : Touch_Comm_result.FAIL, null));
+        }
+    }
 }
