@@ -55,6 +55,28 @@ namespace Main_App
             new GeometryDrawing(Brushes.Red, null, new RectangleGeometry(new Rect(1, 1, 1, 10)));
     }
     /// <summary>
+    /// Outline of a group area drawn over the node grid.
+    /// </summary>
+    public class DrawProp_GroupArea
+    {
+        public Brush Color { get; set; }
+        public double Line_thickness { get; set; }
+        public DoubleCollection Line_DashPattern { get; set; }
+    }
+
+    /// <summary>
+    /// Dot at a group's max-signal cell and the lines from the group's corners to it.
+    /// </summary>
+    public class DrawProp_GroupMaxSignal
+    {
+        public Brush Color { get; set; }
+        public double Line_thickness { get; set; }
+        public DoubleCollection Line_DashPattern { get; set; }
+        public double ellip_width { get; set; }
+        public double ellip_height { get; set; }
+    }
+
+    /// <summary>
     /// Builds the Canvas shapes drawn over the FastGrid. Positions are the header size plus the
     /// cell size times the cell index.
     /// </summary>
@@ -65,7 +87,7 @@ namespace Main_App
         ///<summary>
         ///노드단에서의 Cell을 선택했을 때, 해당 Canvas Rectangle 선 그리기 
         ///</summary>
-        public static Rectangle makeRect_SelectedGraphCell(NodeSelectCell_info cell_info, FastGridSize_info grid_size, Brush line_color, int DashPattern)
+        public static Rectangle makeRect_SelectedGraphCell(manualNodeSelectCell_info cell_info, manualFastGridSize_info grid_size, Brush line_color, int DashPattern)
         {
             Rectangle tmp_Rect = new Rectangle();
 
@@ -93,7 +115,7 @@ namespace Main_App
             return tmp_Rect;
         }
 
-        public static Rectangle makeRect_SelectedGroupArea(DrawItem selected_Inf, FastGridSize_info grid_size, DrawProp_GroupArea drawProp, Boolean margin = false)
+        public static Rectangle makeRect_SelectedGroupArea(DrawItem selected_Inf, manualFastGridSize_info grid_size, DrawProp_GroupArea drawProp, Boolean margin = false)
         {
             Rectangle resRect = new Rectangle();
             double margin_factor =  Math.Min(grid_size.header_Height, grid_size.header_Width);
@@ -238,7 +260,7 @@ namespace Main_App
         /// <summary>
         /// FastGrid상에 ranage에 선택값에 대한 Boundary를 만들어주는 Rect Points 생성하기
         /// </summary>
-        public static RectPointArray Build_RectPoint(DrawAreaInformation selArea_info, FastGridSize_info grid_size)
+        public static RectPointArray Build_RectPoint(DrawAreaInformation selArea_info, manualFastGridSize_info grid_size)
         {
             RectPointArray res_rectInfo;
             res_rectInfo = new RectPointArray();
@@ -256,7 +278,7 @@ namespace Main_App
             return res_rectInfo;
         }
 
-        public static Point Build_MaxSigPoint(DrawItem group_info,FastGridSize_info grid_size)
+        public static Point Build_MaxSigPoint(DrawItem group_info,manualFastGridSize_info grid_size)
         {
             // A one-cell area at the centre position, so the point ends up at the middle of that
             // cell.
@@ -301,7 +323,7 @@ namespace Main_App
             return MaxSigDot_ellipse;
         }
 
-        public static System.Collections.Generic.List<System.Windows.Shapes.Line> make_SelectedGroupMaxSignal_Line(DrawItem selected_Inf, FastGridSize_info grid_size,DrawProp_GroupMaxSignal drawProp, System.Windows.Point MaxSigDot)
+        public static System.Collections.Generic.List<System.Windows.Shapes.Line> make_SelectedGroupMaxSignal_Line(DrawItem selected_Inf, manualFastGridSize_info grid_size,DrawProp_GroupMaxSignal drawProp, System.Windows.Point MaxSigDot)
         {
             System.Collections.Generic.List<System.Windows.Shapes.Line> res_pack = new System.Collections.Generic.List<System.Windows.Shapes.Line>();
             System.Windows.Shapes.Line tmpMaxLine = new System.Windows.Shapes.Line();

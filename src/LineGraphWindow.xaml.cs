@@ -59,9 +59,9 @@ namespace Main_App
         }
 
 
-        private NodeSelectCell_info _nodeCell_info;
+        private manualNodeSelectCell_info _nodeCell_info;
 
-        public NodeSelectCell_info NodeCell_info
+        public manualNodeSelectCell_info NodeCell_info
         {
             get => _nodeCell_info;
             set
@@ -76,10 +76,10 @@ namespace Main_App
 
         private DataParserClass DataParser = new DataParserClass();
 
-        private SelectedCellData[] InputDataSet;
+        private manualSelectedCellData[] InputDataSet;
         private LineGraphCollection[] Data_Collection;
 
-        public LineGraphWindow(NodeSelectCell_info node_Pos)
+        public LineGraphWindow(manualNodeSelectCell_info node_Pos)
         {
             InitializeComponent();     // initialize the UI of the Window
             this.DataContext = this;    // the data for the window is set on itself
@@ -117,18 +117,18 @@ namespace Main_App
             SetVerticalAxis();
         }
 
-        private SelectedCellData[] init_inputDataSet(NodeSelectCell_info curr_info)
+        private manualSelectedCellData[] init_inputDataSet(manualNodeSelectCell_info curr_info)
         {
             // Sized by Cell_Count, so the row and column ranges must hold exactly Cell_Count
             // cells. Rows 1..2 and columns 3..5 give 6 entries, filled row by row:
             // (1,3),(1,4),(1,5),(2,3),(2,4),(2,5).
-            SelectedCellData[] init_collection = new SelectedCellData[curr_info.Cell_Count];
+            manualSelectedCellData[] init_collection = new manualSelectedCellData[curr_info.Cell_Count];
             int idx = 0;
             for (int r_idx = curr_info.Start_Row; r_idx <= curr_info.End_Row; r_idx++)
             {
                 for (int c_idx = curr_info.Start_Col; c_idx <= curr_info.End_Col; c_idx++)
                 {
-                    init_collection[idx] = new SelectedCellData(r_idx, c_idx, 0);
+                    init_collection[idx] = new manualSelectedCellData(r_idx, c_idx, 0);
                     idx++;
                 }
             }
@@ -176,7 +176,7 @@ namespace Main_App
             plotter.Viewport.Restrictions.Clear();
         }
 
-        public void set_GraphData(List<SelectedCellData> inputData)
+        public void set_GraphData(List<manualSelectedCellData> inputData)
         {
             // The incoming list must keep the order built in init_inputDataSet and hold no more
             // than Data_Collection.Length items, since values are matched to lines by index.
