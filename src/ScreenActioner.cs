@@ -14,7 +14,7 @@ namespace Main_App
         protected Dispatcher dispatcher;
         protected InkCanvas DrawCanvas;
 
-        protected Dictionary<int, ScreenDataSub_Box> _activeVisualizer { get; private set; }
+        protected Dictionary<int, DataVisualizer> _activeVisualizer { get; private set; }
 
         private bool isReady = true;
 
@@ -24,7 +24,7 @@ namespace Main_App
 
         public ScreenActioner(InkCanvas c)
         {
-            _activeVisualizer = new Dictionary<int, ScreenDataSub_Box>();
+            _activeVisualizer = new Dictionary<int, DataVisualizer>();
             DrawCanvas = c;
             dispatcher = Dispatcher.CurrentDispatcher;
         }
@@ -63,9 +63,9 @@ namespace Main_App
                 {
                     // The name is historical: these are boxes. Ids left in the copy after the loop
                     // have lifted.
-                    Dictionary<int, ScreenDataSub_Box> old_ellipses = new Dictionary<int, Main_App.ScreenDataSub_Box>(_activeVisualizer);
+                    Dictionary<int, DataVisualizer> old_ellipses = new Dictionary<int, Main_App.DataVisualizer>(_activeVisualizer);
 
-                    ScreenDataSub_Box newEllipse;
+                    DataVisualizer newEllipse;
                     for (int i = 0; i < arg.NumberOfTouch; i++)
                     {
                         if (_activeVisualizer.TryGetValue(arg.listOfCoordinates[i].Id, out newEllipse))
@@ -74,7 +74,7 @@ namespace Main_App
                         }
                         else
                         {
-                            newEllipse = new ScreenDataSub_Box();
+                            newEllipse = new DataVisualizer();
                             DrawCanvas.Children.Add(newEllipse);
                             _activeVisualizer[arg.listOfCoordinates[i].Id] = newEllipse;
                         }
@@ -101,7 +101,7 @@ namespace Main_App
                             newMargin.Left = newPoint.X;
                         }
                         newEllipse.Margin = newMargin;
-                        newEllipse.SetData(arg.listOfCoordinates[i].Id, new Point(arg.listOfCoordinates[i].X, arg.listOfCoordinates[i].Y));
+                        newEllipse.SetTouchData(arg.listOfCoordinates[i].Id, new Point(arg.listOfCoordinates[i].X, arg.listOfCoordinates[i].Y));
                     }
                     foreach (var item in old_ellipses)
                     {
