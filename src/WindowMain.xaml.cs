@@ -731,5 +731,97 @@ namespace Main_App
             }));
             
         }
+
+        /// <summary>
+        /// After the layout has loaded: reads the selected device's default views (only while it
+        /// runs its application) and docks those its table gives the current account. Saved fixed
+        /// views are renewed from their packs or closed when the table no longer shows them. Without
+        /// a device nothing is read.
+        /// </summary>
+        private void DevicePrepareLoadProcess()
+        {
+            if (ITouch_Comm == null)
+                return;
+
+            if (TunnigParamInfo == null)
+            {
+                TunnigParamInfo = new TuningParamSheetVersion();
+            }
+            DefaultUiSettingRead defaultUi = new DefaultUiSettingRead(new List<UiContentItemV6>(mCustomControl_Contents.Keys));
+            CustomWorker_Base[] sequence = { new WorkerProcessPrepareWorkWithDelay(), new WorkerMainFlashRunModeState(), new WorkerDefaultUiSettingRead(defaultUi, TunnigParamInfo, USER_ACCOUNT) };
+
+            Thread prepareThread = new Thread(delegate ()
+            {
+                foreach (CustomWorker_Base worker in sequence)
+                {
+                    WorkerResult result = null;
+                    worker.OnWorkerComplete += (s, e) => result = e as WorkerResult;
+                    // The request goes out with the worker's own item as extendInfo, which
+                    // CustomWorker_Base.SetResult matches the result against.
+                    worker.OnWorkerRequest += (s, e) =>
+                    {
+                        RequestCommunicationItem req = e as RequestCommunicationItem;
+                        EvtHandler_CommRequestCommunicator(s, new RequestCommunicationEventArgs(
+                            new RequestCommunicationItem(s, req.address, req.rw, req.byteLength, req.writeData, req), Communication_Priorty.HIGHEST));
+                    };
+                    // The run mode worker makes one attempt a call and completes on success or
+                    // after its retries, reporting the state word it read under FAIL.
+                    while (result == null)
+                        worker.Do();
+
+                    if (worker is WorkerMainFlashRunModeState)
+                    {
+                        if (result.resultData == null)
+                            return;
+                        defaultUi.currDevInfo = DeviceInformation.Parsing_DeviceInfo(result.resultData);
+                        if (defaultUi.currDevInfo.Run_Mode != FLASH_RUN_MODE.APPLICATION)
+                            return;
+                    }
+                    else if (result.IsSuccess != Touch_Comm_result.SUCCESS)
+                    {
+                        return;
+                    }
+                }
+
+                this.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(delegate
+                {
+                    defaultUi.Lookup_FixedContentList();
+                    foreach (KeyValuePair<UiContentItemV6, ICustomContent_Control> entry in mCustomControl_Contents.ToList())
+                    {
+                        FixedContentActionType action;
+                        if (defaultUi.ReinitContentInfo.TryGetValue(entry.Key.Name, out action) == false)
+                            continue;
+
+                        if (action == FixedContentActionType.REMOVE)
+                        {
+                            content_itemClose_by_contentControl(entry.Value);
+                        }
+                        else if (action == FixedContentActionType.UPDATE && defaultUi.UpdateContentList[entry.Key.Name].PackEqual(entry.Key) == false)
+                        {
+                            // The view stays and takes the renewed item as its key.
+                            UiContentItemV6 renewed = defaultUi.UpdateContentList[entry.Key.Name].UploadPack(entry.Key);
+                            mCustomControl_Contents.Remove(entry.Key);
+                            mCustomControl_Contents.Add(renewed, entry.Value);
+                            Update_LayoutContent(renewed);
+                        }
+                    }
+
+                    foreach (FixedContentPack pack in defaultUi.getContentListCollector())
+                    {
+                        if (pack.OptionCtrl.getOptionState(FixedContentOptionBit.VISIBLE) && defaultUi.UpdateContentList.ContainsKey(pack.TitleName) == false)
+                        {
+                            UiContentItemV6 newItem = pack.UploadPack(null);
+                            if (Create_LayoutContent(newItem, new FloatContentInfo(false, default(Rect))))
+                            {
+                                mContentItemInfo.AddItem(newItem);
+                            }
+                        }
+                    }
+                    Save_PropertiesFile();
+                }));
+            });
+            prepareThread.IsBackground = true;
+            prepareThread.Start();
+        }
     }
 }
