@@ -34,5 +34,29 @@ namespace Main_App.Tests
             return result;
         }
 
+        /// <summary>
+        /// Runs a worker of the main window's start-up sequence as DevicePrepareLoadProcess does:
+        /// Do until it completes, each request sent with the worker's own item as extendInfo, and
+        /// the completion handed back through SetResult.
+        /// </summary>
+        internal static WorkerResult Run(CustomWorker_Base worker, ITouch_Communicator comm)
+        {
+            WorkerResult result = null;
+            EventHandler reply = (s, e) => worker.SetResult((ResultCommCompleteEventArgs)e);
+            worker.OnWorkerComplete += (s, e) => result = (WorkerResult)e;
+            worker.OnWorkerRequest += (s, e) =>
+            {
+                var args = (RequestCommunicationItem)e;
+                comm.CommWorker_AddRequest(new RequestCommunicationEventArgs(
+                    new RequestCommunicationItem(s, args.address, args.rw, args.byteLength, args.writeData, args),
+                    Communication_Priorty.HIGHEST));
+            };
+
+            comm.HidCommRequest_CompleteEvt += reply;
+            while (result == null)
+                worker.Do();
+            comm.HidCommRequest_CompleteEvt -= reply;
+            return result;
+        }
     }
 }

@@ -1,5 +1,16 @@
 // Run-time stand-in for WPF's PresentationCore under Mono (no WPF there), with what the tested
-// program paths touch: the panel-test result colours (System.Windows.Media.Color and Colors).
+// program paths touch: the panel-test result colours (System.Windows.Media.Color and Colors) and the
+// Visibility a layout item keeps per register.
+namespace System.Windows
+{
+    public enum Visibility
+    {
+        Visible = 0,
+        Hidden = 1,
+        Collapsed = 2,
+    }
+}
+
 namespace System.Windows.Media
 {
     public struct Color

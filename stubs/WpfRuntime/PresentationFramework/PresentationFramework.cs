@@ -1,6 +1,7 @@
 // Run-time stand-in for WPF's PresentationFramework under Mono (no WPF there), with what the tested
-// program paths touch: the workers' ProgressBar field and the Excel builders' MessageBox calls.
-// Nothing is drawn; a message box writes its text to the console and answers OK.
+// program paths touch: the workers' ProgressBar field, the Excel builders' MessageBox calls and the
+// window state every layout item (WindowSizeRegister) holds. Nothing is drawn; a message box writes
+// its text to the console and answers OK.
 namespace System.Windows.Controls
 {
     public class ProgressBar : System.Windows.Threading.DispatcherObject
@@ -10,6 +11,13 @@ namespace System.Windows.Controls
 
 namespace System.Windows
 {
+    public enum WindowState
+    {
+        Normal = 0,
+        Minimized = 1,
+        Maximized = 2,
+    }
+
     public enum MessageBoxButton
     {
         OK = 0,
