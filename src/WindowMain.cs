@@ -760,8 +760,8 @@ namespace Main_App
         }
 
         /// <summary>
-        /// The communicator's result goes back to the view that sent the request, and the lamp of
-        /// its direction flashes.
+        /// The communicator's result goes back to the view or the window's own worker that sent the
+        /// request, and the lamp of its direction flashes.
         /// </summary>
         private void EvtHandler_CommRequestComplete(object sender, EventArgs e)
         {
@@ -772,6 +772,10 @@ namespace Main_App
                 if (result.requestedItem.sender is ICustomContent_Control)
                 {
                     (result.requestedItem.sender as ICustomContent_Control).SetResultOfCommunication(result);
+                }
+                else if (result.requestedItem.sender is CustomWorker_Base)
+                {
+                    (result.requestedItem.sender as CustomWorker_Base).SetResult(result);
                 }
             }
         }
