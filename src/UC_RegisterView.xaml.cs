@@ -86,7 +86,6 @@ namespace Main_App
                     group = new RegisterAddressStep_Group(reg.address);
                     groups.Add(group);
                 }
-                group.AddNameTable(reg.address - group.StartAddr, reg.Name);
                 group.Count++;
             }
 
