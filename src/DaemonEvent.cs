@@ -3,6 +3,15 @@ using System;
 namespace Main_App
 {
     /// <summary>
+    /// The daemon panel buttons whose press the main window acts on.
+    /// </summary>
+    public enum DaemonButtonEventType
+    {
+        ContentUpdateStop,
+        FW_Reset,
+    }
+
+    /// <summary>
     /// Groups the request messages the background service raises so a receiver can tell its own
     /// messages from other EventArgs.
     /// </summary>

@@ -3,6 +3,15 @@ using System;
 namespace Main_App
 {
     /// <summary>
+    /// Commands the daemon variable center hands to each device item (DevItemInfo.DaemonExtendedControl).
+    /// </summary>
+    public enum DaemonControlCmd
+    {
+        NONE,
+        HID_HOOK_RENEWAL,
+    }
+
+    /// <summary>
     /// Event args that carry a daemon control command and an untyped payload.
     /// </summary>
     public class DaemonExtendedControlRequest : EventArgs

@@ -286,4 +286,22 @@ namespace Main_App
             }
 		}
     }
+
+    /// <summary>
+    /// The ways BuildExecuteArgument can start the daemon manager.
+    /// </summary>
+    public enum DaemonManCmdType
+    {
+        WithOut_DaemonSelector,
+    }
+
+    /// <summary>
+    /// Task Scheduler names: the daemon manager task, and the suffix of the copy of it that starts
+    /// the manager without its daemon selector.
+    /// </summary>
+    public static class DaemonTaskDefines
+    {
+        public const string TouchStudioDaemonManagerTaskName = "TouchStudioDaemonManager";
+        public const string DaemonManagerWithOutSelectorTaskNameSuffix = "_WithOutSelector";
+    }
 }

@@ -4,6 +4,15 @@ using System;
 namespace Main_App
 {
     /// <summary>
+    /// Beep 출력 방식: the beep driver's buzzer, or a Windows sound.
+    /// </summary>
+    public enum BeepType
+    {
+        Buzzer,
+        Sound,
+    }
+
+    /// <summary>
     /// Beep 출력 설정항목
     /// </summary>
     [Serializable()]
@@ -41,7 +50,7 @@ namespace Main_App
         public BeepSetupProp()
         {
             IsActivate = true;
-            Type = BeepType.BUZZER;
+            Type = BeepType.Buzzer;
             BuzzerFreq = 500;
             BuzzerDuration = 100;
         }

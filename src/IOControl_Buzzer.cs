@@ -451,4 +451,42 @@ namespace Main_App
 
         #endregion
     }
+
+    /// <summary>
+    /// BEEP_SET_PARAMETERS of the beep driver: the tone in Hz and its length in ms.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public struct BuzzParam
+    {
+        public int Frequency;
+        public int Duration;
+    }
+
+    public enum BeepResult
+    {
+        FAIL,
+        SUCCESS,
+    }
+
+    /// <summary>
+    /// How HandleMake reached the beeper: by its existing DOS name, after defining that name, or
+    /// not at all.
+    /// </summary>
+    public enum Device_IO_InitType
+    {
+        Normal,
+        DOS,
+        IS_FAIL,
+    }
+
+    /// <summary>
+    /// The outcome of the last open, on, off and play request; a new one holds FAIL for each.
+    /// </summary>
+    public class BeepCtrlResult
+    {
+        public Device_IO_InitType InitType { get; set; }
+        public BeepResult BeepOn { get; set; }
+        public BeepResult BeepOff { get; set; }
+        public BeepResult BeepPlay { get; set; }
+    }
 }

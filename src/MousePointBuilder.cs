@@ -50,6 +50,21 @@ namespace Main_App
 
 
 
+    /// <summary>
+    /// One multi-touch report as MousePacketBuild parses it: the report id, the 6-byte finger
+    /// records, then a 4-byte tail whose last three bytes are the contact count and the scan time.
+    /// </summary>
+    public struct I2C_HID_MULTI_TOUCH_Type
+    {
+        public byte reportId;
+        public I2C_HID_FINGER_Type[] fingers;
+        public byte contactCount;
+        public int scanTime;
+        public bool ParsingSuccess;
+    }
+
+
+
     //    MOUSE_REPORT_TYPE
     //      - HID_bit#0 : LeftButton_TipSwitch_State
     //      - HID_bit#1 : _reserved_

@@ -64,8 +64,8 @@ namespace Main_App
             value = set_info.BeepInfo.IsActivate ? VALUE_BEEP_ACTIVE : VALUE_BEEP_INACTIVE;
             WritePrivateProfileString(SECTION_BEEP_PROP, KEY_BEEP_ENABLE, value, path);
 
-            // Any type other than TYPE_BUZZER is stored as SOUND.
-            value = set_info.BeepInfo.Type == BeepSoundType.TYPE_BUZZER ? VALUE_BEEP_TYPE_IS_BUZZER : VALUE_BEEP_TYPE_IS_SOUND;
+            // Any type other than Buzzer is stored as SOUND.
+            value = set_info.BeepInfo.Type == BeepType.Buzzer ? VALUE_BEEP_TYPE_IS_BUZZER : VALUE_BEEP_TYPE_IS_SOUND;
             WritePrivateProfileString(SECTION_BEEP_PROP, KEY_BEEP_TYPE, value, path);
             // Values are converted with the current culture's ToString, so readers must parse them
             // the same way.
