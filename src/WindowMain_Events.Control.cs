@@ -192,6 +192,7 @@ namespace Main_App
             this._btn_MonitorDebugging = new Button() { Name = "_btn_MonitorDebugging", Content = "Monitor Debugging" };
             this._btn_MonitorDebugging.Click += _btn_MonitorDebugging_Click;
             this._chkBox_MonitorLogRepeatEnable = new CheckBox() { Name = "_chkBox_MonitorLogRepeatEnable", Content = "Monitor Log Repeat" };
+            this._chkBox_MonitorLogRepeatEnable.SetBinding(CheckBox.IsCheckedProperty, new System.Windows.Data.Binding("MonitorUpdateRepeatLogEnable") { Source = this, Mode = System.Windows.Data.BindingMode.TwoWay });
 
             this._soundBtn_Asterisk = new Button() { Name = "_soundBtn_Asterisk", Content = "Asterisk" };
             this._soundBtn_Asterisk.Click += _soundBtn_Click;
@@ -284,6 +285,8 @@ namespace Main_App
             this._txtBox_BuzzDuration = new TextBox() { Name = "_txtBox_BuzzDuration" };
             this._cusSlider_Buzz_Freq = new UC_CustomSlider() { Name = "_cusSlider_Buzz_Freq" };
             this._cusSlider_Buzz_Duration = new UC_CustomSlider() { Name = "_cusSlider_Buzz_Duration" };
+            this._cusSlider_Buzz_Freq.SliderValueChanged += UC_CustomSlider_SliderValueChanged;
+            this._cusSlider_Buzz_Duration.SliderValueChanged += UC_CustomSlider_SliderValueChanged;
             this._btn_BeepTmpPlay = new Button() { Name = "_btn_BeepTmpPlay", Content = "Beep Play" };
             this._btn_BeepTmpPlay.Click += _btn_BeepTmpPlay_Click;
             this._btn_SoundTmpPlay = new Button() { Name = "_btn_SoundTmpPlay", Content = "Sound Play" };
@@ -576,11 +579,12 @@ namespace Main_App
 
         #region DaemonManager First Exe
         /// <summary>
-        /// Starts the daemon manager; the rest of this handler has no visible effect.
+        /// Starts the daemon manager and logs the result in the daemon manager log window, which
+        /// opens with its first entry; the rest of this handler has no visible effect.
         /// </summary>
         private void _btn_SimpleLogWindowCtrl_Click(object sender, RoutedEventArgs e)
         {
-            this.DaemonManagerExecuteControl.DaemonManagerRun();
+            SimpleLogWindow_LoggingSend("Daemon Manager Run : " + DaemonManagerExecuteControl.DaemonManagerRun());
             if (ITouch_Comm != null)
             {
                 var coeff_dev = ITouch_Comm.CurrentSel_Dev;
@@ -737,7 +741,7 @@ namespace Main_App
 
 
             Console.WriteLine("Cal-Monitor");
-            foreach (var item in this.DaemonDestScreenInfos.CurrentScreenVariables)
+            foreach (var item in DaemonDestScreenInfos.CurrentScreenVariables)
             {
                 Console.WriteLine(DaemonDestScreenInfos.GetDestScreenItem_DescSummary(item.Key, item.Value));
             }
@@ -832,6 +836,202 @@ namespace Main_App
                 if (btn.Name.Equals(this._soundBtn_Hand.Name)) { System.Media.SystemSounds.Hand.Play(); return; }
                 if (btn.Name.Equals(this._soundBtn_Question.Name)) { System.Media.SystemSounds.Question.Play(); return; }
             }
+        }
+
+        #endregion
+
+        #region Daemon side
+
+        internal DaemonVariableControl DaemonVariableControl;
+        internal DaemonSettingItems DaemonSystemProp;
+        private DaemonSettingFileManagement DaemonSettingFile = new DaemonSettingFileManagement(USER_ACCOUNT);
+        private IOControl_Buzzer BuzzerControl;
+        internal UC_DeviceSettingIPanel _ucDaemonDevControl;
+        private UCM_DaemonManagerLogWindow InnerDaemonManagerLogWindow;
+        private UCM_DaemonManagerLogWindow InnerDaemonMonitorSyncLogWindow;
+        private bool _monitorUpdateRepeatLogEnable = false;
+        private bool HookingEnableState = UserAccountDef.InnerHookingEnable;
+        private RawInputReceiverWindow HidRawInputReceiver;
+
+        /// <summary>
+        /// Saves the settings to system.settings and system_settings.ini, then asks the daemon
+        /// manager to take them up.
+        /// </summary>
+        private void DaemonSystemSetting_Update(DaemonSettingItems items)
+        {
+            DaemonSettingFile.SaveFile(items);
+            SendEventToDaemonManager(SendCommand.PROP_UPDATE_REQ);
+        }
+
+        /// <summary>
+        /// Broadcasts cmd with its two 12-bit parameters as the registered "DaemonManager" message
+        /// and logs it in the daemon manager log window.
+        /// </summary>
+        private void SendEventToDaemonManager(SendCommand cmd, uint param_msb = 0, uint param_lsb = 0)
+        {
+            uint message = MessageParsing.GetSendMessageValue(cmd, param_msb, param_lsb);
+            CommWinAPI.RegWinMessageSend(new System.Windows.Interop.WindowInteropHelper(this).Handle, message);
+            SimpleLogWindow_LoggingSend(MessageParsing.GetSendStruct(message).GetInfoString());
+        }
+
+        /// <summary>
+        /// Opens (true) or closes (false) the hidden window that receives the raw touch-screen and
+        /// mouse input.
+        /// </summary>
+        private void HidRawHooking_Renewal(bool enable)
+        {
+            if (enable && HidRawInputReceiver == null)
+            {
+                HidRawInputReceiver = new RawInputReceiverWindow();
+                HidRawInputReceiver.Input += HidRawInputReceiver_Input;
+                Linearstar.Windows.RawInput.RawInputDevice.RegisterDevice(Linearstar.Windows.RawInput.HidUsageAndPage.TouchScreen,
+                    Linearstar.Windows.RawInput.RawInputDeviceFlags.InputSink, HidRawInputReceiver.Handle);
+                Linearstar.Windows.RawInput.RawInputDevice.RegisterDevice(Linearstar.Windows.RawInput.HidUsageAndPage.Mouse,
+                    Linearstar.Windows.RawInput.RawInputDeviceFlags.InputSink, HidRawInputReceiver.Handle);
+            }
+            else if (!enable && HidRawInputReceiver != null)
+            {
+                Linearstar.Windows.RawInput.RawInputDevice.UnregisterDevice(Linearstar.Windows.RawInput.HidUsageAndPage.TouchScreen);
+                Linearstar.Windows.RawInput.RawInputDevice.UnregisterDevice(Linearstar.Windows.RawInput.HidUsageAndPage.Mouse);
+                HidRawInputReceiver.Input -= HidRawInputReceiver_Input;
+                HidRawInputReceiver.DestroyHandle();
+                HidRawInputReceiver = null;
+            }
+        }
+
+        /// <summary>
+        /// Hands the input to the connected device it came from (the same instance part of the
+        /// device path, DaemonUtility.getDevEqual): beep, identify, monitor info and touch to mouse.
+        /// </summary>
+        private void HidRawInputReceiver_Input(object sender, RawInputEventArgs e)
+        {
+            if (e.Data?.Device == null)
+                return;
+
+            foreach (DevItemInfo item in DaemonVariableControl.GetDevList())
+            {
+                if (DaemonUtility.getDevEqual(item.DevPath, e.Data.Device.DevicePath))
+                {
+                    item.RawInputEventProp(e.Data, DaemonSystemProp);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A touch on a device: the buzzer at the set frequency and duration, or the Windows beep.
+        /// A buzzer that does not play switches the type to Sound.
+        /// </summary>
+        private void DaemonDevItem_BeepActive(object sender, EventArgs e)
+        {
+            if (DaemonSystemProp.BeepInfo.Type == BeepType.Buzzer)
+            {
+                if (BuzzerControl == null || !BuzzerControl.BeepPlayModify(DaemonSystemProp.BeepInfo.BuzzerFreq, DaemonSystemProp.BeepInfo.BuzzerDuration))
+                {
+                    BuzzerInvalidStateProc();
+                }
+            }
+            else
+            {
+                System.Media.SystemSounds.Beep.Play();
+            }
+        }
+
+        /// <summary>
+        /// A device's identify mark was shown or hidden: the device list is drawn again.
+        /// </summary>
+        private void DaemonDevItem_IdentifyActive(object sender, EventArgs e)
+        {
+            DevListBox_SourceUpdate();
+        }
+
+        /// <summary>
+        /// A device reported the monitor mapping it runs with. It goes to the monitor-sync log
+        /// window when it differs from the device's profile, or every time with Monitor Log Repeat,
+        /// and to the daemon panel's monitor sync.
+        /// </summary>
+        private void DaemonDevItem_ExtendedCommandCtrl(object sender, EventArgs e)
+        {
+            if (e is DaemonExtendedControl_MonitorInfoSyncRequest req && sender is DevItemInfo dev)
+            {
+                if (MonitorUpdateRepeatLogEnable || !dev.DevOprSetupItems.SetupEquals(req.RequestItem))
+                {
+                    DaemonMonitorSyncLogWindowUpload("Device " + dev.ID_ViewString + " : "
+                        + DaemonDestScreenInfos.GetDestScreenItem_DescSummary(req.RequestItem.MouseGenMonitor_Idx, req.RequestItem.DestScreenInfo));
+                }
+                if (_ucDaemonDevControl != null)
+                {
+                    _ucDaemonDevControl.ParameterMonitorSyncRun(req.DevPath, dev.DevOprSetupItems, req.RequestItem);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Shows the loaded daemon settings on the Device and Sound tabs. Checking a beep type runs
+        /// its handler, which opens the buzzer for Buzzer.
+        /// </summary>
+        private void _tabDaemonCtrlPanel_Loaded(object sender, RoutedEventArgs e)
+        {
+            _chkBox_Identify.IsChecked = DaemonSystemProp.IdentifyEnable;
+            _chkBox_BeepTypeBuzzer.IsChecked = DaemonSystemProp.BeepInfo.Type == BeepType.Buzzer;
+            _chkBox_BeepTypeSound.IsChecked = DaemonSystemProp.BeepInfo.Type == BeepType.Sound;
+            _chkBox_BeepActivate.IsChecked = DaemonSystemProp.BeepInfo.IsActivate;
+            BeepActivation_Update(DaemonSystemProp.BeepInfo.IsActivate);
+            _txtBox_BuzzFreq.Text = DaemonSystemProp.BeepInfo.BuzzerFreq.ToString();
+            _txtBox_BuzzDuration.Text = DaemonSystemProp.BeepInfo.BuzzerDuration.ToString();
+        }
+
+        private void _btn_BeepTmpPlay_Click(object sender, RoutedEventArgs e)
+        {
+            if (BuzzerControl != null)
+            {
+                BuzzerControl.BeepPlayModify(DaemonSystemProp.BeepInfo.BuzzerFreq, DaemonSystemProp.BeepInfo.BuzzerDuration);
+            }
+        }
+
+        private void _btn_SoundTmpPlay_Click(object sender, RoutedEventArgs e)
+        {
+            System.Media.SystemSounds.Beep.Play();
+        }
+
+        /// <summary>
+        /// Buzzer test: opens the beep driver with a fresh controller; On, Play and Force Play then
+        /// act on it.
+        /// </summary>
+        private void _btn_BeepOpen_Click(object sender, RoutedEventArgs e)
+        {
+            BuzzerControl = new IOControl_Buzzer() { CtrlResult = new BeepCtrlResult() };
+            Console.WriteLine("[Buzzer Test] Open : " + BuzzerControl.HandleMake() + " (" + BuzzerControl.CtrlResult.InitType + ")");
+        }
+
+        private void _btn_BeepOn_Click(object sender, RoutedEventArgs e)
+        {
+            if (BuzzerControl != null)
+            {
+                Console.WriteLine("[Buzzer Test] On : " + BuzzerControl.BeepOn());
+            }
+        }
+
+        private void _btn_BuzzerPlay_Click(object sender, RoutedEventArgs e)
+        {
+            if (BuzzerControl != null)
+            {
+                Console.WriteLine("[Buzzer Test] Play : " + BuzzerControl.BeepPlayModify(DaemonSystemProp.BeepInfo.BuzzerFreq, DaemonSystemProp.BeepInfo.BuzzerDuration));
+            }
+        }
+
+        private void _btn_BuzzerForcePlay_Click(object sender, RoutedEventArgs e)
+        {
+            if (BuzzerControl != null)
+            {
+                BuzzerControl.BeepForcePlay(DaemonSystemProp.BeepInfo.BuzzerFreq, DaemonSystemProp.BeepInfo.BuzzerDuration);
+            }
+        }
+
+        /// <summary>
+        /// Nothing in the program says what "Daemon Central" does.
+        /// </summary>
+        private void _btn_DeamonCentral_Click(object sender, RoutedEventArgs e)
+        {
         }
 
         #endregion

@@ -1,7 +1,8 @@
 // Stand-in for RawInput.Sharp (Linearstar.Windows.RawInput and .Native), which no package registry
-// serves. It holds only what Main_App.cs, DevItemInfo.cs and MousePointBuilder.cs use: the mouse
-// and digitizer input data with the fields the program reads. Reading WM_INPUT data needs Windows'
-// raw input API, which this stand-in does not call, so no input is ever received.
+// serves. It holds only what Main_App.cs, DevItemInfo.cs, MousePointBuilder.cs and the main window's
+// hook use: the mouse and digitizer input data with the fields the program reads, and the device
+// registration. Registering devices and reading WM_INPUT data need Windows' raw input API, which
+// this stand-in does not call, so no input is ever received.
 using System;
 using Linearstar.Windows.RawInput.Native;
 
@@ -10,12 +11,61 @@ namespace Linearstar.Windows.RawInput
     public abstract class RawInputData
     {
         /// <summary>
+        /// The device the input came from.
+        /// </summary>
+        public RawInputDevice Device { get; set; }
+
+        /// <summary>
         /// Returns null: the stand-in reads no raw input from the handle.
         /// </summary>
         public static RawInputData FromHandle(IntPtr lParam)
         {
             return null;
         }
+    }
+
+    public class RawInputDevice
+    {
+        public string DevicePath { get; set; }
+
+        /// <summary>
+        /// Does nothing: no raw input is registered here.
+        /// </summary>
+        public static void RegisterDevice(HidUsageAndPage usageAndPage, RawInputDeviceFlags flags, IntPtr hWndTarget)
+        {
+        }
+
+        public static void UnregisterDevice(HidUsageAndPage usageAndPage)
+        {
+        }
+    }
+
+    /// <summary>
+    /// A HID top-level collection by usage page and usage.
+    /// </summary>
+    public struct HidUsageAndPage
+    {
+        public static readonly HidUsageAndPage Mouse = new HidUsageAndPage(0x01, 0x02);
+        public static readonly HidUsageAndPage TouchScreen = new HidUsageAndPage(0x0D, 0x04);
+
+        public ushort UsagePage { get; }
+        public ushort Usage { get; }
+
+        public HidUsageAndPage(ushort usagePage, ushort usage)
+        {
+            UsagePage = usagePage;
+            Usage = usage;
+        }
+    }
+
+    /// <summary>
+    /// Windows' RIDEV_* registration flags.
+    /// </summary>
+    [Flags]
+    public enum RawInputDeviceFlags
+    {
+        None = 0,
+        InputSink = 0x00000100
     }
 
     public class RawInputMouseData : RawInputData
