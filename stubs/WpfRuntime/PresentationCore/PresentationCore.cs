@@ -1,7 +1,41 @@
 // Run-time stand-in for WPF's PresentationCore under Mono (no WPF there), with what the tested
-// program paths touch: the panel-test result colours (System.Windows.Media.Color and Colors).
+// program paths touch: the panel-test result colours (System.Windows.Media.Color and Colors), and
+// the device items' icon brushes (Brush, SolidColorBrush, Brushes) and Visibility.
+namespace System.Windows
+{
+    public enum Visibility
+    {
+        Visible = 0,
+        Hidden = 1,
+        Collapsed = 2,
+    }
+}
+
 namespace System.Windows.Media
 {
+    public abstract class Brush
+    {
+    }
+
+    public sealed class SolidColorBrush : Brush
+    {
+        public Color Color { get; set; }
+
+        public SolidColorBrush(Color color)
+        {
+            Color = color;
+        }
+    }
+
+    /// <summary>
+    /// The named brushes the device icons use, with WPF's RGB values.
+    /// </summary>
+    public static class Brushes
+    {
+        public static SolidColorBrush LightGray { get; } = new SolidColorBrush(Color.FromRgb(0xD3, 0xD3, 0xD3));
+        public static SolidColorBrush AntiqueWhite { get; } = new SolidColorBrush(Color.FromRgb(0xFA, 0xEB, 0xD7));
+    }
+
     public struct Color
     {
         public byte A { get; private set; }

@@ -1,6 +1,7 @@
 // Run-time stand-in for WPF's PresentationFramework under Mono (no WPF there), with what the tested
-// program paths touch: the workers' ProgressBar field and the Excel builders' MessageBox calls.
-// Nothing is drawn; a message box writes its text to the console and answers OK.
+// program paths touch: the workers' ProgressBar field, the Excel builders' MessageBox calls and the
+// resource lookup of the device icon colours (Application). Nothing is drawn; a message box writes
+// its text to the console and answers OK; there is no running Application.
 namespace System.Windows.Controls
 {
     public class ProgressBar : System.Windows.Threading.DispatcherObject
@@ -10,6 +11,16 @@ namespace System.Windows.Controls
 
 namespace System.Windows
 {
+    public class Application
+    {
+        public static Application Current => null;
+
+        public object TryFindResource(object resourceKey)
+        {
+            return null;
+        }
+    }
+
     public enum MessageBoxButton
     {
         OK = 0,
