@@ -864,14 +864,12 @@ namespace Main_App
         }
 
         /// <summary>
-        /// Broadcasts cmd with its two 12-bit parameters as the registered "DaemonManager" message
-        /// and logs it in the daemon manager log window.
+        /// Broadcasts cmd with its two 12-bit parameters as the registered "DaemonManager" message.
         /// </summary>
         private void SendEventToDaemonManager(SendCommand cmd, uint param_msb = 0, uint param_lsb = 0)
         {
-            uint message = MessageParsing.GetSendMessageValue(cmd, param_msb, param_lsb);
-            CommWinAPI.RegWinMessageSend(new System.Windows.Interop.WindowInteropHelper(this).Handle, message);
-            SimpleLogWindow_LoggingSend(MessageParsing.GetSendStruct(message).GetInfoString());
+            CommWinAPI.RegWinMessageSend(new System.Windows.Interop.WindowInteropHelper(this).Handle,
+                MessageParsing.GetSendMessageValue(cmd, param_msb, param_lsb));
         }
 
         /// <summary>
