@@ -1,7 +1,8 @@
 // Run-time stand-in for WPF's PresentationFramework under Mono (no WPF there), with what the tested
 // program paths touch: the workers' ProgressBar field, the Excel builders' MessageBox calls and the
-// window state every layout item (WindowSizeRegister) holds. Nothing is drawn; a message box writes
-// its text to the console and answers OK.
+// window state every layout item (WindowSizeRegister) holds, and the resource lookup of the device
+// icon colours (Application). Nothing is drawn; a message box writes its text to the console and
+// answers OK; there is no running Application.
 namespace System.Windows.Controls
 {
     public class ProgressBar : System.Windows.Threading.DispatcherObject
@@ -16,6 +17,16 @@ namespace System.Windows
         Normal = 0,
         Minimized = 1,
         Maximized = 2,
+    }
+
+    public class Application
+    {
+        public static Application Current => null;
+
+        public object TryFindResource(object resourceKey)
+        {
+            return null;
+        }
     }
 
     public enum MessageBoxButton
