@@ -31,6 +31,7 @@ namespace Main_App
                 else
                 {
                     base.OnStartup(e);
+                    new WindowMain().Show();
                 }
             }
             catch (Exception ex)

@@ -357,6 +357,15 @@ namespace Main_App
 
             ContentsTouchDelegatorUpdate();
             SimpleIconUpdate(true, USB_Info.DevPath());
+
+            this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() =>
+            {
+                _dockPan_SelectDev.Children.Clear();
+                _ucDaemonDevControl = new UC_DeviceSettingIPanel(DaemonVariableControl.getDevSearch(USB_Info.DevPath()));
+                _ucDaemonDevControl.Evt_MainComm_AdditionalRequest += Additional_Daemon_EventHandler_Process;
+                _ucDaemonDevControl.Evt_ContentItem_CommunicationRequest += EvtHandler_CommRequestCommunicator;
+                _dockPan_SelectDev.Children.Add(_ucDaemonDevControl);
+            }));
         }
 
         /// <summary>
@@ -374,6 +383,12 @@ namespace Main_App
 
             ContentsTouchDelegatorUpdate();
             SimpleIconUpdate(false);
+
+            this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() =>
+            {
+                _dockPan_SelectDev.Children.Clear();
+                _ucDaemonDevControl = null;
+            }));
         }
 
         private void ContentsTouchDelegatorUpdate()

@@ -144,6 +144,11 @@ namespace Main_App
             this.mContentItemInfo = new UiContentItemMapV6(USER_ACCOUNT);
             this._menuMainWindow._menuItem_PressBtn_Sender += _menuItem_PressBtn_Recipient;
 
+            // Daemon side: its settings, the message to the daemon manager and the monitors
+            this.DaemonSystemProp = DaemonSettingFile.LoadFile();
+            CommWinAPI.RegisterWindowMessage_Init();
+            DaemonDestScreenInfos.ScreenInfoRenewal("Initialize");
+
             // Device management: the connectable devices of DeviceList.ini (the defaults when there
             // is no file yet) are handed to the HID manager and written back to the file.
             this.hid_communicator = new Management_HID();
@@ -159,6 +164,10 @@ namespace Main_App
             {
                 IniDeviceList.DevUpdate(item);
             }
+            this.DaemonVariableControl = new DaemonVariableControl(USER_ACCOUNT);
+            this.DaemonVariableControl.Evt_BeepActiveFromDevItem += DaemonDevItem_BeepActive;
+            this.DaemonVariableControl.Evt_IdentifyActive += DaemonDevItem_IdentifyActive;
+            this.DaemonVariableControl.Evt_ExtendedCommandCtrlFromDevItem += DaemonDevItem_ExtendedCommandCtrl;
             this.hid_communicator.HidDeviceListChanged += Hid_DeviceListChanged;
             this.hid_communicator.HidBootScanChanged += Additional_HidBootScanChanged;
             this.hid_communicator.HotPlugThread_Control(new RequestHotPlugThreadEnable(true, true));
@@ -201,6 +210,7 @@ namespace Main_App
             }
             DockDeserializeWaitThread_Control(false);
             RecoveryScanThread_Control(false);
+            HidRawHooking_Renewal(false);
             hid_communicator.HotPlugThread_Control(new RequestHotPlugThreadEnable(false));
             if (ITouch_Comm != null)
             {

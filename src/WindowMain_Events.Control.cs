@@ -246,6 +246,17 @@ namespace Main_App
             this._btn_MainCommunicator_TestPoint.Click += _btn_MainCommunicator_TestPoint_Click;
             this._listBox_DevList = new ListBox() { Name = "_listBox_DevList" };
             this._listBox_DevList.MouseDoubleClick += _listBox_DevList_MouseDoubleClick;
+            // A device shows its ID, and a mark while it is identified.
+            FrameworkElementFactory devItemRow = new FrameworkElementFactory(typeof(StackPanel));
+            devItemRow.SetValue(StackPanel.OrientationProperty, System.Windows.Controls.Orientation.Horizontal);
+            FrameworkElementFactory devItemId = new FrameworkElementFactory(typeof(TextBlock));
+            devItemId.SetBinding(TextBlock.TextProperty, new System.Windows.Data.Binding("ID_ViewString"));
+            FrameworkElementFactory devItemMark = new FrameworkElementFactory(typeof(TextBlock));
+            devItemMark.SetValue(TextBlock.TextProperty, " <");
+            devItemMark.SetBinding(UIElement.VisibilityProperty, new System.Windows.Data.Binding("IdentifyMarkVisibility"));
+            devItemRow.AppendChild(devItemId);
+            devItemRow.AppendChild(devItemMark);
+            this._listBox_DevList.ItemTemplate = new DataTemplate() { VisualTree = devItemRow };
 
             WrapPanel deviceButtons = new WrapPanel() { Orientation = System.Windows.Controls.Orientation.Horizontal };
             deviceButtons.Children.Add(this._chkBox_Identify);
@@ -882,8 +893,9 @@ namespace Main_App
         /// </summary>
         private void SendEventToDaemonManager(SendCommand cmd, uint param_msb = 0, uint param_lsb = 0)
         {
-            CommWinAPI.RegWinMessageSend(new System.Windows.Interop.WindowInteropHelper(this).Handle,
-                MessageParsing.GetSendMessageValue(cmd, param_msb, param_lsb));
+            // The window's handle is read on its own thread; the hot-plug and recovery threads send too.
+            IntPtr ownHandle = (IntPtr)this.Dispatcher.Invoke(new Func<IntPtr>(() => new System.Windows.Interop.WindowInteropHelper(this).Handle));
+            CommWinAPI.RegWinMessageSend(ownHandle, MessageParsing.GetSendMessageValue(cmd, param_msb, param_lsb));
         }
 
         /// <summary>
