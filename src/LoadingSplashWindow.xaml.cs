@@ -9,9 +9,6 @@ namespace Main_App
     /// </summary>
     public partial class LoadingSplashWindow : Window
     {
-        public double PosLeft { get; private set; }
-        public double PosTop { get; private set; }
-
         public LoadingSplashWindow(string title)
         {
             InitializeComponent();
@@ -20,8 +17,8 @@ namespace Main_App
 
         public void currWindowPosInfoSet(double left, double top)
         {
-            PosLeft = left;
-            PosTop = top;
+            Left = left;
+            Top = top;
         }
 
         public void loading_message_update(string message)
