@@ -877,15 +877,13 @@ namespace Main_App
                     Console.WriteLine("\t\t\t\t\t\t\t\t\t--------------------------------" );
                     Console.WriteLine("\t\t\t\t\t\t\t\t\t>>\t Prev Device Detached" );
                     Console.WriteLine("\t\t\t\t\t\t\t\t\t--------------------------------");
-                    this.prev_Selected_USBDevice = null;
-
                     // The dictionary is copied because ContentItem_WorkStop may change
                     // mCustomControl_Contents while the loop runs.
                     foreach (var UserCtrl in new Dictionary<UiContentItemV6, ICustomContent_Control>(mCustomControl_Contents))
                     {
                         UserCtrl.Value.ContentItem_WorkStop();
                     }
-                    this.SimpleIconUpdate ( false );
+                    this.MainHandler_DeviceDeselection(item);
                 }
             }
             Console.WriteLine("" );

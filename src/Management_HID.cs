@@ -152,7 +152,8 @@ namespace Main_App
 
         /// <summary>
         /// Starts or stops the hot-plug thread. withThrInit forgets the previous scan, so the next
-        /// scan reports every device as attached.
+        /// scan reports every device as attached. Enabling it ends a boot scan: the scan is normal
+        /// again and reports what changed since the scan before the boot scan.
         /// </summary>
         public void HotPlugThread_Control(RequestHotPlugThreadEnable req)
         {
@@ -160,7 +161,11 @@ namespace Main_App
                 prevDevices = new List<USBDeviceInfo>();
 
             if (req.ThrEnable)
+            {
+                if (hotPlugInfos.ScanMode == SCAN_MODE.BootScan)
+                    hotPlugInfos.ScanMode = SCAN_MODE.Normal;
                 HotPlugThread_Start();
+            }
             else
                 HotPlugThread_Stop();
         }
@@ -242,7 +247,6 @@ namespace Main_App
 
                 if (hotPlugInfos.ScanMode == SCAN_MODE.BootScan)
                 {
-                    prevDevices = scan;
                     HidBootScanChanged?.Invoke(scan, diff.AttachedDevices, diff.DetachedDevices);
                 }
                 else if (diff.IsSuccess && !diff.ListEqual)

@@ -28,6 +28,7 @@ namespace Main_App
 
         private void _chkBox_AutoRunning_Checked(object sender, RoutedEventArgs e)
         {
+            UiLayoutData.AutoRunning = _chkBox_AutoRunning.IsChecked == true;
             if (_chkBox_AutoRunning.IsChecked == true)
                 readTimer.Start();
             else

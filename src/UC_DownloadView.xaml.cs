@@ -47,6 +47,7 @@ namespace Main_App
             InitializeComponent();
 
             this.loadingProgressBar.Tag = "";
+            this.DataContext = writerRegister;
             this.SetUiLayoutDelegator(layoutData);
         }
 

@@ -40,6 +40,7 @@ namespace Main_App
 
         private void _chkBox_AutoRunning_Checked(object sender, RoutedEventArgs e)
         {
+            UiLayoutData.AutoRunning = _chkBox_AutoRunning.IsChecked == true;
             if (_chkBox_AutoRunning.IsChecked == true)
                 readTimer.Start();
             else
@@ -143,7 +144,7 @@ namespace Main_App
 
         public void ContentItem_WorkStop()
         {
-            this.Dispatcher.BeginInvoke(new Action(() => _chkBox_AutoRunning.IsChecked = false));
+            this.Dispatcher.BeginInvoke(new Action(() => { _chkBox_AutoRunning.IsChecked = false; lineGraph?.Close(); }));
         }
 
         /// <summary>

@@ -269,7 +269,7 @@ namespace Main_App
         private void Window_KeyDown(object sender, KeyEventArgs e)
         {
             Key key = (e.Key == Key.System) ? e.SystemKey : e.Key;
-            if (Keyboard.Modifiers == (ModifierKeys.Control | ModifierKeys.Alt) && key == Key.H && ManualDownloadContentItem != null)
+            if (Keyboard.Modifiers == (ModifierKeys.Control | ModifierKeys.Alt) && key == Key.H && ManualDownloadContentItem != null && _ucDownloadControl != null)
             {
                 Console.WriteLine("[KEY  C O M B I N A T I O N ] >> " + Enum.GetName(typeof(KEY_COMB_TYPE), KEY_COMB_TYPE.FW_ERASE_VISIBILITY));
                 ManualDownloadContentItem.IsDownloadProp_EraseButtonEnable = !ManualDownloadContentItem.IsDownloadProp_EraseButtonEnable;
@@ -751,7 +751,7 @@ namespace Main_App
 
         /// <summary>
         /// A view's or worker's request is queued on the selected device's communicator. With no
-        /// device selected it is answered at once with FAIL.
+        /// device selected it is answered at once with FAIL and empty data.
         /// </summary>
         private void EvtHandler_CommRequestCommunicator(object sender, EventArgs e)
         {
@@ -764,7 +764,7 @@ namespace Main_App
                 }
                 else
                 {
-                    EvtHandler_CommRequestComplete(null, new ResultCommCompleteEventArgs(Touch_Comm_result.FAIL, null, request.item));
+                    EvtHandler_CommRequestComplete(null, new ResultCommCompleteEventArgs(Touch_Comm_result.FAIL, new List<byte>(), request.item));
                 }
             }
         }

@@ -869,12 +869,13 @@ namespace Main_App
                     {
                         if (pack.OptionCtrl.getOptionState(FixedContentOptionBit.VISIBLE) && defaultUi.UpdateContentList.ContainsKey(pack.TitleName) == false)
                         {
-                            UiContentItemV6 newItem = pack.UploadPack(null);
-                            if (Create_LayoutContent(newItem, new FloatContentInfo(false, default(Rect))))
-                            {
-                                mContentItemInfo.AddItem(newItem);
-                            }
+                            Create_LayoutContent(pack.UploadPack(null), new FloatContentInfo(false, default(Rect)));
                         }
+                    }
+                    mContentItemInfo.Clear();
+                    foreach (UiContentItemV6 item in mCustomControl_Contents.Keys)
+                    {
+                        mContentItemInfo.AddItem(item);
                     }
                     Save_PropertiesFile();
                 }));

@@ -631,6 +631,7 @@ namespace Main_App
                     if (this.InnerDaemonManagerLogWindow == null)
                     {
                         this.InnerDaemonManagerLogWindow = new UCM_DaemonManagerLogWindow();
+                        this.InnerDaemonManagerLogWindow.Closing += InnerDaemonMonitorSyncLogWindow_Closing;
                         this.InnerDaemonManagerLogWindow.Show();
                     }
                     this.InnerDaemonManagerLogWindow.SendLogging(param);
@@ -714,9 +715,8 @@ namespace Main_App
             }
         }
         /// <summary>
-        /// Cancels every close request, so the sync log window stays open for the app's lifetime
-        /// and the cached reference in DaemonMonitorSyncLogWindowUpload keeps pointing at a live
-        /// window.
+        /// Cancels every close request, so the sync and daemon manager log windows stay open for
+        /// the app's lifetime and the cached references keep pointing at live windows.
         /// </summary>
         private void InnerDaemonMonitorSyncLogWindow_Closing(object sender, CancelEventArgs e)
         {
