@@ -1,22 +1,124 @@
 // Stand-in for Xceed AvalonDock (Xceed.Wpf.AvalonDock, .Layout): the docking manager of the main window and its
-// layout model. The manager is a plain control holding the layout; the layout is a plain object tree (root, one
-// document pane, the right side with its anchor groups, and the contents in them). Nothing is drawn: floating only
-// marks a content and keeps its floating bounds.
+// layout model. The layout is a plain object tree (root, one document pane, the right side with its anchor groups,
+// and the contents in them). The manager shows every content of its layout as a tab of one TabControl, with a close
+// button; there is no dragging, splitting, floating window or auto-hide: floating only marks a content and keeps its
+// floating bounds.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Xceed.Wpf.AvalonDock.Layout;
 
 namespace Xceed.Wpf.AvalonDock
 {
-    /// <summary>The docking area; holds its layout (nothing is drawn).</summary>
+    /// <summary>
+    /// The docking area. Shows each content of its layout (document pane and right-side groups, floating ones too) as
+    /// a tab headed by the content's title and a close button that closes the content; the tabs follow the layout,
+    /// and the selected tab and the layout's active content follow each other.
+    /// </summary>
     public class DockingManager : Control
     {
-        public LayoutRoot Layout { get; set; }
+        private readonly TabControl tabs = new TabControl();
+        private LayoutRoot layout;
+
+        public DockingManager()
+        {
+            AddVisualChild(tabs);
+            tabs.SelectionChanged += Tabs_SelectionChanged;
+        }
+
+        public LayoutRoot Layout
+        {
+            get { return layout; }
+            set
+            {
+                if (layout != null)
+                {
+                    layout.Updated -= Layout_Updated;
+                    layout.PropertyChanged -= Layout_PropertyChanged;
+                }
+                layout = value;
+                if (layout != null)
+                {
+                    layout.Updated += Layout_Updated;
+                    layout.PropertyChanged += Layout_PropertyChanged;
+                }
+                ShowLayout();
+            }
+        }
+
+        protected override int VisualChildrenCount
+        {
+            get { return 1; }
+        }
+
+        protected override Visual GetVisualChild(int index)
+        {
+            return tabs;
+        }
+
+        private void Layout_Updated(object sender, EventArgs e)
+        {
+            ShowLayout();
+        }
+
+        private void Layout_PropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            SelectActive();
+        }
+
+        /// <summary>Drops the tabs of contents no longer in the layout and gives each content a tab, in layout order.</summary>
+        private void ShowLayout()
+        {
+            List<LayoutContent> contents = layout == null ? new List<LayoutContent>() : layout.Descendents().OfType<LayoutContent>().ToList();
+            foreach (TabItem gone in tabs.Items.Cast<TabItem>().Where(t => !contents.Contains(t.Tag)).ToList())
+            {
+                // The view leaves the tab first, so the tab of a reloaded content can show it.
+                gone.Content = null;
+                tabs.Items.Remove(gone);
+            }
+            foreach (LayoutContent content in contents)
+            {
+                TabItem tab = tabs.Items.Cast<TabItem>().FirstOrDefault(t => t.Tag == content);
+                if (tab == null)
+                {
+                    Button close = new Button() { Content = "x", Margin = new Thickness(6, 0, 0, 0), Padding = new Thickness(3, 0, 3, 0) };
+                    close.Click += (s, e) => content.Close();
+                    StackPanel header = new StackPanel() { Orientation = Orientation.Horizontal };
+                    header.Children.Add(new TextBlock());
+                    header.Children.Add(close);
+                    tab = new TabItem() { Header = header, Tag = content };
+                    tabs.Items.Add(tab);
+                }
+                ((TextBlock)((StackPanel)tab.Header).Children[0]).Text = content.Title;
+                tab.Content = content.Content;
+            }
+            SelectActive();
+        }
+
+        /// <summary>Selects the tab of the layout's active content, if there is one.</summary>
+        private void SelectActive()
+        {
+            TabItem active = tabs.Items.Cast<TabItem>().FirstOrDefault(t => layout != null && t.Tag == layout.ActiveContent);
+            if (active != null)
+            {
+                tabs.SelectedItem = active;
+            }
+        }
+
+        private void Tabs_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            // Selectors inside the views raise the same event through the tabs.
+            LayoutContent content = tabs.SelectedItem == null ? null : (LayoutContent)((TabItem)tabs.SelectedItem).Tag;
+            if (e.OriginalSource == tabs && content != null && layout != null && content.Root == layout)
+            {
+                layout.ActiveContent = content;
+            }
+        }
     }
 }
 
@@ -109,6 +211,7 @@ namespace Xceed.Wpf.AvalonDock.Layout
                 item.Detach();
                 base.InsertItem(index, item);
                 item.Parent = owner;
+                owner.Root?.OnUpdated();
             }
 
             protected override void RemoveItem(int index)
@@ -177,6 +280,9 @@ namespace Xceed.Wpf.AvalonDock.Layout
         /// <summary>Raised after an element has been taken out of the layout.</summary>
         public event EventHandler<LayoutElementEventArgs> ElementRemoved;
 
+        /// <summary>Raised after an element has been put into or taken out of the layout, or a content's title or control changed.</summary>
+        internal event EventHandler Updated;
+
         internal override IEnumerable<LayoutElement> ChildElements
         {
             get { return new LayoutElement[] { DocumentPane, RightSide }; }
@@ -189,6 +295,12 @@ namespace Xceed.Wpf.AvalonDock.Layout
                 ActiveContent = null;
             }
             ElementRemoved?.Invoke(this, new LayoutElementEventArgs());
+            OnUpdated();
+        }
+
+        internal void OnUpdated()
+        {
+            Updated?.Invoke(this, EventArgs.Empty);
         }
     }
 
@@ -215,10 +327,31 @@ namespace Xceed.Wpf.AvalonDock.Layout
     public abstract class LayoutContent : LayoutElement
     {
         private bool isActive;
+        private string title;
+        private object content;
 
-        public string Title { get; set; }
+        public string Title
+        {
+            get { return title; }
+            set
+            {
+                title = value;
+                Root?.OnUpdated();
+            }
+        }
+
         public string ContentId { get; set; }
-        public object Content { get; set; }
+
+        public object Content
+        {
+            get { return content; }
+            set
+            {
+                content = value;
+                Root?.OnUpdated();
+            }
+        }
+
         public ImageSource IconSource { get; set; }
 
         public double FloatingLeft { get; set; }

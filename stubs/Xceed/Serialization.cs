@@ -1,6 +1,6 @@
 // Stand-in for Xceed AvalonDock's layout serializer (Xceed.Wpf.AvalonDock.Layout.Serialization): writes the layout
 // tree of a DockingManager to XML text and reads it back (titles, content ids, floating state and bounds, and which
-// pane or right-side group each content is in).
+// pane or right-side group each content is in); reading keeps only the contents that a content of the layout fills.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -31,7 +31,7 @@ namespace Xceed.Wpf.AvalonDock.Layout.Serialization
         /// <summary>
         /// Reads a layout written by Serialize and gives it to the manager as a new LayoutRoot. A content keeps the
         /// control and icon of a content of the former layout with the same kind, content id and title (each former
-        /// content is used once).
+        /// content is used once); a content that no former content matches is dropped, as nothing fills it.
         /// </summary>
         public void Deserialize(TextReader reader)
         {
@@ -40,7 +40,11 @@ namespace Xceed.Wpf.AvalonDock.Layout.Serialization
             LayoutRoot root = new LayoutRoot();
             foreach (XElement x in xml.Element("LayoutDocumentPane").Elements())
             {
-                root.DocumentPane.Children.Add(Read(x, former));
+                LayoutContent content = Read(x, former);
+                if (content != null)
+                {
+                    root.DocumentPane.Children.Add(content);
+                }
             }
             foreach (XElement g in xml.Element("RightSide").Elements("LayoutAnchorGroup"))
             {
@@ -48,7 +52,11 @@ namespace Xceed.Wpf.AvalonDock.Layout.Serialization
                 root.RightSide.Children.Add(group);
                 foreach (XElement x in g.Elements())
                 {
-                    group.Children.Add((LayoutAnchorable)Read(x, former));
+                    LayoutContent content = Read(x, former);
+                    if (content != null)
+                    {
+                        group.Children.Add((LayoutAnchorable)content);
+                    }
                 }
             }
             manager.Layout = root;
@@ -79,12 +87,13 @@ namespace Xceed.Wpf.AvalonDock.Layout.Serialization
             content.FloatingHeight = (double)x.Attribute("FloatingHeight");
             content.IsFloating = (bool)x.Attribute("IsFloating");
             LayoutContent match = former.FirstOrDefault(c => c.GetType() == content.GetType() && c.ContentId == content.ContentId && c.Title == content.Title);
-            if (match != null)
+            if (match == null)
             {
-                content.Content = match.Content;
-                content.IconSource = match.IconSource;
-                former.Remove(match);
+                return null;
             }
+            content.Content = match.Content;
+            content.IconSource = match.IconSource;
+            former.Remove(match);
             return content;
         }
     }
