@@ -22,7 +22,6 @@ namespace Main_App
         };
 
         private UiContentItemV6 SourceItem;
-        private string TuningParamVersion;
 
         private uint address;
         private ushort length;
@@ -37,7 +36,6 @@ namespace Main_App
             InitializeComponent();
 
             this.SourceItem = layoutItem ?? new UiContentItemV6();
-            this.TuningParamVersion = tuningParamVer;
             this.Title = CONTENT_SETUP_WINDOW_PROP.GetContentName(layoutItem);
 
             _cmb_Mode.ItemsSource = ContentModes;

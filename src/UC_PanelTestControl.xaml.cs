@@ -19,13 +19,6 @@ namespace Main_App
     {
         private static readonly PanelTestType[] TestTypes = { PanelTestType.Reference_Gathering, PanelTestType.MassProduct_Test };
 
-        /// <summary>
-        /// Where ExcelBuilder_ReferenceNPOI keeps the gathered references, which a
-        /// mass-production test inserts before it runs.
-        /// </summary>
-        private const string REF_FILE_NAME = "PanelRefData.xlsx";
-        private const string REF_SHEET_NAME = "Ref_Data";
-
         private UiContentItemV6 UiLayoutData;
         private ITouch_Communicator touch_interface;
         private DataParserClass DataParser = new DataParserClass();
@@ -146,7 +139,7 @@ namespace Main_App
 
             FlashAccess_CommonProp setProp = new FlashAccess_CommonProp()
             {
-                PrepareOpt = { NextMode = FLASH_RUN_MODE.BOOTLOADER },
+                PrepareOpt = { NextMode = FLASH_RUN_MODE.BOOTLOADER, RstType = CPU_RESET_MODE.PULSE, Remap = RemapStatus.REMAP_FLASH },
                 TargetDevCtrlProp = ConnDevPropMethod.GetDevProp(touch_interface),
             };
             List<IDownloadWorker> chain = new List<IDownloadWorker>();
@@ -154,7 +147,7 @@ namespace Main_App
             if (testType == PanelTestType.MassProduct_Test)
             {
                 List<int> refValues = new List<int>();
-                FileParsing_PanelRefData refParser = new FileParsing_PanelRefData(Path.Combine(folders[0], REF_FILE_NAME), REF_SHEET_NAME, basicInfo);
+                FileParsing_PanelRefData refParser = new FileParsing_PanelRefData(Path.Combine(folders[0], PANEL_EXCEL_BUILDER.REF_GATHER_FILE_NAME + PANEL_EXCEL_BUILDER.OUTPUT_FILE_EXTENSION), PANEL_EXCEL_BUILDER.REF_GATHER_DATA_SHEET_NAME, basicInfo);
                 refParser.OnWorkerComplete += result => refValues = result;
                 refParser.WorkerMethod();
                 BinWrite_info refInsert = new BinWrite_info() { wrData = DataParser.ParsingUnitToByte(refValues, NumberOfBytes.HWORD).ToArray(), Dest_Addr = basicInfo.RefBuffAddress };

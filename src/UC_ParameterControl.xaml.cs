@@ -18,10 +18,6 @@ namespace Main_App
     {
         private UiContentItemV6 UiLayoutData;
         private ITouch_Communicator touch_interface;
-        /// <summary>
-        /// The parameter sheet version the main window holds when the view is made.
-        /// </summary>
-        private string TuningParamVersion;
 
         private List<IDownloadWorker> WorkReserve = new List<IDownloadWorker>();
         private IDownloadWorker worker;
@@ -37,7 +33,6 @@ namespace Main_App
         {
             this.CustomControlLoaded = false;
             this.UiLayoutData = layoutData;
-            this.TuningParamVersion = tuningParamVer;
             this.Loaded += (s, e) => this.CustomControlLoaded = true;
             InitializeComponent();
 

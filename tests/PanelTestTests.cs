@@ -155,6 +155,89 @@ namespace Main_App.Tests
             }
         }
 
+        [Fact]
+        public void ReferenceGathering_WorkbookIsReadBackAsTheMassProductionReferences()
+        {
+            string root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            var basic = new PanelBasicInfo { DrivingNumber = 2, SensingNumber = 3, RefBuffAddress = 0x20002000 };
+            var yield = new PanelTestResultVariables();
+            try
+            {
+                IPanelExcelBuild builder = new ExcelBuilder_ReferenceNPOI(basic, root, Path.Combine(root, "Backup"));
+                var form = new PanelTestWorker_ExcelFormBuilder(builder);
+                form.OnWorkerComplete += Assert.True;
+                form.WorkerMethod();
+                // Two gatherings; the Ref-Avg row's formula cells round their averages down.
+                int[][] gathered = { new[] { 1000, 1010, 990, 1005, 995, 1020 }, new[] { 1001, 1013, 990, 1006, 996, 1021 } };
+                for (int n = 1; n <= 2; n++)
+                {
+                    yield.getYieldResultItem(n, new PanelTestStatus(0));
+                    var rawWorker = new PanelTestExcelRawBuildWorker(n);
+                    rawWorker.ExcelBuilderUpdate(builder);
+                    rawWorker.ResultInfoUpdate(new[] { Result(ParamValueType.AddrRef, 2, NumberOfBytes.HWORD, gathered[n - 1]) }.ToDictionary(r => r.Key, r => r.Value));
+                    rawWorker.YieldUpdate(yield);
+                    rawWorker.Do();
+                }
+
+                List<int> references = null;
+                var parser = new Main_App.Std.Class.FileParsing_PanelRefData(
+                    Path.Combine(root, PANEL_EXCEL_BUILDER.REF_GATHER_FILE_NAME + PANEL_EXCEL_BUILDER.OUTPUT_FILE_EXTENSION), PANEL_EXCEL_BUILDER.REF_GATHER_DATA_SHEET_NAME, basic);
+                parser.OnWorkerComplete += result => references = result;
+                parser.WorkerMethod();
+                Assert.Equal(new List<int> { 1000, 1011, 990, 1005, 995, 1020 }, references);
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
+        public void PanelTestParameterWorkbook_HexItemGivesItsWriteData()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xlsx");
+            IWorkbook book = new XSSFWorkbook();
+            ISheet sheet = book.CreateSheet("PanelTest");
+            sheet.CreateRow(0).CreateCell(0).SetCellValue(2);
+            // Columns as ParamIdx numbers them: type, size, name, R/W, default, store and apply address, value.
+            string[][] rows =
+            {
+                new[] { "Type", "Size", "Name", "RW", "Default", "Store", "Apply", "Value" },
+                new[] { "hex", "4", "Addr_Base_Frame16", "RW", "0x0", "0x0", "0x20000300", "0x20001A00" },
+                new[] { "dec", "2", "Driving_Num", "RW", "0x0", "0x0", "0x20000304", "2" },
+            };
+            for (int r = 0; r < rows.Length; r++)
+            {
+                IRow row = sheet.CreateRow(r + 2);
+                for (int c = 0; c < rows[r].Length; c++)
+                    row.CreateCell(c).SetCellValue(rows[r][c]);
+            }
+            using (FileStream stream = File.Create(path))
+                book.Write(stream);
+
+            try
+            {
+                PanelTestParameterVariables variables = null;
+                var parser = new Main_App.Std.Class.FileParsing_PanelTestParameter(path);
+                parser.OnWorkerComplete += result => variables = result;
+                parser.WorkerMethod();
+
+                var basic = new PanelBasicInfo();
+                var written = new List<byte[]>();
+                foreach (KeyValuePair<string, ParamStream> item in variables.getList())
+                {
+                    basic.setPanelBasicInfo(item.Key, item.Value);
+                    written.Add(ParameterParser.getObjectValueToWriteValue(item.Value, PARAM_AREA_SEL.Ram));
+                }
+                Assert.Equal(new[] { BitConverter.GetBytes(0x20001A00u), new byte[] { 2, 0 } }, written);
+                Assert.Equal(2, basic.DrivingNumber);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
         private static Dictionary<string, ParamStream> TesterVariables(params object[] nameValues)
         {
             var variables = new Dictionary<string, ParamStream>();

@@ -1,7 +1,10 @@
 // Part of the Excel stand-ins (OfficeInteropExcel.cs, SpireXls.cs): how a value given to a cell is stored
-// in the NPOI cell behind it.
+// in the NPOI cell behind it, and the formula evaluator that reads it.
 using System;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.Formula;
 using NPOI.SS.UserModel;
+using NPOI.XSSF.UserModel;
 
 namespace Stubs.Excel
 {
@@ -34,6 +37,16 @@ namespace Stubs.Excel
                     cell.SetCellValue(value.ToString());
                     break;
             }
+        }
+
+        /// <summary>
+        /// NPOI's evaluator with every cell taken as final, so it records no dependencies between
+        /// cells (under Mono that recording throws); the values it computes are the same.
+        /// </summary>
+        public static IFormulaEvaluator Evaluator(IWorkbook book)
+        {
+            IStabilityClassifier allFinal = new TotallyImmutable();
+            return book is XSSFWorkbook xlsx ? (IFormulaEvaluator)new XSSFFormulaEvaluator(xlsx, allFinal) : new HSSFFormulaEvaluator(book, allFinal);
         }
     }
 }

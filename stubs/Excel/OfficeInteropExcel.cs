@@ -393,7 +393,7 @@ namespace Microsoft.Office.Interop.Excel
                     return "";
                 }
 
-                IFormulaEvaluator evaluator = owner.Owner.Book.GetCreationHelper().CreateFormulaEvaluator();
+                IFormulaEvaluator evaluator = NpoiCells.Evaluator(owner.Owner.Book);
                 return new DataFormatter().FormatCellValue(cell, evaluator);
             }
         }

@@ -233,7 +233,7 @@ namespace Spire.Xls
                     return "";
                 }
 
-                IFormulaEvaluator evaluator = owner.Owner.Book.GetCreationHelper().CreateFormulaEvaluator();
+                IFormulaEvaluator evaluator = NpoiCells.Evaluator(owner.Owner.Book);
                 return new DataFormatter().FormatCellValue(cell, evaluator);
             }
         }

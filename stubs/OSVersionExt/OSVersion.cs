@@ -1,8 +1,9 @@
 // Stand-in for OSVersionExt (namespaces OSVersionExtension and OSVersionExt), which no package
 // registry serves. It holds only what Main_App.cs, UserAccountManagement.cs and WindowMain.2.xaml.cs
 // use, and reads the running OS for real: the version .NET reports (Environment.OSVersion), whether
-// the OS is 64-bit, and on Windows the installation type and Windows 10 version values kept in the
-// registry under HKLM\SOFTWARE\Microsoft\Windows NT\CurrentVersion.
+// the OS is 64-bit, and on Windows the version numbers, installation type and Windows 10 version
+// values kept in the registry under HKLM\SOFTWARE\Microsoft\Windows NT\CurrentVersion, whose
+// version numbers stand before the ones .NET reports.
 using System;
 using Microsoft.Win32;
 
@@ -28,14 +29,26 @@ namespace OSVersionExtension
     {
         private const string CurrentVersionKey = @"SOFTWARE\Microsoft\Windows NT\CurrentVersion";
 
+        /// <summary>
+        /// Without an application manifest .NET Framework reports Windows 8.1 and later as 6.2
+        /// (build 9200), so major, minor and build come from the registry where it has them.
+        /// </summary>
         public static System.OperatingSystem GetOSVersion()
         {
-            return Environment.OSVersion;
+            System.OperatingSystem os = Environment.OSVersion;
+            if (os.Platform != PlatformID.Win32NT)
+                return os;
+
+            Version v = os.Version;
+            return new System.OperatingSystem(os.Platform, new Version(
+                Convert.ToInt32(CurrentVersionValue("CurrentMajorVersionNumber") ?? v.Major),
+                Convert.ToInt32(CurrentVersionValue("CurrentMinorVersionNumber") ?? v.Minor),
+                Convert.ToInt32(CurrentVersionValue("CurrentBuildNumber") ?? v.Build)));
         }
 
         public static OperatingSystem GetOperatingSystem()
         {
-            System.OperatingSystem os = Environment.OSVersion;
+            System.OperatingSystem os = GetOSVersion();
             if (os.Platform != PlatformID.Win32NT)
                 return OperatingSystem.Unknown;
 
