@@ -31,7 +31,8 @@ namespace OSVersionExtension
 
         /// <summary>
         /// Without an application manifest .NET Framework reports Windows 8.1 and later as 6.2
-        /// (build 9200), so major, minor and build come from the registry where it has them.
+        /// (build 9200), so major, minor and build come from the registry where it has them
+        /// (Windows 8.1 keeps only the "6.3" text of CurrentVersion).
         /// </summary>
         public static System.OperatingSystem GetOSVersion()
         {
@@ -39,11 +40,13 @@ namespace OSVersionExtension
             if (os.Platform != PlatformID.Win32NT)
                 return os;
 
-            Version v = os.Version;
+            Version v;
+            if (!Version.TryParse(CurrentVersionValue("CurrentVersion") as string, out v))
+                v = os.Version;
             return new System.OperatingSystem(os.Platform, new Version(
                 Convert.ToInt32(CurrentVersionValue("CurrentMajorVersionNumber") ?? v.Major),
                 Convert.ToInt32(CurrentVersionValue("CurrentMinorVersionNumber") ?? v.Minor),
-                Convert.ToInt32(CurrentVersionValue("CurrentBuildNumber") ?? v.Build)));
+                Convert.ToInt32(CurrentVersionValue("CurrentBuildNumber") ?? os.Version.Build)));
         }
 
         public static OperatingSystem GetOperatingSystem()
