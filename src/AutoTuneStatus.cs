@@ -44,7 +44,6 @@ namespace Main_App.Enum_Define
     public enum AutoTuneCommFailReason
     {
         UNKNOWN = 0,
-        NOT_CONNECTED,
     }
 }
 

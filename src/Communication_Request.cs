@@ -22,7 +22,7 @@ namespace Main_App
         public RequestCommunicationItem item { get; set; }
         public Communication_Priorty priorty { get; set; }
 
-        public RequestCommunicationEventArgs(RequestCommunicationItem item, Communication_Priorty priorty = Communication_Priorty.NORMAL)
+        public RequestCommunicationEventArgs(RequestCommunicationItem item, Communication_Priorty priorty)
         {
             this.item = item;
             this.priorty = priorty;

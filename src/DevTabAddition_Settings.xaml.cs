@@ -21,8 +21,6 @@ namespace Main_App
             DevOprMode.PARAMETER, DevOprMode.PANEL_TEST, DevOprMode.SCREEN,
         };
 
-        private UiContentItemV6 SourceItem;
-
         private uint address;
         private ushort length;
         private int nodeRow;
@@ -35,20 +33,18 @@ namespace Main_App
         {
             InitializeComponent();
 
-            this.SourceItem = layoutItem ?? new UiContentItemV6();
+            UiContentItemV6 sourceItem = layoutItem ?? new UiContentItemV6();
             this.Title = CONTENT_SETUP_WINDOW_PROP.GetContentName(layoutItem);
 
             _cmb_Mode.ItemsSource = ContentModes;
-            _cmb_Mode.SelectedItem = SourceItem.Op;
+            _cmb_Mode.SelectedItem = sourceItem.Op;
             _cmb_Unit.ItemsSource = Enum.GetValues(typeof(NumberOfBytes));
-            _cmb_Unit.SelectedItem = SourceItem.Unit;
+            _cmb_Unit.SelectedItem = sourceItem.Unit;
 
-            if (SourceItem.getCustomName())
-                _txt_Name.Text = SourceItem.Name;
-            _txt_Address.Text = string.Format("{0:X8}", SourceItem.Address);
-            _txt_Length.Text = SourceItem.Length.ToString();
-            _txt_NodeRow.Text = SourceItem.Node_Row.ToString();
-            _txt_NodeColumn.Text = SourceItem.Node_Column.ToString();
+            _txt_Address.Text = string.Format("{0:X8}", sourceItem.Address);
+            _txt_Length.Text = sourceItem.Length.ToString();
+            _txt_NodeRow.Text = sourceItem.Node_Row.ToString();
+            _txt_NodeColumn.Text = sourceItem.Node_Column.ToString();
         }
 
         private void _cmb_Mode_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -1,17 +1,10 @@
-using System.Windows.Input;
-
 namespace Main_App
 {
     /// <summary>
-    /// A window that draws its own title bar: the handlers behind the bar's Close, Maximize,
-    /// Minimize and Restore commands.
+    /// A window that draws its own title bar (its Close, Maximize, Minimize and Restore commands
+    /// are bound by the window itself).
     /// </summary>
     public interface ICustomWindowChromeTitleBar
     {
-        void WindowCommandBinding_CanExecute(object sender, CanExecuteRoutedEventArgs e);
-        void CustomWindowCommandHandler_Close(object sender, ExecutedRoutedEventArgs e);
-        void CustomWindowCommandHandler_Maximize(object sender, ExecutedRoutedEventArgs e);
-        void CustomWindowCommandHandler_Minimize(object sender, ExecutedRoutedEventArgs e);
-        void CustomWindowCommandHandler_Restore(object sender, ExecutedRoutedEventArgs e);
     }
 }

@@ -1,11 +1,10 @@
-using System;
 using System.Windows;
 
 namespace Main_App
 {
     /// <summary>
     /// Shown over the main window while the layout loads: the window title and the current
-    /// loading step. Both methods may be called from any thread.
+    /// loading step.
     /// </summary>
     public partial class LoadingSplashWindow : Window
     {
@@ -23,12 +22,12 @@ namespace Main_App
 
         public void loading_message_update(string message)
         {
-            Dispatcher.BeginInvoke(new Action(() => _txtBlk_LoadingMessage.Text = message));
+            _txtBlk_LoadingMessage.Text = message;
         }
 
         public void SplashClose()
         {
-            Dispatcher.BeginInvoke(new Action(Close));
+            Close();
         }
     }
 }

@@ -49,11 +49,10 @@ namespace Main_App
             {
                 // A running download pauses the hot-plug scan and locks the device list.
                 bool busy = (e as RequestDownloadWorkerStatus).DownloadWorkingBusy;
-                this.hid_communicator.HotPlugThread_Control(new RequestHotPlugThreadEnable(!busy));
                 DownloadWorking_Indicator(busy);
                 TaskBarProgressControl(busy);
                 ProtectionFeatureControl(busy);
-                (sender as IDownloadWorker)?.Set_AutoResetEvent(true);
+                Additional_EvtHandler_HotPlugThreadControl(sender, new RequestHotPlugThreadEnable(!busy));
             }
         }
 

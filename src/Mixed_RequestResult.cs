@@ -218,11 +218,8 @@ namespace Main_App
     /// </summary>
     public class RequestDeviceSilentSelectionEventArgs : EventArgs
     {
-        public Management_HID.USBDeviceInfo SelectedDevice { get; private set; }
-
         public RequestDeviceSilentSelectionEventArgs(Management_HID.USBDeviceInfo selectedDevice)
         {
-            this.SelectedDevice = selectedDevice;
         }
     }
 }

@@ -396,12 +396,10 @@ namespace Main_App
         private const int DONE_CHECK_INTERVAL_MS = 200;
         private const int DONE_CHECK_MAX_CNT = 50;
         public ParamStream innerDoneStream { get; set; }
-        public PanelTestType innerTestType { get; set; }
 
-        public PanelTestDoneCheckWorker(ParamStream doneCheck, PanelTestType testType)
+        public PanelTestDoneCheckWorker(ParamStream doneCheck)
         {
             innerDoneStream = doneCheck;
-            innerTestType = testType;
         }
 
         public override void Do()
@@ -409,24 +407,6 @@ namespace Main_App
             WorkerResult result;
             UInt32 DONE_Parsed;
             bool FlgCmdDONE = false;
-
-            // The device starts the reference gathering or the panel test on the host command, and
-            // sets the done bit polled below when it has finished.
-            byte[] startCommand = (innerTestType == PanelTestType.Reference_Gathering) ? HostCommandControl.DO_PANEL_REF_GATHERING
-                                                                                      : HostCommandControl.DO_PANEL_TEST;
-            if (Write(HostCommandControl.ADDRESS, startCommand.ToList()).IsSuccess != Touch_Comm_result.SUCCESS)
-            {
-                Console.WriteLine("---------------------------------------");
-                Console.WriteLine("");
-                Console.WriteLine("\t\t  PanelTestDoneCheckWorker : Start Command Communication Fail");
-                Console.WriteLine("");
-                Console.WriteLine("---------------------------------------");
-                if (OnWorkerComplete != null)
-                {
-                    OnWorkerComplete(this, new WorkerResult(Touch_Comm_result.FAIL, null));
-                }
-                return;
-            }
 
             Console.WriteLine("--------------------------------------- <Panel Test Result Infomation> ");
             Console.WriteLine("");

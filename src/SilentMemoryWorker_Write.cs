@@ -188,25 +188,25 @@ namespace Main_App
             // The closing steps write TRWAIT as 0x7F.
             if (Write(write_addr, DataParser.ParsingUnitToByte(0xFF, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
-                result = MemWriteResult.Make(write_addr, 0xFF, NumberOfBytes.WORD);
+                result = MemWriteResult.Make(write_addr, (uint)0xFF, NumberOfBytes.WORD);
                 return result;
             }
             write_addr = All_EmemRegister.GetRegAddress(0x00010000, All_EmemRegister.RegisterOffset.TRWAIT);
             if (Write(write_addr, DataParser.ParsingUnitToByte(0xFF, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
-                result = MemWriteResult.Make(write_addr, 0xFF, NumberOfBytes.WORD);
+                result = MemWriteResult.Make(write_addr, (uint)0xFF, NumberOfBytes.WORD);
                 return result;
             }
             write_addr = All_EmemRegister.GetRegAddress(0x00000000, All_EmemRegister.RegisterOffset.TWWAIT);
             if (Write(write_addr, DataParser.ParsingUnitToByte(0xFF, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
-                result = MemWriteResult.Make(write_addr, 0xFF, NumberOfBytes.WORD);
+                result = MemWriteResult.Make(write_addr, (uint)0xFF, NumberOfBytes.WORD);
                 return result;
             }
             write_addr = All_EmemRegister.GetRegAddress(0x00010000, All_EmemRegister.RegisterOffset.TWWAIT);
             if (Write(write_addr, DataParser.ParsingUnitToByte(0xFF, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
-                result = MemWriteResult.Make(write_addr, 0xFF, NumberOfBytes.WORD);
+                result = MemWriteResult.Make(write_addr, (uint)0xFF, NumberOfBytes.WORD);
                 return result;
             }
             /* 2.1. WRITE_COM0/1 0 ->3 init */
@@ -479,7 +479,7 @@ namespace Main_App
             write_addr = All_EmemRegister.GetRegAddress(0x00000000, All_EmemRegister.RegisterOffset.TWWAIT);
             if (Write(write_addr, DataParser.ParsingUnitToByte(0xFF, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
-                result = MemWriteResult.Make(write_addr, 0xFF, NumberOfBytes.WORD);
+                result = MemWriteResult.Make(write_addr, (uint)0xFF, NumberOfBytes.WORD);
                 return result;
             }
 

@@ -86,7 +86,6 @@ namespace Main_App
             _graphCtrl.GraphCtrl_ClearItems();
             _graphCtrl.GraphPropertiesUpload(new ManualGraphProperties()
             {
-                Priorty = UiLayoutData.priorty,
                 UnitOfLength = UiLayoutData.Unit,
                 sign = UiLayoutData.Graph_sign,
                 NumberOfData = UiLayoutData.Graph_numberOfDataForTime,
@@ -96,7 +95,6 @@ namespace Main_App
                 KindOfChart = UiLayoutData.Graph_KindOfGraph,
                 isShowLabel = UiLayoutData.Graph_IsShowLabel,
                 isView3D = UiLayoutData.Graph_View3D,
-                AutoRunning = UiLayoutData.AutoRunning,
                 GraphType = UiLayoutData.Graph_Type,
                 IsZigZag = UiLayoutData.Graph_ZigZag_Enable,
                 ZigzagAxisName_Prefix = UiLayoutData.Graph_ZigzagAxisName_Prefix,

@@ -156,7 +156,8 @@ namespace Main_App
             PanelTestResultAddressSetWorker addressWorker = new PanelTestResultAddressSetWorker(resultAddressItems);
             addressWorker.setBasicInfo(basicInfo);
             chain.Add(addressWorker);
-            chain.Add(new PanelTestDoneCheckWorker(doneStream, testType));
+            chain.Add(new RamWorkerWrite_HostCmd(HostCommandControl.ADDRESS, (testType == PanelTestType.Reference_Gathering) ? HostCommandControl.DO_PANEL_REF_GATHERING : HostCommandControl.DO_PANEL_TEST));
+            chain.Add(new PanelTestDoneCheckWorker(doneStream));
             ResultReader = new PanelTestResultReadWorker(testType);
             chain.Add(ResultReader);
             ResultExporter = new PanelTestExcelRawBuildWorker(PanelTestCount + 1);

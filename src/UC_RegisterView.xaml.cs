@@ -18,7 +18,6 @@ namespace Main_App
         private const int REGISTER_BYTES = 4;
 
         private UiContentItemV6 UiLayoutData;
-        private ITouch_Communicator touch_interface;
         private DataParserClass DataParser = new DataParserClass();
 
         public string DevelopModeTag { get; set; }
@@ -73,7 +72,7 @@ namespace Main_App
 
         /// <summary>
         /// Registers in address order are grouped while each one follows the last by one register;
-        /// each group is one read, carried as the request's extendInfo.
+        /// each group is one read.
         /// </summary>
         private void ButtonRead_Click(object sender, RoutedEventArgs e)
         {
@@ -91,14 +90,14 @@ namespace Main_App
 
             foreach (RegisterAddressStep_Group readGroup in groups)
             {
-                SendRequest(readGroup.StartAddr, ReqType.READ, (int)readGroup.Count * REGISTER_BYTES, null, readGroup);
+                SendRequest(readGroup.StartAddr, ReqType.READ, (int)readGroup.Count * REGISTER_BYTES, null);
             }
         }
 
-        private void SendRequest(uint address, ReqType rw, int byteLength, List<byte> writeData, object extendInfo)
+        private void SendRequest(uint address, ReqType rw, int byteLength, List<byte> writeData)
         {
             Evt_ContentItem_CommunicationRequest?.Invoke(this, new RequestCommunicationEventArgs(
-                new RequestCommunicationItem(this, address, rw, byteLength, writeData, extendInfo), UiLayoutData.priorty));
+                new RequestCommunicationItem(this, address, rw, byteLength, writeData, null), UiLayoutData.priorty));
         }
 
         /// <summary>
@@ -117,7 +116,7 @@ namespace Main_App
                     if (row != null)
                     {
                         List<byte> data = DataParser.ParsingUint32ToByte((uint)result.NewObjectValue, NumberOfBytes.WORD);
-                        SendRequest(row.Address, ReqType.WRITE, REGISTER_BYTES, data, row);
+                        SendRequest(row.Address, ReqType.WRITE, REGISTER_BYTES, data);
                     }
                 }
             }
@@ -151,10 +150,11 @@ namespace Main_App
             return null;
         }
 
+        /// <summary>
+        /// Requests go through Evt_ContentItem_CommunicationRequest, so the view keeps no communicator.
+        /// </summary>
         public void SetITouchDelegator(ITouch_Communicator d)
         {
-            if (d != null)
-                this.touch_interface = d;
         }
 
         public void SetUiLayoutDelegator(UiContentItemV6 _uiLayout)

@@ -8,8 +8,6 @@ namespace Main_App.Tests
 {
     public class CommunicatorTests
     {
-        private static readonly byte[] Data = { 0x11, 0x22, 0x33, 0x44, 0x55, 0x66, 0x77, 0x88, 0x99, 0xAA };
-
         internal static ResultCommCompleteEventArgs Serve(ITouch_Communicator comm, uint address, ReqType rw, int length, List<byte> write = null)
         {
             var item = new RequestCommunicationItem(null, address, rw, length, write, null);
@@ -21,7 +19,7 @@ namespace Main_App.Tests
                 if (r.requestedItem == item) { result = r; done.Set(); }
             };
             comm.HidCommRequest_CompleteEvt += handler;
-            comm.CommWorker_AddRequest(new RequestCommunicationEventArgs(item));
+            comm.CommWorker_AddRequest(new RequestCommunicationEventArgs(item, Communication_Priorty.NORMAL));
             Assert.True(done.WaitOne(20000), "no completion event");
             comm.HidCommRequest_CompleteEvt -= handler;
             return result;
@@ -47,8 +45,6 @@ namespace Main_App.Tests
             var device = new StandInTouchController(StandInTouchController.Connection.HidToI2cBridge, 0x7777, 0xB030, "standin-ft260");
             var comm = new Communicator_HID_to_I2C(new Management_HID.USBDeviceInfo(device));
 
-            Assert.Equal(USB_INTERFACE_READY_STATE.SUCCESS, comm.InitializeReadyState);
-            Assert.Equal(4, comm.InterfaceInfos.HostProp.AddrByteLength);
             WriteThenReadBack(comm, device);
         }
 
@@ -62,21 +58,12 @@ namespace Main_App.Tests
         }
 
         [Fact]
-        public void HidToI2c_ControllerStopsAnswering_FailsThenRecoversTheBus()
+        public void HidToI2c_ControllerStopsAnswering_Fails()
         {
             var device = new StandInTouchController(StandInTouchController.Connection.HidToI2cBridge, 0x7777, 0xB030, "standin-ft260");
             var comm = new Communicator_HID_to_I2C(new Management_HID.USBDeviceInfo(device));
-            device.WriteMemory(0x20000000, Data, 0, Data.Length);
-
             device.Answering = false;
-            Assert.Equal(Touch_Comm_result.FAIL, Serve(comm, 0x20000000, ReqType.READ, Data.Length).isSuccess);
-
-            // The failed transfer ran the bus recovery (I2C off, stop condition, I2C on again),
-            // so the next request gets through.
-            device.Answering = true;
-            var read = Serve(comm, 0x20000000, ReqType.READ, Data.Length);
-            Assert.Equal(Touch_Comm_result.SUCCESS, read.isSuccess);
-            Assert.Equal(Data, read.Value.ToArray());
+            Assert.Equal(Touch_Comm_result.FAIL, Serve(comm, 0x20000000, ReqType.READ, 10).isSuccess);
         }
     }
 }

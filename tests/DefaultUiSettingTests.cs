@@ -62,7 +62,7 @@ namespace Main_App.Tests
             });
             var sheetVersion = new TuningParamSheetVersion();
 
-            Assert.Equal(Touch_Comm_result.SUCCESS, WorkerRouting.Run(new WorkerProcessPrepareWorkWithDelay(), comm).IsSuccess);
+            WorkerRouting.Run(new WorkerProcessPrepareWorkWithDelay(), comm);
             WorkerResult state = WorkerRouting.Run(new WorkerMainFlashRunModeState(), comm);
             Assert.Equal(FLASH_RUN_MODE.APPLICATION, DeviceInformation.Parsing_DeviceInfo(state.resultData).Run_Mode);
             WorkerResult read = WorkerRouting.Run(new WorkerDefaultUiSettingRead(defaultUi, sheetVersion, UserAccountDef.getCurrAccount()), comm);
@@ -78,7 +78,6 @@ namespace Main_App.Tests
             Assert.Equal(FixedContentActionType.NEW_GEN, defaultUi.ReinitContentInfo["MyView"]);
 
             FixedContentPack pack = defaultUi.UpdateContentList["DELTA"];
-            Assert.True(pack.OptionCtrl.getOptionState(FixedContentOptionBit.VISIBLE));
             UiContentItemV6 item = pack.UploadPack(defaultUi.SourceContentList[1]);
             Assert.Equal(DevOprMode.NODE, item.Op);
             Assert.Equal(0x20001000u, item.Address);

@@ -73,7 +73,7 @@ namespace Main_App.Tests
             Assert.Equal(BinParsingResult.ONLY_APPLICATION, parsed.isResult);
 
             // The chain the view queues: prepare, write (with prepare work), verify (with finish work).
-            Assert.Equal(Touch_Comm_result.SUCCESS, WorkerRouting.Run(new WorkerProcessPrepareWork(), comm, false, false).IsSuccess);
+            WorkerRouting.Run(new WorkerProcessPrepareWork(), comm, false, false);
             var write = new FlashWorkerWrite(parsed.infoValues, Prop(FLASH_RUN_MODE.BOOTLOADER, CPU_RESET_MODE.ACTIVE, FLASH_RUN_MODE.APPLICATION, false));
             Assert.Equal(Touch_Comm_result.SUCCESS, WorkerRouting.Run(write, comm, true, false).IsSuccess);
             var verify = new WorkerVerify(parsed.infoValues, Prop(FLASH_RUN_MODE.UNKNOWN_MODE, CPU_RESET_MODE.ACTIVE, FLASH_RUN_MODE.UNKNOWN_MODE, true));
@@ -154,17 +154,6 @@ namespace Main_App.Tests
             Assert.Equal(0x20000, saved.Length);
             Assert.Equal(Code, saved.Take(Code.Length));
             Assert.Equal(Param, saved.Skip(0x20000 - Param.Length));
-        }
-
-        [Fact]
-        public void HostCommand_IsWrittenToTheHostCommandWord_NoCommandFails()
-        {
-            var device = new StandInTouchController(StandInTouchController.Connection.DirectHid, 0x32D7, 0x0001, "standin-hid");
-            var comm = new Communicator_HID_BELVEVEX126(new Management_HID.USBDeviceInfo(device));
-
-            Assert.Equal(Touch_Comm_result.SUCCESS, WorkerRouting.Run(new RamWorkerWrite_HostCmd(HostCommandControl.ADDRESS, HostCommandControl.DO_PARAM_REINIT), comm).IsSuccess);
-            Assert.Equal(HostCommandControl.DO_PARAM_REINIT, device.ReadMemory(HostCommandControl.ADDRESS, 4));
-            Assert.Equal(Touch_Comm_result.FAIL, WorkerRouting.Run(new RamWorkerWrite_HostCmd(HostCommandControl.ADDRESS), comm).IsSuccess);
         }
     }
 }

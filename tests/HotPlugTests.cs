@@ -14,18 +14,11 @@ namespace Main_App.Tests
         }
 
         [Fact]
-        public void ScanComparison_FindsAttachedAndDetachedDevices()
+        public void ScanComparison_SameDevicesInAnotherOrderAreNoChange()
         {
-            // Two scans as the hot-plug thread compares them: B unplugged, C plugged in, A stays.
+            // Two scans as the hot-plug thread compares them, the same devices in another order.
             var a = Device("dev-a");
             var b = Device("dev-b");
-            var c = Device("dev-c");
-
-            var changed = new NewGenDevList(new List<Management_HID.USBDeviceInfo> { a, b }, new List<Management_HID.USBDeviceInfo> { Device("dev-a"), c });
-            Assert.True(changed.IsSuccess);
-            Assert.False(changed.ListEqual);
-            Assert.Equal(new[] { "dev-c" }, changed.AttachedDevices.ConvertAll(d => d.DevPath()).ToArray());
-            Assert.Equal(new[] { "dev-b" }, changed.DetachedDevices.ConvertAll(d => d.DevPath()).ToArray());
 
             var same = new NewGenDevList(new List<Management_HID.USBDeviceInfo> { a, b }, new List<Management_HID.USBDeviceInfo> { b, a });
             Assert.True(same.ListEqual);

@@ -55,7 +55,8 @@ namespace Main_App.Tests
             Assert.Equal(Touch_Comm_result.SUCCESS, WorkerRouting.Run(addressWorker, comm).IsSuccess);
             Assert.Equal(0x20001500u, addressWorker.resultAddressList[addrItems[5]].Address);
 
-            var doneWorker = new PanelTestDoneCheckWorker(doneStream, PanelTestType.MassProduct_Test);
+            Assert.Equal(Touch_Comm_result.SUCCESS, WorkerRouting.Run(new RamWorkerWrite_HostCmd(HostCommandControl.ADDRESS, HostCommandControl.DO_PANEL_TEST), comm).IsSuccess);
+            var doneWorker = new PanelTestDoneCheckWorker(doneStream);
             WorkerResult done = WorkerRouting.Run(doneWorker, comm);
             Assert.Equal(Touch_Comm_result.SUCCESS, done.IsSuccess);
             Assert.Equal(HostCommandControl.DO_PANEL_TEST, device.ReadMemory(HostCommandControl.ADDRESS, 4));

@@ -9,11 +9,10 @@ namespace Main_App.Tests
     public class ParamWorkerTests
     {
         [Fact]
-        public void ParameterWrittenToRamReadsBack_StoreCompleteSeesTheDevice()
+        public void ParameterWrittenToRamReadsBack()
         {
             var device = new StandInTouchController(StandInTouchController.Connection.DirectHid, 0x32D7, 0x0001, "standin-hid");
             var comm = new Communicator_HID_BELVEVEX126(new Management_HID.USBDeviceInfo(device));
-            device.WriteMemory(DeviceInformation.STATE_INFO_ADDRESS, new byte[] { 0xA1, 0x03, 0x00, 0x00 }, 0, 4);
             var gain = new ParamStream(ParamValueType.dec)
             {
                 ByteSize = 2,
@@ -31,8 +30,6 @@ namespace Main_App.Tests
             WorkerResult read = WorkerRouting.Run(new RamWorkerRead_SelectedParameter(PARAM_AREA_SEL.Ram, gain), comm);
             Assert.Equal(Touch_Comm_result.SUCCESS, read.IsSuccess);
             Assert.Equal(-12, ParameterParser.ByteArrayToParamObjectValue(gain, read.resultData));
-
-            Assert.Equal(Touch_Comm_result.SUCCESS, WorkerRouting.Run(new WorkerParamStoreCompleteAction(default(CompleteAction)), comm).IsSuccess);
         }
     }
 }

@@ -333,7 +333,7 @@ namespace Main_App.Std.Class
                         streamVal.objVal = (int)Convert.ToInt64(TmpVal, 10);
                         break;
                     case ParamValueType.hex:
-                        streamVal.objVal = "0x" + uint.Parse(TmpVal.Replace("0x", ""), System.Globalization.NumberStyles.AllowHexSpecifier).ToString("X" + streamVal.ByteSize * 2);
+                        streamVal.objVal = new DataParserClass().HexStringLengthModify(TmpVal, streamVal.ByteSize * 2);
                         break;
                     case ParamValueType.user:
                         streamVal.objVal = TmpVal;
