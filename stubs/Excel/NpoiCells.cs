@@ -1,5 +1,5 @@
 // Part of the Excel stand-ins (OfficeInteropExcel.cs, SpireXls.cs): how a value given to a cell is stored
-// in the NPOI cell behind it, and the formula evaluator that reads it.
+// in the NPOI cell behind it, the cell at a place, and a cell's value as it is shown.
 using System;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.Formula;
@@ -40,13 +40,32 @@ namespace Stubs.Excel
         }
 
         /// <summary>
-        /// NPOI's evaluator with every cell taken as final, so it records no dependencies between
-        /// cells (under Mono that recording throws); the values it computes are the same.
+        /// The cell at a 0-based row and column, made when it is not there yet.
         /// </summary>
-        public static IFormulaEvaluator Evaluator(IWorkbook book)
+        public static ICell CellAt(ISheet sheet, int row, int column)
         {
+            IRow sheetRow = sheet.GetRow(row) ?? sheet.CreateRow(row);
+            return sheetRow.GetCell(column) ?? sheetRow.CreateCell(column);
+        }
+
+        /// <summary>
+        /// The cell's value as it is shown, with its number format applied and formulas evaluated;
+        /// an empty cell gives "". NPOI's evaluator takes every cell as final, so it records no
+        /// dependencies between cells (under Mono that recording throws); the values it computes
+        /// are the same.
+        /// </summary>
+        public static string Text(ISheet sheet, int row, int column)
+        {
+            ICell cell = sheet.GetRow(row)?.GetCell(column);
+            if (cell == null)
+            {
+                return "";
+            }
+
             IStabilityClassifier allFinal = new TotallyImmutable();
-            return book is XSSFWorkbook xlsx ? (IFormulaEvaluator)new XSSFFormulaEvaluator(xlsx, allFinal) : new HSSFFormulaEvaluator(book, allFinal);
+            IWorkbook book = sheet.Workbook;
+            IFormulaEvaluator evaluator = book is XSSFWorkbook xlsx ? (IFormulaEvaluator)new XSSFFormulaEvaluator(xlsx, allFinal) : new HSSFFormulaEvaluator(book, allFinal);
+            return new DataFormatter().FormatCellValue(cell, evaluator);
         }
     }
 }

@@ -385,17 +385,7 @@ namespace Microsoft.Office.Interop.Excel
         // evaluated; an empty cell gives "".
         public string Text
         {
-            get
-            {
-                ICell cell = owner.Sheet.GetRow(firstRow)?.GetCell(firstCol);
-                if (cell == null)
-                {
-                    return "";
-                }
-
-                IFormulaEvaluator evaluator = NpoiCells.Evaluator(owner.Owner.Book);
-                return new DataFormatter().FormatCellValue(cell, evaluator);
-            }
+            get => NpoiCells.Text(owner.Sheet, firstRow, firstCol);
         }
 
         // A one-dimensional array fills each row of the range from its first column, as Excel does.
@@ -474,15 +464,12 @@ namespace Microsoft.Office.Interop.Excel
 
         internal ICell FirstCell()
         {
-            IRow row = owner.Sheet.GetRow(firstRow) ?? owner.Sheet.CreateRow(firstRow);
-            return row.GetCell(firstCol) ?? row.CreateCell(firstCol);
+            return NpoiCells.CellAt(owner.Sheet, firstRow, firstCol);
         }
 
         private void WriteCell(int rowIndex, int colIndex, object value)
         {
-            IRow row = owner.Sheet.GetRow(rowIndex) ?? owner.Sheet.CreateRow(rowIndex);
-            ICell cell = row.GetCell(colIndex) ?? row.CreateCell(colIndex);
-            NpoiCells.SetValue(cell, value);
+            NpoiCells.SetValue(NpoiCells.CellAt(owner.Sheet, rowIndex, colIndex), value);
 
             owner.Owner.Saved = false;
         }

@@ -179,8 +179,7 @@ namespace Spire.Xls
 
         internal ICell CellAt(int row, int column)
         {
-            IRow sheetRow = Sheet.GetRow(row - 1) ?? Sheet.CreateRow(row - 1);
-            return sheetRow.GetCell(column - 1) ?? sheetRow.CreateCell(column - 1);
+            return NpoiCells.CellAt(Sheet, row - 1, column - 1);
         }
 
         private static TRangeValueType ValueType(CellType type)
@@ -225,17 +224,7 @@ namespace Spire.Xls
         // The first cell's value as text, with formulas evaluated and the number format applied.
         public string EnvalutedValue
         {
-            get
-            {
-                ICell cell = owner.Sheet.GetRow(row - 1)?.GetCell(column - 1);
-                if (cell == null)
-                {
-                    return "";
-                }
-
-                IFormulaEvaluator evaluator = NpoiCells.Evaluator(owner.Owner.Book);
-                return new DataFormatter().FormatCellValue(cell, evaluator);
-            }
+            get => NpoiCells.Text(owner.Sheet, row - 1, column - 1);
         }
 
         public double NumberValue

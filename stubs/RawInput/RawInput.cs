@@ -64,7 +64,6 @@ namespace Linearstar.Windows.RawInput
     [Flags]
     public enum RawInputDeviceFlags
     {
-        None = 0,
         InputSink = 0x00000100
     }
 

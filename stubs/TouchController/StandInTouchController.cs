@@ -21,18 +21,18 @@ namespace Stubs.TouchController
     {
         public enum Connection { DirectHid, HidToI2cBridge }
 
-        public const int REPORT_LENGTH = 64;
+        private const int REPORT_LENGTH = 64;
 
         private readonly Dictionary<uint, byte> memory = new Dictionary<uint, byte>();
         private readonly int vendorId;
         private readonly int productId;
         private readonly string path;
 
-        public Connection Link { get; }
+        private Connection Link { get; }
 
         /// <summary>
-        /// While false the touch controller does not answer: over direct HID every report fails;
-        /// behind the FT260 bridge, which still answers, its I2C transfers get no acknowledge.
+        /// While false the touch controller behind the FT260 bridge, which still answers, gives its
+        /// I2C transfers no acknowledge.
         /// </summary>
         public bool Answering { get; set; } = true;
 
@@ -161,8 +161,6 @@ namespace Stubs.TouchController
         public override int GetMaxFeatureReportLength() => REPORT_LENGTH;
         public override string GetFileSystemName() => path;
 
-        protected override DeviceStream OpenDeviceAndRestrictAccess(OpenConfiguration openConfig) => OpenDeviceDirectly(openConfig);
-
         protected override DeviceStream OpenDeviceDirectly(OpenConfiguration openConfig)
         {
             if (Link == Connection.DirectHid)
@@ -171,8 +169,7 @@ namespace Stubs.TouchController
         }
 
         /// <summary>
-        /// What both protocols share: the answering switch, timeouts and the reports waiting to be
-        /// read.
+        /// What both protocols share: timeouts and the reports waiting to be read.
         /// </summary>
         private abstract class StandInStream : HidStream
         {
@@ -187,15 +184,8 @@ namespace Stubs.TouchController
             public override int ReadTimeout { get; set; } = 3000;
             public override int WriteTimeout { get; set; } = 3000;
 
-            protected virtual void CheckAnswering()
-            {
-                if (!controller.Answering)
-                    throw new IOException("The device does not answer.");
-            }
-
             public override int Read(byte[] buffer, int offset, int count)
             {
-                CheckAnswering();
                 if (inputReports.Count == 0)
                     throw new TimeoutException("No input report.");
                 byte[] report = inputReports.Dequeue();
@@ -206,28 +196,22 @@ namespace Stubs.TouchController
 
             public override void Write(byte[] buffer, int offset, int count)
             {
-                CheckAnswering();
                 OnOutputReport(buffer, offset, count);
             }
 
             public override void GetFeature(byte[] buffer, int offset, int count)
             {
-                CheckAnswering();
                 OnGetFeature(buffer, offset, count);
             }
 
             public override void SetFeature(byte[] buffer, int offset, int count)
             {
-                CheckAnswering();
                 OnSetFeature(buffer, offset, count);
             }
 
             protected abstract void OnOutputReport(byte[] buffer, int offset, int count);
             protected abstract void OnGetFeature(byte[] buffer, int offset, int count);
             protected abstract void OnSetFeature(byte[] buffer, int offset, int count);
-
-            protected static uint ToUInt32(byte[] b, int i) => (uint)(b[i] | b[i + 1] << 8 | b[i + 2] << 16 | b[i + 3] << 24);
-            protected static int ToUInt16(byte[] b, int i) => b[i] | b[i + 1] << 8;
         }
 
         /// <summary>
@@ -257,7 +241,7 @@ namespace Stubs.TouchController
             {
                 if (b[offset] != PAYLOAD_REPORT_ID || header == null || header[2] != DIR_WRITE || b[offset + 1] != header[1])
                     throw new IOException("Payload without its write header.");
-                controller.HostWrite(ToUInt32(header, 3), b, offset + 2, ToUInt16(header, 7));
+                controller.HostWrite(BitConverter.ToUInt32(header, 3), b, offset + 2, BitConverter.ToUInt16(header, 7));
                 header = null;
             }
 
@@ -265,7 +249,7 @@ namespace Stubs.TouchController
             {
                 if (b[offset] != PAYLOAD_REPORT_ID || header == null || header[2] != DIR_READ)
                     throw new IOException("Read payload without its read header.");
-                byte[] data = controller.ReadMemory(ToUInt32(header, 3), ToUInt16(header, 7));
+                byte[] data = controller.ReadMemory(BitConverter.ToUInt32(header, 3), BitConverter.ToUInt16(header, 7));
                 b[offset + 1] = header[1];
                 Buffer.BlockCopy(data, 0, b, offset + 2, Math.Min(data.Length, count - 2));
                 header = null;
@@ -297,10 +281,6 @@ namespace Stubs.TouchController
 
             public Ft260Stream(StandInTouchController controller) : base(controller) { }
 
-            protected override void CheckAnswering()
-            {
-            }
-
             protected override void OnGetFeature(byte[] b, int offset, int count)
             {
                 switch (b[offset])
@@ -329,7 +309,7 @@ namespace Stubs.TouchController
                     case 0xA1:
                         if (b[offset + 1] == 0x02) i2cEnabled = b[offset + 2] != 0;
                         else if (b[offset + 1] == 0x20) busStatus = STATUS_IDLE;
-                        else if (b[offset + 1] == 0x22) speedKhz = ToUInt16(b, offset + 2);
+                        else if (b[offset + 1] == 0x22) speedKhz = BitConverter.ToUInt16(b, offset + 2);
                         break;
                     case 0xB0:
                         Buffer.BlockCopy(b, offset + 1, gpio, 0, gpio.Length);
@@ -367,7 +347,7 @@ namespace Stubs.TouchController
                 }
                 else if (reportId == 0xC2)
                 {
-                    int length = ToUInt16(b, offset + 3);
+                    int length = BitConverter.ToUInt16(b, offset + 3);
                     for (int done = 0; done < length; done += 60)
                     {
                         int chunk = Math.Min(60, length - done);
