@@ -111,11 +111,11 @@ namespace Main_App
         {
             // Picks the controller by the low 20 bits of the address, so the 0x10000000 bit never
             // changes the choice. Below 0x10000 is EMEM0 main and below 0x20000 is EMEM1 main.
-            // Below 0x70080 is EMEM0, which covers its buffers at 0x20000 through 0x6FFFF.
+            // Below 0x70000 is EMEM0, which covers its buffers at 0x20000 through 0x6FFFF.
             // Anything higher goes to EMEM1.
             uint addBase = (addr & 0xFFFFF) < 0x00010000 ? EMEM0_REG_BASE :
                            (addr & 0xFFFFF) < 0x00020000 ? EMEM1_REG_BASE :
-                           (addr & 0xFFFFF) < 0x00070080 ? EMEM0_REG_BASE :
+                           (addr & 0xFFFFF) < 0x00070000 ? EMEM0_REG_BASE :
                            EMEM1_REG_BASE;
 
             // Registers are four bytes apart: MODE (0x03) on EMEM1 is 0x400D1000 + 0x0C =
