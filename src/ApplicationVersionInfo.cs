@@ -75,8 +75,8 @@ namespace Main_App
             {
                 try
                 {
-                    // count records how many fields failed to decode. Result is never set to
-                    // Success in this constructor, so it stays ERR_Unknown either way.
+                    // count records how many fields failed to decode. Result is set to Success
+                    // only when every field decodes; otherwise it stays ERR_Unknown.
                     int count = 0;
 
                     string tmp_fixedId = "";
@@ -153,6 +153,10 @@ namespace Main_App
                     if (count > 0)
                     {
                         Result = VersionReadResult.ERR_Unknown;
+                    }
+                    else
+                    {
+                        Result = VersionReadResult.Success;
                     }
                 }
                 catch
