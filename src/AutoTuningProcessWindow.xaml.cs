@@ -302,8 +302,7 @@ namespace Main_App
             {
                 ResultCommCompleteEventArgs args = arg as ResultCommCompleteEventArgs;
 
-                this.InnerReqItem.Equals(args.requestedItem.extendInfo as RequestCommunicationItem);
-                if (this.InnerReqItem != null)
+                if (this.InnerReqItem != null && this.InnerReqItem.Equals(args.requestedItem.extendInfo as RequestCommunicationItem))
                 {
 
                     this.InnerWaitWorkResult = args;
@@ -508,6 +507,10 @@ namespace Main_App
                     AutoTuningBtn_Run_Visibility = System.Windows.Visibility.Collapsed;
                     AutoTuningBtn_Cancel_Visibility = System.Windows.Visibility.Visible;
                     this.isOperationCanceled = false;
+                    if (this.cancelButton != null)
+                    {
+                        this.cancelButton.IsEnabled = true;
+                    }
                     break;
                 case RUNNING_STATE.AT_READY:
                 case RUNNING_STATE.AT_SUCCESS:
@@ -1351,6 +1354,7 @@ namespace Main_App
                 if (originalCommand == 1)
                     originalCommand = 46;   // default
 
+                this.isOperationCanceled = false;
                 Thread temp = new Thread(new ThreadStart(CommandSend_Status_Lookup));
                 temp.Start();
             }
@@ -1361,6 +1365,7 @@ namespace Main_App
         #region [Running Cancel Button]
         public bool isOperationCanceled = false;
         public int originalCommand = 0;
+        private Button cancelButton = null;
 
         /// <summary>
         /// Only raises the flag. The polling thread notices it at the end of its current pass and
@@ -1370,6 +1375,7 @@ namespace Main_App
         {
             if (sender is Button)
             {
+                this.cancelButton = sender as Button;
                 (sender as Button).IsEnabled = false;
                 this.isOperationCanceled = true;
             }
@@ -1434,6 +1440,7 @@ namespace Main_App
                 WaitWorkerResult read_result = WaitWork_Read(AUTO_TUNING_INFO.COMMAND_ADDRESS, AUTO_TUNING_INFO.COMMAND_BYTE_LEN);
                 if (Touch_Comm_result.SUCCESS != read_result.IsSuccess)
                 {
+                    this.AutoTuneElementFinish(AT_Result.AT_FAIL);
                     run_flag = false;
                     break;
                 }
@@ -1442,6 +1449,7 @@ namespace Main_App
                 WaitWorkerResult read_progress = WaitWork_Read(AUTO_TUNING_INFO.PROGRESS_ADDRESS, AUTO_TUNING_INFO.PROGRESS_BYTE_LEN);
                 if (Touch_Comm_result.SUCCESS != read_progress.IsSuccess)
                 {
+                    this.AutoTuneElementFinish(AT_Result.AT_FAIL);
                     run_flag = false;
                     break;
                 }
@@ -1468,6 +1476,7 @@ namespace Main_App
                     WaitWorkerResult getInfos = WaitWork_Read(AutoTuneInfoAddr, 6);
                     if (Touch_Comm_result.SUCCESS != getInfos.IsSuccess)
                     {
+                        this.AutoTuneElementFinish(AT_Result.AT_FAIL);
                         run_flag = false;
                         break;
                     }
@@ -1524,6 +1533,7 @@ namespace Main_App
                         WaitWorkerResult read_freq = WaitWork_Read(AutoTuneFreqAddr, 4);
                         if (Touch_Comm_result.SUCCESS != read_freq.IsSuccess)
                         {
+                            this.AutoTuneElementFinish(AT_Result.AT_FAIL);
                             run_flag = false;
                             break;
                         }
@@ -1562,6 +1572,7 @@ namespace Main_App
                             WaitWorkerResult readFreq = WaitWork_Read(AutoTuneFreqAddr, freqGraph_bytesLen);
                             if (Touch_Comm_result.SUCCESS != readFreq.IsSuccess)
                             {
+                                this.AutoTuneElementFinish(AT_Result.AT_FAIL);
                                 run_flag = false;
                                 break;
                             }
@@ -1692,6 +1703,10 @@ namespace Main_App
                         // HW & SW reset.
                         // Using SYSTEM_CONTROL (Addr :: 0x400DB030)
                         WaitWorkerResult readRet = WaitWork_Read(SYSTEM_CONTROL_ADDR, 4);
+                        if (Touch_Comm_result.SUCCESS != readRet.IsSuccess)
+                        {
+                            break;
+                        }
                         uint parsingRetVal = parser.ParsingByteToUint32(readRet.resultData, NumberOfBytes.WORD);
                         // The reset bit is set with the other register bits kept as read. The boot
                         // timer is then written to 0, and after a 1 ms wait the register is read
@@ -1707,6 +1722,10 @@ namespace Main_App
                         All_EmemRegister.MsDelay(1);		                        // HW Reset Delay
 
                         readRet = WaitWork_Read(SYSTEM_CONTROL_ADDR, 4);
+                        if (Touch_Comm_result.SUCCESS != readRet.IsSuccess)
+                        {
+                            break;
+                        }
                         parsingRetVal = parser.ParsingByteToUint32(readRet.resultData, NumberOfBytes.WORD);
                         parsingRetVal = (parsingRetVal & (~SYSTEM_CONTROL_HW_RST));
 
