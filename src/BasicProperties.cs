@@ -50,7 +50,7 @@ namespace Main_App
             {
                 nBase = value;
                 if (this.PropertyChanged != null)
-                    this.PropertyChanged(this, new PropertyChangedEventArgs("NumberBase"));
+                    this.PropertyChanged(this, new PropertyChangedEventArgs("numberbase"));
             }
         }
         #endregion
