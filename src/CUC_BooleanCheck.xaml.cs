@@ -174,9 +174,9 @@ namespace Main_App
             object newValue = InnerCellProperties.ObjectValue;            
             if(param != null)
             {
-                // The parameter is used only when its runtime type equals the stored value's type;
-                // otherwise the stored value is kept and pushed back to the element.
-                if (param.GetType().Equals(newValue.GetType()))
+                // The parameter is used when no value is stored or its runtime type equals the
+                // stored value's type; otherwise the stored value is kept and pushed back to the element.
+                if (newValue == null || param.GetType().Equals(newValue.GetType()))
                 {
                     newValue = param;
                 }                
@@ -222,9 +222,10 @@ namespace Main_App
             PrevObjValue = this.CellObjectValue;
             if(value.GetType() == this.BooleanChecked.GetType())
             {                
-                // Writes the field directly, so the BooleanChecked setter's side effects and
-                // PropertyChanged are skipped.
+                // Writes the field directly, so the BooleanChecked setter's side effects are
+                // skipped, and raises PropertyChanged for BooleanChecked.
                 _booleanChecked = (bool)value;
+                OnPropertyChanged(nameof(BooleanChecked));
             }
         }
         #endregion
