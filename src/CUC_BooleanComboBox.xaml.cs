@@ -361,8 +361,8 @@ namespace Main_App
             object setValue = this.InnerCellProperties.ObjectValue;
             // The stored ObjectValue is the fallback, and param replaces it only when both have
             // the same runtime type. A null param, or one of another type such as a string, leaves
-            // the stored value in place. This only works while a value is already stored.
-            if ((param != null) && param.GetType().Equals(setValue.GetType()))
+            // the stored value in place. When no value is stored yet, any non-null param is taken.
+            if ((param != null) && (setValue == null || param.GetType().Equals(setValue.GetType())))
             {
                 setValue = param;
             }
@@ -430,7 +430,7 @@ namespace Main_App
             // This writes the backing field, not the property. So no PropertyChanged is raised and
             // the mark is not redrawn twice. Only bool values are copied, because
             // BooleanSelectionValue is always a bool.
-            if (value.GetType() == this.BooleanSelectionValue.GetType())
+            if (value != null && value.GetType() == this.BooleanSelectionValue.GetType())
             {
                 this._booleanSelectionValue = (bool)value;
             }
