@@ -213,10 +213,10 @@ namespace Main_App
             object new_ = this.InnerCellProperties.ObjectValue;
             if (param != null)
             {
-                // A parameter is taken only when its runtime type equals that of the stored
-                // ObjectValue. Otherwise the stored value stays, and the editor is redrawn from it
-                // below.
-                if (param.GetType().Equals(new_.GetType()))
+                // A parameter is taken when no ObjectValue is stored or its runtime type equals
+                // that of the stored one. Otherwise the stored value stays, and the editor is
+                // redrawn from it below.
+                if (new_ == null || param.GetType().Equals(new_.GetType()))
                 {
                     new_ = param;
                 }
