@@ -81,7 +81,7 @@ namespace Main_App
                         {
                             ((CUC_RegHexEditor)(property))._txtBox_InlineEditor_FixedHexEdit.MaxLength = tt;
                             string h = HexConverter_Method.GetHexStringValue(((CUC_RegHexEditor)(property)).HexRawValue, tt);
-                            ((CUC_RegHexEditor)(property))._txtBox_InlineEditor_FixedHexEdit.Text = h.Substring(0, tt);
+                            ((CUC_RegHexEditor)(property))._txtBox_InlineEditor_FixedHexEdit.Text = h.Substring(h.Length - tt);
                         }
                     }
                 }
