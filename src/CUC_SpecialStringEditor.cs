@@ -295,7 +295,7 @@ namespace Main_App
 
 			object PrevObject = null;
 
-			PrevObject = this.CellObjectValue;
+			PrevObject = this.InnerCellProperties.ObjectValue;
 			// << Decide Uploading Object >>
 			Object _UploadObject = this.InnerCellProperties.ObjectValue;
 
