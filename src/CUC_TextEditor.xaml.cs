@@ -269,9 +269,9 @@ namespace Main_App
             PrevObjectValue = CellObjectValue;
 
             Object currObjValue = InnerCellProperties.ObjectValue;
-            // The argument replaces the stored value only when its runtime type matches exactly;
-            // an int passed for a stored string is ignored and the stored string is applied again.
-            if ((param != null) && (param.GetType().Equals(currObjValue.GetType())))
+            // The argument replaces the stored value when none is stored or its runtime type matches
+            // exactly; an int passed for a stored string is ignored and the stored string is applied again.
+            if ((param != null) && ((currObjValue == null) || param.GetType().Equals(currObjValue.GetType())))
             {
                 currObjValue = param;
             }
