@@ -128,8 +128,8 @@ namespace Main_App
             double rect_poX = grid_size.header_Height + grid_size.cell_Height * selected_Inf.DrawAreaInfo.Row_Start;
             double rect_poY=  grid_size.header_Width + grid_size.cell_Width * selected_Inf.DrawAreaInfo.Col_Start;
 
-            resRect.Height = rect_height + margin_size;
-            resRect.Width = rect_width + margin_size;
+            resRect.Height = rect_height + margin_size * 2;
+            resRect.Width = rect_width + margin_size * 2;
             resRect.StrokeThickness = drawProp.Line_thickness;
             resRect.Stroke = drawProp.Color;
             if(drawProp.Line_DashPattern != null)
