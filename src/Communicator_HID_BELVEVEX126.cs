@@ -145,6 +145,7 @@ namespace Main_App
         public Thread commWorkerThread { get; set; }
         public RequestList commReqList { get; set; }
         public RequestList commReqHighList { get; set; }
+        private readonly object commReqLock = new object();
 
         public System.Threading.AutoResetEvent ARE { get; set; }
         public DispatcherTimer ReqHighPriorityTimer { get; set; }
@@ -193,6 +194,8 @@ namespace Main_App
         /// </summary>
         public int CommWorker_AddRequest(RequestCommunicationEventArgs r)
         {
+            lock (commReqLock)
+            {
             // 처리된 요청 제거
             if (commReqList.CopyComplete)
             {
@@ -238,6 +241,7 @@ namespace Main_App
                 }
                 commReqList.CopyComplete = false;
             }
+            }
 
             // Wakes the worker; an AutoResetEvent lets only one waiting thread pass for each Set.
             ARE.Set();
@@ -261,6 +265,7 @@ namespace Main_App
                     try
                     {
                         RequestCommunicationItem req_item;
+                        lock (commReqLock)
                         if (commReqHighList.list.Count > 0)
                         {
                             req_item = commReqHighList.list[0];
@@ -314,6 +319,7 @@ namespace Main_App
                             if (req_item.rw == ReqType.REQ_CANCEL)     // 요청 취소인 경우
                             {
                                 List<RequestCommunicationItem> cancelItemList = new List<RequestCommunicationItem>();
+                                lock (commReqLock)
                                 if (isHighPriorty == true)
                                 {
                                     cancelItemList = new List<RequestCommunicationItem>();
