@@ -18,8 +18,11 @@ namespace Main_App
             try
             {
                 // A null input maps to 0. The parse does not accept a leading "0x", so that prefix
-                // must be stripped before editing.
-                return value==null? (object)0u : UInt32.Parse( (string)value, NumberStyles.AllowHexSpecifier );                
+                // is stripped here first.
+                string text = (string)value;
+                if (text != null && text.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
+                    text = text.Substring(2);
+                return value==null? (object)0u : UInt32.Parse( text, NumberStyles.AllowHexSpecifier );                
             }
             catch
             {
