@@ -17,16 +17,16 @@ namespace Main_App
 
         #region Method
         /// <summary>
-        /// Zero or a negative size counts as unset and is replaced by the default.
+        /// Zero, a negative size or NaN counts as unset and is replaced by the default.
         /// </summary>
-        private static double ZeroValueCheck(double defVal, double value) { return (value <= 0.0f) ? defVal : value; }
+        private static double ZeroValueCheck(double defVal, double value) { return (value <= 0.0f || Double.IsNaN(value)) ? defVal : value; }
 
         public static Rect getCurrContentInfo(UserControl uc_content, Point start_pos)
         {
             Size Success = new Size();
             Success = default(Size);
             bool FailCheck = false;
-            // The defaults are used only when both the actual size and the declared size contain
+            // The defaults are used when both the actual size and the declared size contain
             // NaN. Otherwise the actual size is preferred, and before layout, when it is still 0,
             // the declared size is used.
             if (Double.IsNaN(uc_content.ActualWidth) == true || Double.IsNaN(uc_content.ActualHeight) == true)
@@ -43,8 +43,8 @@ namespace Main_App
             }
             else if (uc_content.ActualWidth <= 0.0f || uc_content.ActualHeight <= 0.0f)
             {
-                // If the declared size is NaN here, the comparison inside ZeroValueCheck is false,
-                // so NaN passes through.
+                // If the declared size is NaN here, ZeroValueCheck treats it as unset,
+                // so the default is used.
                 Success.Width = ZeroValueCheck(DefaultWidth, uc_content.Width);
                 Success.Height = ZeroValueCheck(DefaultHeight, uc_content.Height);
             }        
