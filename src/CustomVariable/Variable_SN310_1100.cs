@@ -268,7 +268,7 @@ namespace Main_App.CustomVariable
             // The same tenfold scaling applies here: the default raw 320 is shown as 32 ms, and a
             // raw 325 also reads back as 32.
             get { return this.items["SLEEP_TIME_IN_IDLE"].Value/10; }
-            set { this.items["SLEEP_TIME_IN_IDLE"].ValueFloat = value*10; }
+            set { this.items["SLEEP_TIME_IN_IDLE"].Value = value*10; }
         }
         [Category("OPERATING"), PropertyOrder(4)]
         public int FIRMWARE_VERSION
