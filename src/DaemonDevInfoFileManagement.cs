@@ -327,9 +327,9 @@ namespace Main_App
         {
             try
             {
-                StringBuilder strTempDevIdx = new StringBuilder();
-                StringBuilder strTempDevPort = new StringBuilder();
-                StringBuilder strTempGenMonitorIdx = new StringBuilder();
+                StringBuilder strTempDevIdx = new StringBuilder(32);
+                StringBuilder strTempDevPort = new StringBuilder(32);
+                StringBuilder strTempGenMonitorIdx = new StringBuilder(32);
 
                 // Each value is read into a buffer of at most 32 characters. A missing index or
                 // port comes back as "(NONE)", and Convert.ToInt64 rejects that, so a file without
@@ -365,11 +365,11 @@ namespace Main_App
 
 
                 //////////////////////////////////////////////////////////////////////////
-                StringBuilder strTempGenType = new StringBuilder();
-                StringBuilder strTempMonitorStartLocation_X = new StringBuilder();
-                StringBuilder strTempMonitorStartLocation_Y = new StringBuilder();
-                StringBuilder strTempMonitorSize_Width = new StringBuilder();
-                StringBuilder strTempMonitorSize_Height = new StringBuilder();
+                StringBuilder strTempGenType = new StringBuilder(32);
+                StringBuilder strTempMonitorStartLocation_X = new StringBuilder(32);
+                StringBuilder strTempMonitorStartLocation_Y = new StringBuilder(32);
+                StringBuilder strTempMonitorSize_Width = new StringBuilder(32);
+                StringBuilder strTempMonitorSize_Height = new StringBuilder(32);
 
 
                 // A bad generation type never fails the check. The parse error is swallowed and
@@ -430,9 +430,9 @@ namespace Main_App
                 // devInfo
                 //
 
-                StringBuilder strTempDevIdx = new StringBuilder();
-                StringBuilder strTempDevPort = new StringBuilder();
-                StringBuilder strTempGenMonitorIdx = new StringBuilder();
+                StringBuilder strTempDevIdx = new StringBuilder(32);
+                StringBuilder strTempDevPort = new StringBuilder(32);
+                StringBuilder strTempGenMonitorIdx = new StringBuilder(32);
 
                 GetPrivateProfileString(DaemonDevInfoFileDef.SECTION_DEV_INFO,
                     DaemonDevInfoFileDef.KEY_DEV_IDX, ProfileDefaultValue, strTempDevIdx, 32, filePath);
@@ -473,11 +473,11 @@ namespace Main_App
 
 
 
-                StringBuilder strTempGenType = new StringBuilder();
-                StringBuilder strTempMonitorStartLocation_X = new StringBuilder();
-                StringBuilder strTempMonitorStartLocation_Y = new StringBuilder();
-                StringBuilder strTempMonitorSize_Width = new StringBuilder();
-                StringBuilder strTempMonitorSize_Height = new StringBuilder();
+                StringBuilder strTempGenType = new StringBuilder(32);
+                StringBuilder strTempMonitorStartLocation_X = new StringBuilder(32);
+                StringBuilder strTempMonitorStartLocation_Y = new StringBuilder(32);
+                StringBuilder strTempMonitorSize_Width = new StringBuilder(32);
+                StringBuilder strTempMonitorSize_Height = new StringBuilder(32);
 
 
                 GetPrivateProfileString(DaemonDevInfoFileDef.SECTION_DAEMON_SETTING,
