@@ -223,10 +223,13 @@ namespace Main_App
 				{
 					Console.WriteLine("New Task Schedule Register, without Daemon Selector Process");
 
-					// The copy is registered under the author recorded on the base task, and its
-					// registration result is not checked before RunTask.
+					// The copy is registered under the author recorded on the base task; if that
+					// registration fails, false is returned so the caller can fall back.
 					Microsoft.Win32.TaskScheduler.TaskDefinition copyTaskDef = TaskSchedulerManager.CopyTaskDef(taskName, daemonWithoutSelectorTask, wo_sel_args);
-					TaskSchedulerManager.TaskItemRegister(daemonWithoutSelectorTask, copyTaskDef, copyTaskDef.RegistrationInfo.Author);
+					if (!TaskSchedulerManager.TaskItemRegister(daemonWithoutSelectorTask, copyTaskDef, copyTaskDef.RegistrationInfo.Author))
+					{
+						return false;
+					}
 				}
 
 				TaskSchedulerManager.RunTask(daemonWithoutSelectorTask);
