@@ -93,14 +93,20 @@ namespace Main_App
         }
 
         /// <summary>
-        /// BeepInfo is copied as a reference, so the clone and the original share one
-        /// BeepSetupProp, and changing one changes the other.
+        /// BeepInfo is copied into a new BeepSetupProp, so the clone and the original
+        /// can be changed independently.
         /// </summary>
         public object Clone()
         {
             var clone = new DaemonSettingItems
             {
-                BeepInfo = this.BeepInfo,
+                BeepInfo = this.BeepInfo == null ? null : new BeepSetupProp
+                {
+                    IsActivate = this.BeepInfo.IsActivate,
+                    Type = this.BeepInfo.Type,
+                    BuzzerFreq = this.BeepInfo.BuzzerFreq,
+                    BuzzerDuration = this.BeepInfo.BuzzerDuration
+                },
                 IdentifyEnable = this.IdentifyEnable
             };
             return clone;
