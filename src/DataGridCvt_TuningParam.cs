@@ -403,10 +403,10 @@ namespace Main_App
             switch (cellType)
             {
                 case CUCellType.HEX_EDITOR:
-                    // Two hex digits per byte. A 16-digit limit (8 bytes) selects BIT_16 and every
-                    // other length selects BIT_32, so 2 bytes (4 digits) gets BIT_32.
+                    // Two hex digits per byte. A 4-digit limit (2 bytes, 16 bits) selects BIT_16 and every
+                    // other length selects BIT_32.
                     editMaxLength = param.ByteSize * 2;
-                    item.BitPickerSize = (editMaxLength == 16) ? CustomBitPickSize.BIT_16 : CustomBitPickSize.BIT_32;
+                    item.BitPickerSize = (editMaxLength == 4) ? CustomBitPickSize.BIT_16 : CustomBitPickSize.BIT_32;
                     item.BitPickerVisible = Visibility.Visible;
                     break;
 
