@@ -70,9 +70,9 @@ namespace Main_App
 			string ret = Encoding.Default.GetString(data);
 			int temp;
 			temp = ret.IndexOf('\0');
-			// Cuts at the first NUL. A NUL at index 0 is not cut, because the test is 0 < temp, so
-			// a buffer that begins with NUL returns its whole decoded text.
-			if (0 < temp)
+			// Cuts at the first NUL. A NUL at index 0 is cut too, so a buffer that begins with NUL
+			// returns an empty string.
+			if (0 <= temp)
 				ret = ret.Remove(temp);
 
 			return ret;
@@ -426,8 +426,7 @@ namespace Main_App
 
 		/// <summary>
 		/// Takes each char's low byte, zero-padded to Length; e.g. "AB" with Length 4 gives 41 42
-		/// 00 00. Reverse mode indexes from Length-1 down, so it throws when source is shorter than
-		/// Length.
+		/// 00 00. Reverse mode takes the source chars from last to first, then pads with zeros.
 		/// </summary>
 		public List<byte> ParsingStringToByteDivided(string source, int Length, bool seqReverse = false)
 		{
@@ -441,7 +440,7 @@ namespace Main_App
 				if (i < source.Length)
 				{
 					if (seqReverse)
-						buf = (byte)(source.ToArray()[Length - 1 - i]);
+						buf = (byte)(source.ToArray()[source.Length - 1 - i]);
 					else
 						buf = (byte)(source.ToArray()[i]);
 				}
@@ -817,7 +816,7 @@ namespace Main_App
 
 		/// <summary>
 		/// False as soon as one byte, decoded on its own, gives empty text; this holds only for a
-		/// zero byte, because a NUL at index 0 is kept.
+		/// zero byte, because a NUL at index 0 is cut.
 		/// </summary>
 		public bool CheckByteToString(byte[] data)
 		{
