@@ -20,11 +20,7 @@ namespace Main_App
         /// </summary>
         public int Compare(UiContentItemV1 x, UiContentItemV1 y)
         {
-            if (x.Address < y.Address)
-            {
-                return -1;
-            }
-            return 1;
+            return x.Address.CompareTo(y.Address);
         }
     }
 
