@@ -67,9 +67,12 @@ namespace Main_App
             try
             {
                 // The workbook is closed without saving, so any change not written by SaveFile or
-                // SaveAsFile is discarded. If wb is null this throws, and the empty catch then
-                // skips every release below, which can leave the application process running.
-                wb.Close(false, Type.Missing, Type.Missing);
+                // SaveAsFile is discarded. If wb is null the close is skipped and the releases
+                // below still run.
+                if (wb != null)
+                {
+                    wb.Close(false, Type.Missing, Type.Missing);
+                }
                 if (excel != null)
                 {
                     excel.Quit();
