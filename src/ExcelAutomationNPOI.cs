@@ -596,6 +596,11 @@ namespace Main_App
 
                         if (row == null)
                         {
+                            if (dgv.Columns.Count == 0)
+                            {
+                                dgv.Columns.Add("0", GetExcelColumnNumberToChar(1));
+                                dgv.Columns[0].Width = widthUnits2Pixel(sheet.GetColumnWidth(0));
+                            }
                             dgv.Rows.Add(dr);
                             continue;
                         }
@@ -640,12 +645,17 @@ namespace Main_App
                     ISheet sheet = workbook.GetSheetAt(workbook.ActiveSheetIndex);
                     for (int i = Row; i <= Row; i++)
                     {
-                        // No row or cell is created here, unlike the setters; a missing cell
-                        // throws and the change is silently dropped.
                         IRow row = sheet.GetRow(i);
+
+                        if (row == null)
+                            row = sheet.CreateRow(i);
+
                         for (int j = Column; j <= Column; j++)
                         {
                             ICell cell = row.GetCell(j);
+
+                            if (cell == null)
+                                cell = row.CreateCell(j);
 
                             IFont font = workbook.CreateFont();
                             if (isBold)
@@ -727,9 +737,16 @@ namespace Main_App
                     for (int i = startRow; i <= endRow; i++)
                     {
                         IRow row = sheet.GetRow(i);
+
+                        if (row == null)
+                            row = sheet.CreateRow(i);
+
                         for (int j = startColumn; j <= endColumn; j++)
                         {
                             ICell cell = row.GetCell(j);
+
+                            if (cell == null)
+                                cell = row.CreateCell(j);
 
                             ICellStyle cellStyle = workbook.CreateCellStyle();
                             cellStyle.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;
@@ -834,9 +851,9 @@ namespace Main_App
                                 cell = row.CreateCell(j);
 
                             ICellStyle cellStyle = workbook.CreateCellStyle();
-                            // FillBackgroundColor only shows once a fill pattern is set; no
-                            // pattern is set here.
-                            cellStyle.FillBackgroundColor = (short)ColorIndex;
+                            // A solid fill pattern is set so the foreground colour shows.
+                            cellStyle.FillForegroundColor = (short)ColorIndex;
+                            cellStyle.FillPattern = FillPattern.SolidForeground;
 
                             cell.CellStyle = cellStyle;
                             
@@ -877,7 +894,8 @@ namespace Main_App
                                 cell = row.CreateCell(j);
 
                             ICellStyle cellStyle = workbook.CreateCellStyle();
-                            cellStyle.FillBackgroundColor = (short)ColorIndex;
+                            cellStyle.FillForegroundColor = (short)ColorIndex;
+                            cellStyle.FillPattern = FillPattern.SolidForeground;
                             cell.CellStyle = cellStyle;
                             
                         }
@@ -966,13 +984,14 @@ namespace Main_App
 
         public void SetClipboardData(IDictionary<string, object> dict)
         {
-            // Writes into the object already on the clipboard; nothing is placed back on the
-            // clipboard here.
-            var data = System.Windows.Clipboard.GetDataObject();
+            // Builds a new data object from the entries and places it on the clipboard.
+            var data = new System.Windows.DataObject();
             foreach (var entry in dict)
             {
-                data.SetData(entry.Key, entry.Value);
+                if (entry.Value != null)
+                    data.SetData(entry.Key, entry.Value);
             }
+            System.Windows.Clipboard.SetDataObject(data, true);
 
         }
     }
