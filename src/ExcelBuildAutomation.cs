@@ -205,9 +205,12 @@ namespace Main_App
         {
             try
             {
-                // Closes without saving; unsaved changes are discarded. If wb is null this throws,
-                // the empty catch swallows it, and nothing below, including Quit, runs.
-                wb.Close(false, Type.Missing, Type.Missing);
+                // Closes without saving; unsaved changes are discarded. If wb is null the close is
+                // skipped and Quit and the releases below still run.
+                if (wb != null)
+                {
+                    wb.Close(false, Type.Missing, Type.Missing);
+                }
 
                 if (excel != null)
                 {
