@@ -100,8 +100,8 @@ namespace Main_App
             catch (Exception ex)
             {
                 if (ErrorMessageBoxEnable) MsgBox.Show(ex.Message, ExcelMethodName + "ExcelFile Build Error", MessageBoxButton.OK, MessageBoxImage.Error);
-                // A failed save also discards the in-memory workbook, so unsaved edits are lost.
-                InitWorkBook();
+                // A failed save keeps the in-memory workbook, so the save can be retried.
+                ret = false;
             }
 
             return ret;
