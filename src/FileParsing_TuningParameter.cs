@@ -85,7 +85,7 @@ namespace Main_App
                             Dictionary<ParamIdx, string> now_values = new Dictionary<ParamIdx, string>();
                             ParamStream paramStream = null;
                             now_values.Clear();
-                            for (int column = 1; column < CatchColumnCount + 1; column++)//> 기존의 col index가 하나 밀림                             
+                            for (int column = 1; column < CatchColumnCount; column++)//> 기존의 col index가 하나 밀림                             
                             {
                                 try
                                 {
