@@ -343,13 +343,13 @@ namespace Main_App
                 for (int i = 0; i < 64; i += 2)
                 {
                     // The offset is relative to the area start, so num equal to StartAddress reads
-                    // image byte 0. Bytes are copied in pairs, so an odd-length image would read
-                    // one byte past its end on the final pair.
+                    // image byte 0. Bytes are copied in pairs, and the second byte of the final
+                    // pair of an odd-length image is zero-filled.
                     long ArrayIdx = (long)num - targetMem.StartAddress + i;
                     if (ArrayIdx < this.protectDataArray.Length)
                     {
                         ls.Add(this.protectDataArray[ArrayIdx]);
-                        ls.Add(this.protectDataArray[ArrayIdx + 1]);
+                        ls.Add(ArrayIdx + 1 < this.protectDataArray.Length ? this.protectDataArray[ArrayIdx + 1] : (byte)0x00);
                     }
                     else
                     {
@@ -393,9 +393,21 @@ namespace Main_App
 
                 // This polls the status register at 62476 with no retry limit, and it leaves only
                 // when bit 2 is set or a read fails. A chip that never sets the bit keeps this
-                // loop running, and the stop flag is not checked here.
+                // loop running until a stop is requested.
                 do
                 {
+                    if (this.isStop)
+                    {
+                        base.Write(
+                           (long)62464,
+                           DataParser.ParsingUnitToByte(1, NumberOfBytes.HWORD)
+                        );
+                        base.Write(
+                           (long)62468,
+                           DataParser.ParsingUnitToByte(0, NumberOfBytes.HWORD)
+                        );
+                        return new MemoryWriteDetailResult { Result = false, Desc = "Stopped by user." };
+                    }
                     // The read returns two bytes, which are parsed as one halfword before bit 2 is
                     // tested.
                     writeres = this.Read(62476, 2L);
@@ -546,17 +558,17 @@ namespace Main_App
 
 
                 // The loop builds one 128-byte page from 32 four-byte words. Past the end of the
-                // image the words are zero-filled. A length that is not a multiple of 4 would read
-                // past the array end on the last word.
+                // image the words are zero-filled, as are the bytes of the last word past the end
+                // when the length is not a multiple of 4.
                 for (int j = 0; j < 128; j += 4)
                 {
                     long ArrayIdx = i - (long)((ulong)targetMem.StartAddress) + j;
                     if (ArrayIdx < this.protectDataArray.Length)
                     {
                         ls.Add(this.protectDataArray[ArrayIdx]);
-                        ls.Add(this.protectDataArray[ArrayIdx + 1]);
-                        ls.Add(this.protectDataArray[ArrayIdx + 2]);
-                        ls.Add(this.protectDataArray[ArrayIdx + 3]);
+                        ls.Add(ArrayIdx + 1 < this.protectDataArray.Length ? this.protectDataArray[ArrayIdx + 1] : (byte)0x00);
+                        ls.Add(ArrayIdx + 2 < this.protectDataArray.Length ? this.protectDataArray[ArrayIdx + 2] : (byte)0x00);
+                        ls.Add(ArrayIdx + 3 < this.protectDataArray.Length ? this.protectDataArray[ArrayIdx + 3] : (byte)0x00);
                     }
                     else
                     {

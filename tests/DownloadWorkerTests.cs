@@ -85,6 +85,21 @@ namespace Main_App.Tests
         }
 
         [Fact]
+        public void Download_ImageLengthNotAMultipleOfFour_IsWrittenWhole()
+        {
+            var device = Device();
+            var comm = new Communicator_HID_to_I2C(new Management_HID.USBDeviceInfo(device));
+            byte[] code = Code.Take(198).ToArray();
+            BinParsingStream parsed = new DownloadBin_Parsing().AppBinary_Parsing(AppBin((BinaryTableType.APP_PARAMETER, code, 0x0000), (BinaryTableType.APP_STORE_PARAM, Param, ParamDest)), false);
+
+            WorkerRouting.Run(new WorkerProcessPrepareWork(), comm, false, false);
+            var write = new FlashWorkerWrite(parsed.infoValues, Prop(FLASH_RUN_MODE.BOOTLOADER, CPU_RESET_MODE.ACTIVE, FLASH_RUN_MODE.APPLICATION, false));
+            Assert.Equal(Touch_Comm_result.SUCCESS, WorkerRouting.Run(write, comm, true, false).IsSuccess);
+
+            Assert.Equal(code, device.ReadMemory(0x0000, code.Length));
+        }
+
+        [Fact]
         public void Verify_OneByteDiffers_Fails()
         {
             var device = Device();
