@@ -63,8 +63,8 @@ namespace Main_App
             int fontSize = startFontSize;
             bool SearchDir_increase = SmallerAreaCheck(MeasureString(str, fontSize), area_width, area_height);
             int AddDecFontSize = (SearchDir_increase == true) ? 1 : -1;
-            // When stepping up, the loop ends one step after the last size that fit, so the result
-            // can overflow the cell by one size.
+            // When stepping up, the loop ends one step after the last size that fit, so the size is
+            // stepped back once afterwards if it no longer fits.
             while (ValidAreaCheck(MeasureString(str, fontSize), area_width, area_height, SearchDir_increase) == true)
             {                             
                 fontSize += AddDecFontSize;
@@ -78,6 +78,10 @@ namespace Main_App
                     fontSize = FillUpFontSize_Minimum;
                     break;
                 }
+            }
+            if (SearchDir_increase == true && SmallerAreaCheck(MeasureString(str, fontSize), area_width, area_height) == false)
+            {
+                fontSize -= 1;
             }
             return fontSize;
         }
@@ -119,9 +123,9 @@ namespace Main_App
         }
         private static bool LargerAreaCheck(Size src, double area_width, double area_height)
         {
-            // Both sides must overflow to count as too big, so a downward search stops as soon as
-            // either side fits.
-            if ((src.Width > area_width) &&
+            // Either side overflowing counts as too big, so a downward search continues until both
+            // sides fit.
+            if ((src.Width > area_width) ||
                 (src.Height > area_height))
             {
                 return true;
