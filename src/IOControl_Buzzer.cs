@@ -145,6 +145,8 @@ namespace Main_App
             }
             // Share mode 0 asks for exclusive access, so a second open of the device while this
             // handle is held can fail.
+            if (hIoCtrl != null)
+                hIoCtrl.Close();
             hIoCtrl = CreateFile
             (
                 FilePath,
@@ -320,8 +322,8 @@ namespace Main_App
                     BuzzSetParam = new BuzzParam();
                     BuzzSetParam.Frequency = freq;                              // initiate \\ *** It's Variable ***
                     BuzzSetParam.Duration = duration;                           // initiate \\ *** It's Variable ***
-                    // A new unmanaged buffer is taken on every play and is never freed here; the
-                    // field keeps only the latest pointer.
+                    // A new unmanaged buffer is taken on every play and is freed after the
+                    // request; the field keeps only the latest pointer.
                     BuzzSetParam_ptr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(BuzzParam))); // Distrubute
                     // The third argument asks for the old contents to be deleted, which runs on
                     // freshly allocated memory that holds no structure yet.
@@ -331,6 +333,7 @@ namespace Main_App
                     // The input size must be the marshalled size of BuzzParam, since the driver
                     // reads the frequency and duration from that buffer.
                     int re = DeviceIoControl(hIoCtrl, BuzzStartCode, BuzzSetParam_ptr, (uint)Marshal.SizeOf(typeof(BuzzParam)), IntPtr.Zero, 0, ref BufferLength, IntPtr.Zero);
+                    Marshal.FreeHGlobal(BuzzSetParam_ptr);
                     DEBUG_MSG_OUT("\t ***** Buzzer Play Return Value (" + re.ToString() + ")");
                     if (re != 0)
                     {
@@ -374,7 +377,7 @@ namespace Main_App
 
         /// <summary>
         /// Opens the device again and sends the on and play requests without checking their
-        /// results, and always returns true. The old handle is overwritten, not closed, and
+        /// results, and always returns true. The old handle is closed before the reopen, and
         /// CtrlResult must already exist.
         /// </summary>
         public bool BeepForcePlay(int freq, int duration)
@@ -389,19 +392,21 @@ namespace Main_App
 
                 string FilePath = @"\\.\ClassicBeeper";     //spec deviation path
                 StringBuilder sb = new StringBuilder(128);
-                // The branches here are reversed from HandleMake: the DOS name is defined again
-                // when it already exists, and InitType is set to Normal when it does not.
+                // The branches here match HandleMake: the DOS name is defined only when it does
+                // not exist yet, and InitType is set to Normal when it does.
                 if (QueryDosDevice("ClassicBeeper", sb, sb.Capacity + 1) != 0)
+                {
+                    CtrlResult.InitType = Device_IO_InitType.Normal;
+                }
+                else
                 {
                     CtrlResult.InitType = Device_IO_InitType.DOS;
                     sb = new StringBuilder(@"\Device\ClassicBeeper");
                     DefineDosDevice(1, "ClassicBeeper", sb.ToString());
                 }
-                else
-                {
-                    CtrlResult.InitType = Device_IO_InitType.Normal;
-                }
 
+                if (hIoCtrl != null)
+                    hIoCtrl.Close();
                 hIoCtrl = CreateFile
                 (
                     FilePath,
@@ -437,6 +442,7 @@ namespace Main_App
 
                     uint BufferLength2 = 0;
                     DeviceIoControl(hIoCtrl, BuzzStartCode, BuzzSetParam_ptr, (uint)Marshal.SizeOf(typeof(BuzzParam)), IntPtr.Zero, 0, ref BufferLength2, IntPtr.Zero);
+                    Marshal.FreeHGlobal(BuzzSetParam_ptr);
                     Console.WriteLine("\t\t *** Buzzer Play Pass");
                 }
             }
