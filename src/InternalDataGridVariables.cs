@@ -54,9 +54,9 @@ namespace Main_App
             {
                 int nVal = 0;
 
-                if (ItemDictionary != null)
+                if (InnerItems != null)
                 {
-                    nVal = ItemDictionary.Count;
+                    nVal = InnerItems.Count;
                 }
 
                 return nVal;
@@ -65,7 +65,7 @@ namespace Main_App
         //========================================================================================================
         public InternalDataGridVariables()
         {
-            // A null dictionary makes NumberOfRecords return 0; added items are kept in
+            // NumberOfRecords counts InnerItems; added items are kept in
             // InnerItems, not here.
             ItemDictionary = null;
         }
