@@ -75,8 +75,8 @@ namespace Main_App
                 RecoveryScanThread_Control(false);
 
                 // The mode change is applied before the thread starts, so the scan thread always
-                // starts with the recovery mode already set; the thread's finally block sets
-                // normal mode again.
+                // starts with the recovery mode already set; the thread sets normal mode again
+                // after its loop ends.
                 hid_communicator.DeviceScanModeChange(arg);
                 if (arg.recoveryScanMode == SCAN_MODE.RecoveryScan)
                 {
@@ -104,17 +104,18 @@ namespace Main_App
 
             bool recoveryScan_retVal = false;
             Management_HID.USBDeviceInfo forceManual_found_info = null;
+            var recoveryRef = this.RecoveryInfo;
 
-            if (RecoveryInfo != null)
+            if (recoveryRef != null)
             {
                 foreach (var item in inner_use_list)
                 {
-                    Console.WriteLine("\t\t " + RecoveryInfo.DevPath() + " //-> Reference Device(Dest-Dev)");
+                    Console.WriteLine("\t\t " + recoveryRef.DevPath() + " //-> Reference Device(Dest-Dev)");
                     Console.WriteLine("\t\t " + item.DevPath() + " //-> Current Scan Device");
 
                     // A device counts as recovered only when its device path equals the stored
                     // RecoveryInfo path exactly; the same VID/PID under a new path does not match.
-                    if (item.DevPath().Equals(this.RecoveryInfo.DevPath()))
+                    if (item.DevPath().Equals(recoveryRef.DevPath()))
                     {
                         Console.WriteLine("\t\t\t\t Find OK");
                         recoveryScan_retVal = true;
@@ -312,14 +313,11 @@ namespace Main_App
                     Console.WriteLine(ex);
                     break;
                 }
-                finally
-                {
-                    // Because this is in finally, normal scan mode is set again after every pass,
-                    // including the first. So only the first pass runs under the recovery mode set
-                    // by the event handler.
-                    hid_communicator.DeviceScanModeChange(RecovertReqItemMake.Build_for_NormalMode());
-                }
             }
+
+            // Normal scan mode is set again once, after the loop ends, so every pass runs under
+            // the recovery mode set by the event handler.
+            hid_communicator.DeviceScanModeChange(RecovertReqItemMake.Build_for_NormalMode());
 
             Console.WriteLine("AAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAA");
             Console.WriteLine("Exit Recovery Scan Thread ");
