@@ -201,10 +201,10 @@ namespace Main_App
             WorkerResult commResult = this.Read(DeviceInformation.STATE_INFO_ADDRESS, 4);
             if (commResult.IsSuccess == Touch_Comm_result.SUCCESS)
             {
-                // A successful read reports FAIL together with the data that was read, so the
-                // subscriber receives the state bytes under a FAIL status.
+                // A successful read reports SUCCESS together with the data that was read, so the
+                // subscriber receives the state bytes under a SUCCESS status.
                 if (OnWorkerComplete != null)
-                    OnWorkerComplete(this, new WorkerResult(Touch_Comm_result.FAIL, commResult.resultData));
+                    OnWorkerComplete(this, new WorkerResult(Touch_Comm_result.SUCCESS, commResult.resultData));
                 return;
             }
             else
@@ -321,9 +321,9 @@ namespace Main_App
                 return new WorkerResult(Touch_Comm_result.FAIL, null);
             }
 
-            // If Set_AutoResetEvent signals the event without a result, result can still be null
-            // here, or it can still hold the answer to an earlier request.
-            if (wait.WaitOne(5000))
+            // If Set_AutoResetEvent signals the event without a result for this request, FAIL is
+            // returned instead of a missing or earlier answer.
+            if (wait.WaitOne(5000) && result != null && request.Equals(result.requestedItem.extendInfo as RequestCommunicationItem))
             {
                 // The returned data is a copy made by ToArray, not the buffer held in the result
                 // arguments.
@@ -361,7 +361,7 @@ namespace Main_App
                 return new WorkerResult(Touch_Comm_result.FAIL, null);
             }
 
-            if (wait.WaitOne(5000))
+            if (wait.WaitOne(5000) && result != null && request.Equals(result.requestedItem.extendInfo as RequestCommunicationItem))
             {
                 // A write returns only the success status and never any data.
                 return new WorkerResult(result.isSuccess, null);

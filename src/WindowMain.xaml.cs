@@ -824,7 +824,7 @@ namespace Main_App
                             new RequestCommunicationItem(s, req.address, req.rw, req.byteLength, req.writeData, req), Communication_Priorty.HIGHEST));
                     };
                     // The run mode worker makes one attempt a call and completes on success or
-                    // after its retries, reporting the state word it read under FAIL.
+                    // after its retries, reporting the state word it read under SUCCESS.
                     while (result == null)
                         worker.Do();
 

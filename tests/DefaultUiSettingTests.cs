@@ -64,6 +64,7 @@ namespace Main_App.Tests
 
             WorkerRouting.Run(new WorkerProcessPrepareWorkWithDelay(), comm);
             WorkerResult state = WorkerRouting.Run(new WorkerMainFlashRunModeState(), comm);
+            Assert.Equal(Touch_Comm_result.SUCCESS, state.IsSuccess);
             Assert.Equal(FLASH_RUN_MODE.APPLICATION, DeviceInformation.Parsing_DeviceInfo(state.resultData).Run_Mode);
             WorkerResult read = WorkerRouting.Run(new WorkerDefaultUiSettingRead(defaultUi, sheetVersion, UserAccountDef.getCurrAccount()), comm);
             comm.Communicator_Close();
