@@ -51,27 +51,33 @@ namespace Main_App
 
     public class CustomRandomNum
     {
+        private static readonly System.Random s_Random = new Random();
+        private static readonly object s_RandomLock = new object();
+
         public CustomRandomNum()
         {
 
         }
 
         /// <summary>
-        /// A new Random is seeded from the clock, so the pause makes back-to-back instances less
-        /// likely to share a seed. The upper bound is exclusive: Next(5, 2) is sorted to Next(2, 5)
+        /// One shared Random serves every call and instance, so back-to-back calls do not repeat
+        /// a seed. The upper bound is exclusive: Next(5, 2) is sorted to Next(2, 5)
         /// and yields 2 to 4. Equal bounds return that value.
         /// </summary>
         public int Next(int range_min , int range_max)
         {
             // Random 함수 컨트롤..
-            System.Random RK = new Random();
+            System.Random RK = s_Random;
             System.Threading.Thread.Sleep((int)3);
 
             // Min , Max 순차구성.. 이거 안해주면.. Random 함수에서 Exception 유발..
             int SortValue_Min = Math.Min(range_min, range_max);
             int SortValue_Max = Math.Max(range_min, range_max);
 
-            return RK.Next(SortValue_Min , SortValue_Max);
+            lock (s_RandomLock)
+            {
+                return RK.Next(SortValue_Min , SortValue_Max);
+            }
         }
     }
 
