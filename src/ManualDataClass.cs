@@ -126,12 +126,14 @@ namespace Main_App
                 case ColorRangeType.RangeSelector:
                     // Ranges are checked in list order and the first one that contains the value
                     // wins.
+                    bool rangeMatched = false;
                     foreach(ColorRangeOption item in new List<ColorRangeOption>(CellColorProp.RangeInfoV2s))
                     {
                         if(CellColorProp.ReferenceValue >= item.Min && CellColorProp.ReferenceValue <= item.Max)
                         {
                             targetMin = CellColorProp.Manualnfos.Min;
                             targetMax = CellColorProp.Manualnfos.Max;
+                            rangeMatched = true;
 
                             switch (item.ColorType)
                             {
@@ -146,13 +148,17 @@ namespace Main_App
                         }
                         else
                         {
-                            // A single-colour range that does not match ends the search with
-                            // white, so ranges after it are never checked.
+                            // A single-colour range that does not match is skipped and the
+                            // search goes on with the next range.
                             if(item.ColorType == ColorSelType.ColorSingle)
                             {
-                                return Colors.White;
+                                continue;
                             }
                         }
+                    }
+                    if (!rangeMatched)
+                    {
+                        return Colors.White;
                     }
                     break;
             }
@@ -210,9 +216,9 @@ namespace Main_App
             if(objectVal is double)
             {
                 cellString = DataParser.FloatingValueToString((double)objectVal , innerNodeDataSet.FloatTypeInfo.FloatCount);
-                // Double cells are scaled by RangeSampling and converted through UInt32 before
+                // Double cells are scaled by RangeSampling and converted through Int64 before
                 // colouring, so the colour uses integer units while the text keeps the decimals.
-                val_Int = (int)((UInt32)((double)objectVal * innerNodeDataSet.FloatTypeInfo.RangeSampling));
+                val_Int = (int)((Int64)((double)objectVal * innerNodeDataSet.FloatTypeInfo.RangeSampling));
             }
             else
             {

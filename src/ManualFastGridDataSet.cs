@@ -302,10 +302,10 @@ namespace Main_App
                 {
                     if (this.ObjectPeakValue.Max is Double)
                     {
-                        // Double peaks are scaled by RangeSampling and converted through UInt32,
+                        // Double peaks are scaled by RangeSampling and converted through Int64,
                         // the same way GetCell converts cell values.
-                        ChkMin = (int)((UInt32)((double)this.ObjectPeakValue.Min * this.FloatTypeInfo.RangeSampling));
-                        ChkMax = (int)((UInt32)((double)this.ObjectPeakValue.Max * this.FloatTypeInfo.RangeSampling));
+                        ChkMin = (int)((Int64)((double)this.ObjectPeakValue.Min * this.FloatTypeInfo.RangeSampling));
+                        ChkMax = (int)((Int64)((double)this.ObjectPeakValue.Max * this.FloatTypeInfo.RangeSampling));
                     }
                     else
                     {
