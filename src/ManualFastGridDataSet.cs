@@ -355,8 +355,9 @@ namespace Main_App
             }
 
 
-            this.ObjectPeakValue.Max = this.NodeCellViewData.ToArray()[0];
-            this.ObjectPeakValue.Min = this.NodeCellViewData.ToArray()[0];
+            object firstVal = this.NodeCellViewData.FirstOrDefault(x => !(x is Double) || !Double.IsInfinity((double)x)) ?? this.NodeCellViewData.ToArray()[0];
+            this.ObjectPeakValue.Max = firstVal;
+            this.ObjectPeakValue.Min = firstVal;
 
 
             foreach (Object item in this.NodeCellViewData)
