@@ -115,9 +115,15 @@ namespace Main_App
 
         public object Clone()
         {
-            // All four flags are rebuilt from the raw byte, so any flag changed after construction
-            // is lost in the clone.
-            return new TipSwitchInfo(this.TipSwSource);
+            // The raw byte is kept and the four flags are copied as they are now, so flags
+            // changed after construction carry over to the clone.
+            return new TipSwitchInfo(this.TipSwSource)
+            {
+                LeftButton = this.LeftButton,
+                GenLeftButton = this.GenLeftButton,
+                GenerateEnable = this.GenerateEnable,
+                RightButton = this.RightButton
+            };
         }
 
     }
@@ -204,12 +210,12 @@ namespace Main_App
 
         public object Clone()
         {
-            // TipSwitchState is rebuilt from its raw byte, so flags that were cleared by hand,
-            // such as LeftButton after a lost contact, are set again from the source bits.
+            // TipSwitchState is cloned with its current flags, so flags that were cleared by hand,
+            // such as LeftButton after a lost contact, stay cleared.
             return new MOUSE_POINT_Type
             {
                 reportId = this.reportId,
-                TipSwitchState = new TipSwitchInfo(this.TipSwitchState.TipSwSource),
+                TipSwitchState = (TipSwitchInfo)this.TipSwitchState.Clone(),
                 wXpos = this.wXpos,
                 wYpos = this.wYpos
             };
@@ -417,7 +423,7 @@ namespace Main_App
                     // The loop stops before the 4-byte tail. For example, a 67-byte report yields
                     // 10 fingers (bytes 1..60), and bytes 63..66 are the tail.
                     for (int i = FINGER_INFO_START_IDX;
-                         i < dataLen - EXTENDED_INFO_SIZE && i + FINGER_INFO_SIZE <= dataLen && FingerIdx < MAX_REPORT_FINGERS;
+                         i + FINGER_INFO_SIZE <= dataLen - EXTENDED_INFO_SIZE && FingerIdx < MAX_REPORT_FINGERS;
                          i += FINGER_INFO_SIZE)
                     {
                         /// Touch Finger 단위 영역
