@@ -77,9 +77,9 @@ namespace Main_App
                         OnWorkerComplete?.Invoke(this, new WorkerResult(Touch_Comm_result.FAIL, item.wrData));
                         return;
                     }
-                    // The end is measured from the region's start address, not from the block's
-                    // own Dest_Addr, so only the data length is checked against the region size.
-                    tEnd = (uint)(item.wrData.Length) + tmem.memory.StartAddress;
+                    // The end is measured from the block's own Dest_Addr, so the whole block must
+                    // fit before the region end.
+                    tEnd = (uint)(item.wrData.Length) + item.Dest_Addr;
                     // A block ending exactly on EndAddress passes; one byte more fails.
                     if (tEnd > tmem.memory.EndAddress)
                     {
@@ -276,15 +276,15 @@ namespace Main_App
                     }
                     // The padding is stripped back off so innerReadData lines up with
                     // innerWriteData. For example, with a header of 1 and a tail of 2, a 12-byte
-                    // read-back at 0x100 becomes 9 bytes at 0xFF.
+                    // read-back at 0x100 becomes 9 bytes at 0x101.
                     if (Math.Max(result_Align.HeaderSize, result_Align.TailSize) > 0)
                     {
                         BinWrite_info td = new BinWrite_info();
                         var newdata_size = 0;
                         td.type = verifyData.type;
-                        // This subtracts the header from the aligned address that was written, not
-                        // from the original address.
-                        td.Dest_Addr = (uint)(verifyData.Dest_Addr - result_Align.HeaderSize);
+                        // This adds the header to the aligned address that was written, giving the
+                        // original address.
+                        td.Dest_Addr = (uint)(verifyData.Dest_Addr + result_Align.HeaderSize);
                         newdata_size = verifyData.wrData.Length - (result_Align.HeaderSize + result_Align.TailSize);
                         td.wrData = new byte[newdata_size];
                         Buffer.BlockCopy(verifyData.wrData, result_Align.HeaderSize, td.wrData, 0, newdata_size);
@@ -349,9 +349,12 @@ namespace Main_App
             destInfo.type = srcInfo.type;
             destInfo.Dest_Addr = Addr;
             destInfo.wrData = new byte[srcInfo.wrData.Length];
-            // The read result status is not checked; only resultData is copied, for the requested
-            // length.
-            Buffer.BlockCopy(Read(Addr, srcInfo.wrData.Length).resultData, 0, destInfo.wrData, 0, srcInfo.wrData.Length);
+            // A failed or short read counts as a read-back failure; otherwise resultData is copied
+            // for the requested length.
+            WorkerResult readResult = Read(Addr, srcInfo.wrData.Length);
+            if (readResult.IsSuccess != Touch_Comm_result.SUCCESS || readResult.resultData == null || readResult.resultData.Length < srcInfo.wrData.Length)
+                return false;
+            Buffer.BlockCopy(readResult.resultData, 0, destInfo.wrData, 0, srcInfo.wrData.Length);
             return true;
         }
         /// <summary>

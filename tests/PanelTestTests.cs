@@ -239,6 +239,23 @@ namespace Main_App.Tests
             }
         }
 
+        [Fact]
+        public void ParameterSet_UnalignedBlockIsReadBackAtItsOwnAddress()
+        {
+            var device = new StandInTouchController(StandInTouchController.Connection.DirectHid, 0x32D7, 0x0001, "standin-hid");
+            var comm = new Communicator_HID_BELVEVEX126(new Management_HID.USBDeviceInfo(device));
+            // In the bootloader with panel-test support; the block starts one byte past a word.
+            device.WriteMemory(DeviceInformation.STATE_INFO_ADDRESS, new byte[] { 0, 0, 0x10, 0xB7 }, 0, 4);
+            var block = new BinWrite_info { Dest_Addr = 0x20000101, wrData = new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 } };
+            var worker = new PanelTestPropertiesSetWorker(PanelSetOp.PARAM_SET, new List<BinWrite_info> { block }, new FlashAccess_CommonProp());
+            Assert.Equal(Touch_Comm_result.SUCCESS, WorkerRouting.Run(worker, comm).IsSuccess);
+            comm.Communicator_Close();
+
+            Assert.Equal(block.wrData, device.ReadMemory(0x20000101, 9));
+            Assert.Equal(0x20000101u, worker.innerReadData[0].Dest_Addr);
+            Assert.Equal(block.wrData, worker.innerReadData[0].wrData);
+        }
+
         private static Dictionary<string, ParamStream> TesterVariables(params object[] nameValues)
         {
             var variables = new Dictionary<string, ParamStream>();
