@@ -760,6 +760,8 @@ namespace Main_App
                 PanelTestResultBits |= TEST_RES.DONE_BIT_JITTER;
             }
 
+            TOUCH_PANEL_TEST_DONE();
+
             return true;
         }
 
@@ -947,7 +949,7 @@ namespace Main_App
                 // A frame whose length differs from the node count is ignored entirely. If the
                 // first frame is rejected, the min/max arrays keep the zeros they were allocated
                 // with, and the later frames compare against those zeros.
-                if (splitBuff.Length == Base_JitterMin.Length && splitBuff.Length == Base_JitterMax.Length)
+                if (splitBuff != null && splitBuff.Length == Base_JitterMin.Length && splitBuff.Length == Base_JitterMax.Length)
                 {
                     // The first accepted pass seeds both min and max with the frame itself, so
                     // later passes only widen the range.
@@ -1176,6 +1178,11 @@ namespace Main_App
             {
                 TCH_Run_OffsetSensing();
 
+                if (TmpOffsetSensingBuff == null)
+                {
+                    continue;
+                }
+
                 // Each sensing pass gets its own key, so Add never sees a duplicate within one
                 // call.
                 offsetBuffArray.Add(logicalCnt, new Int16[TmpOffsetSensingBuff.Length]);
@@ -1380,7 +1387,7 @@ namespace Main_App
                 int[] buff = GetBufferData(address, length);
                 // Only the first Sensing values (two bytes each) are read, one per sensing
                 // channel.
-                if (buff.Length != 0)
+                if (buff != null && buff.Length != 0)
                 {
                     UInt16 reg = GetRegValue(OBRERIX_REG.TCH_CORE_REG.Y_MUX_END);
 
@@ -1489,7 +1496,7 @@ namespace Main_App
             Trim_Apply();
 
             // Disable extend mode
-            RegWrite(OBRERIX_REG.EMEM_REG.CTRL, GetNot(OBRERIX_REG.EMEM_MASK.EMEM_EXTEND_MODE_EN_Msk));
+            RegWrite_AndGate(OBRERIX_REG.EMEM_REG.CTRL, GetNot(OBRERIX_REG.EMEM_MASK.EMEM_EXTEND_MODE_EN_Msk));
 
             // TCH Flt. Clock Divider
             Set_ADC_Clock_Divide(Defines.TCH_FLT_CLK_DIVIDE_CNT);

@@ -294,8 +294,12 @@ namespace Main_App.Tests
             device.WriteMemory(OBRERIX_REG.TCH_CORE_REG.INTR_STS, BitConverter.GetBytes(OBRERIX_REG.TCH_CORE_MASK.TCH_MODE_NORMAL_Msk), 0, 2);
             byte[] frame = HWords(1000, 1010, 990, 1005, node4Signal, 1020);
             device.WriteMemory(0x60008000, frame, 0, frame.Length);
+            // The EMEM control word: write protect and extend mode on.
+            device.WriteMemory(OBRERIX_REG.EMEM_REG.CTRL, HWords(0x0021), 0, 2);
 
             Assert.Equal(Touch_Comm_result.SUCCESS, WorkerRouting.Run(tester, comm).IsSuccess);
+            // Only extend mode is turned off; write protect stays on.
+            Assert.Equal(HWords(0x0001), device.ReadMemory(OBRERIX_REG.EMEM_REG.CTRL, 2));
 
             var status = new PanelTestStatus(tester.PanelTestResultBits);
             Assert.Equal(pass, status.getIsSuccess());
