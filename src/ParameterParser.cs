@@ -527,7 +527,9 @@ namespace Main_App
                         }
                         else if (readResult.Length <= 4)
                         {
-                            _tmp = BitConverter.ToInt32(readResult, 0);
+                            byte[] _word = new byte[4];
+                            Array.Copy(readResult, _word, readResult.Length);
+                            _tmp = BitConverter.ToInt32(_word, 0);
                             _dataParse.ParsingByteToUnitSingle(readResult, NumberOfBytes.WORD);
                         }
 

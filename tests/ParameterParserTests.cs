@@ -19,6 +19,8 @@ namespace Main_App.Tests
             dec.objVal = Parse(dec, "-300", ParamObjectMakeRes.Success);
             byte[] decBytes = ParameterParser.getObjectValueToWriteValue(dec, PARAM_AREA_SEL.Ram);
             Assert.Equal(-300, ParameterParser.ByteArrayToParamObjectValue(dec, decBytes));
+            // A three-byte read payload gives its value too.
+            Assert.Equal(70000, ParameterParser.ByteArrayToParamObjectValue(new ParamStream(ParamValueType.dec) { ByteSize = 3 }, new byte[] { 0x70, 0x11, 0x01 }));
 
             // Hex text is widened to ByteSize*2 digits and written low byte first.
             var hex = new ParamStream(ParamValueType.hex) { ByteSize = 4 };
