@@ -181,7 +181,10 @@ namespace Main_App
             // Each side is padded to its own width before joining, so "1" and "5" with "###.#"
             // become "001"+"5", which gives 0x15.
             string temp_msb = GetZeroInclude(inLineMsb, srcNumFormat.MSB.Length);
-            temp_lsb = GetZeroInclude(inLineLsb, srcNumFormat.LSB.Length);
+            if (srcNumFormat.LSB.Length > 0)
+            {
+                temp_lsb = GetZeroInclude(inLineLsb, srcNumFormat.LSB.Length);
+            }
             return UInt32.Parse(temp_msb + temp_lsb, System.Globalization.NumberStyles.AllowHexSpecifier);            
         }
 
