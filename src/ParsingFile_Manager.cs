@@ -58,9 +58,10 @@ namespace Main_App
                 &&
                 (ParsingFileMethod.FolderCreate_WithValidCheck(targetFolder) == true))
             {
-                // This can be null if the folder vanished after being created, and the loop below
-                // would then throw.
+                // This can be null if the folder vanished after being created, and the manager
+                // then stays invalid.
                 List<FileInfo> rtnList = ParsingFileMethod.GetFileList(targetFolder);
+                if (rtnList == null) { Manager.DefaultDocFileEnabled = false; return; }
                 
                 Catch_DefFileList = new List<string>();
                 foreach (FileInfo item in rtnList)
