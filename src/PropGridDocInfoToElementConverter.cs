@@ -7,12 +7,12 @@ using Main_App;
 namespace Main_App
 {
     /// <summary>
-    /// The last value passed to Convert is kept in a static field shared by every instance and
-    /// binding. ConvertBack rebuilds the object from that cache with one field replaced.
+    /// The last value passed to Convert is kept in a field of this converter instance, shared by
+    /// every binding that uses it. ConvertBack rebuilds the object from that cache with one field replaced.
     /// </summary>
     public class PropGridDocInfoToElementConverter : System.Windows.Data.IValueConverter
     {
-        private static DefaultDocFileInformation InnerValues;
+        private DefaultDocFileInformation InnerValues;
 
         #region IValueConverter Members
 
