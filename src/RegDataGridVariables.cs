@@ -176,6 +176,7 @@ namespace Main_App
             regItem.IdString = this.IdString;
             regItem.Address = this.Address;
             regItem.Idx = this.Idx;
+            regItem.IdString = this.IdString;
             regItem.HexValue = this.HexValue;
             regItem.RegItemDesc = this.RegItemDesc;
             regItem.CommanderType = this.CommanderType;
@@ -244,11 +245,10 @@ namespace Main_App
             get 
             {
                 int count = 0;
-                // Returns 0 while ItemDictionary is null, so rows added only through ItemAdd are
-                // not counted.
-                if(ItemDictionary != null)
+                // Counts InnerItems, so rows added through ItemAdd are counted too.
+                if(InnerItems != null)
                 {
-                    count = ItemDictionary.Count;
+                    count = InnerItems.Count;
                 }
                 return count;
             }
@@ -304,12 +304,8 @@ namespace Main_App
                 ItemDictionary.Add(item.Name, item);    
             }
 
-            // With an empty source, no InnerItems notification is raised even though the
-            // collection was replaced.
-            if(source.Count > 0)
-            {
-                OnPropertyChanged("InnerItems");
-            }
+            // Raised even with an empty source, since the collection was replaced.
+            OnPropertyChanged("InnerItems");
 
             this.CustomStatusList = new ObservableCollection<CustomDataGridStatus>(BOOL_STATUS.ToList());
         }
