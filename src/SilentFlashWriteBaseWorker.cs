@@ -37,6 +37,7 @@ namespace Main_App
             // Reset discards any signal left from an earlier request or an external event, so
             // WaitOne below waits only for a reply that arrives after this request is sent.
             wait.Reset();
+            result = null;
             //Address, Reqtype, Length, DataList, Extend Object
             uint _address = (uint)address;
             int len = (int)length;
@@ -66,11 +67,11 @@ namespace Main_App
             // worker.
             bool isFinished = wait.WaitOne(5000);
 
-            if (isFinished)
+            if (isFinished && result != null)
             {
-                // Success here only means the event was signalled. Set_AutoResetEvent signals the
-                // same event without storing a result, so the result read here can be a reply left
-                // over from an earlier request.
+                // Success here needs the signal and a reply stored by SetResult for this request.
+                // Set_AutoResetEvent signals the same event without storing a result, and such a
+                // wake-up yields FAIL.
                 List<byte> singleListResult = new List<byte>(result.Value);
                 return new WorkerResult(result.isSuccess, singleListResult.ToArray());
             }
@@ -93,6 +94,7 @@ namespace Main_App
             // The pending-request rule is the same as in Read. The event must be reset before the
             // request goes out, or a stale signal would end the wait immediately.
             wait.Reset();
+            result = null;
             //Address, Reqtype, Length, DataList, Extend Object
             uint _address = (uint)address;
             ReqType _result = ReqType.WRITE;
@@ -115,7 +117,7 @@ namespace Main_App
             // only when the reply arrives within 5000 ms.
             bool isFinished = wait.WaitOne(5000);
 
-            if (isFinished)
+            if (isFinished && result != null)
             {
                 return new WorkerResult(result.isSuccess, null);
             }
@@ -247,9 +249,8 @@ namespace Main_App
                     return retResult;
                 }
 
-                // The write result is not stored. The check that follows tests ret, which still
-                // holds the preceding read's result.
-                Write(0x400DB040, DataParser.ParsingUint32ToByte(DataSamples, NumberOfBytes.WORD));
+                // The write result is stored in ret, and the check that follows tests it.
+                ret = Write(0x400DB040, DataParser.ParsingUint32ToByte(DataSamples, NumberOfBytes.WORD));
                 Console.WriteLine("\t(Write) GEN_REG16 : {0:X8}", DataSamples);
                 if (ret.IsSuccess != 0)
                 {
@@ -262,7 +263,7 @@ namespace Main_App
                 // 0x10 is applied to the value already cleared of bit 20, so this second write to
                 // the same register carries both changes together.
                 UInt32 applySampleData2 = DataParser.RegDataSet_with_ValidCheck(DataSamples, 0x00000010);
-                Write(0x400DB040, DataParser.ParsingUint32ToByte(applySampleData2, NumberOfBytes.WORD));
+                ret = Write(0x400DB040, DataParser.ParsingUint32ToByte(applySampleData2, NumberOfBytes.WORD));
                 Console.WriteLine("\t(Write) GEN_REG16 : {0:X8}", applySampleData2);
                 if (ret.IsSuccess != 0)
                 {
@@ -284,7 +285,7 @@ namespace Main_App
                 // Bit 0x10 of the direction register is set on the value just read, so the other
                 // direction bits are kept.
                 applySampleData2 = DataParser.RegDataSet_with_ValidCheck(DataSamples, 0x00000010);
-                Write(0x400D4008, DataParser.ParsingUint32ToByte(applySampleData2, NumberOfBytes.WORD));
+                ret = Write(0x400D4008, DataParser.ParsingUint32ToByte(applySampleData2, NumberOfBytes.WORD));
                 Console.WriteLine("\t(Write) GPIO_DIR : {0:X8}", applySampleData2);
                 if (ret.IsSuccess != 0)
                 {
@@ -313,7 +314,7 @@ namespace Main_App
                 }
                 applySampleData2 = DataParser.RegDataSet_with_ValidCheck(DataSamples, CtrlSelectMask);
 
-                Write(0x400DB044, DataParser.ParsingUint32ToByte(applySampleData2, NumberOfBytes.WORD));
+                ret = Write(0x400DB044, DataParser.ParsingUint32ToByte(applySampleData2, NumberOfBytes.WORD));
                 Console.WriteLine("\t(Write) GEN_REG17 : {0:X8}", applySampleData2);
                 if (ret.IsSuccess != 0)
                 {
@@ -344,7 +345,7 @@ namespace Main_App
                     //GPIO[2] HIGH (0x00000010)
                     DataSamples |= 0x00000010;
                 }
-                Write(0x400D4000, this.DataParser.ParsingUint32ToByte(DataSamples, NumberOfBytes.WORD));
+                ret = Write(0x400D4000, this.DataParser.ParsingUint32ToByte(DataSamples, NumberOfBytes.WORD));
                 Console.WriteLine("\t(Write) GPIO_OUT : {0:X8}", DataSamples);
                 if (ret.IsSuccess != 0)
                 {
@@ -990,6 +991,10 @@ namespace Main_App
                 ModeSwitchFlag = true;
                 MemoryWriteDetailResult ___RunModeResult = this.RunModeSwitch(CurrDevModeStatus.Run_Mode, innerSetNextMode);
                 Console.WriteLine("[SilentFlashAccess_Common_Work] RunModeSwitch Result :: " + ___RunModeResult.Result.ToString());
+                if (___RunModeResult.Result == false)
+                {
+                    return false;
+                }
             }
             else
             {
