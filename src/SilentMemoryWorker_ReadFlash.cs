@@ -25,6 +25,7 @@ namespace Main_App
         public SilentMemoryWorker_ReadFlash(FlashAccess_CommonProp commProp)
         {
             MyClassName = this.GetType().Name;
+            FlashProp = commProp;
             PbBuild = new ProgressCountBuild(0);
             // Works on a deep copy, so later changes to the caller's device properties do not move
             // the read range of this worker.
