@@ -343,8 +343,8 @@ namespace Main_App
                         break;
                     }
                 } while (read_val != 0x1);
-                // A failed poll stops the whole write and returns the failure held in result. The
-                // PROT and wait registers are not restored on this path.
+                // A failed poll stops the whole write. The closing register writes still run, and
+                // the failure held in result is returned after them.
                 if (stateFlag == false) break;
                 All_EmemRegister.MsDelay(1);
                 if (Write(write_addr, DataParser.ParsingUnitToByte(0x0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
@@ -381,9 +381,8 @@ namespace Main_App
                     result = new MemoryWriteDetailResult();
                     result.Result = false;
                     result.Desc = string.Format("Download failed at 0x{0:X08}", write_start_addr - targetMem.StartAddress);
-                    // A break here skips the later steps, yet the code still goes on to the
-                    // closing register writes. Those overwrite result with success unless a
-                    // closing write fails.
+                    // A failed block write ends the loop. The closing register writes still run,
+                    // and this failure is returned after them.
                     break;
                 }
                 if (Write(write_addr, DataParser.ParsingUnitToByte(0x0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
@@ -496,6 +495,12 @@ namespace Main_App
                 result = new MemoryWriteDetailResult();
                 result.Result = false;
                 result.Desc = "Final Communication Fail (Invalid)";
+                return result;
+            }
+
+            // A loop left by a break (failure or stop) returns the failure held in result.
+            if (write_start_addr < binaryEndAddress)
+            {
                 return result;
             }
 
