@@ -40,6 +40,8 @@ namespace Main_App.Std.Class
                 System.Windows.MessageBox.Show("Reference Sheet does not exist ", "ExcelFile Parsing Error", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand);
                 resNodeRefArr = new List<int>();
                 resNodeRefArr.Clear();
+                OnWorkerComplete(resNodeRefArr);
+                return;
             }          
 
             List<string> RefStrList = new List<string>();
