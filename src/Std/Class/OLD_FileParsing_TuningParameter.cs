@@ -71,7 +71,7 @@ namespace Main_App.Std.Class
 
                             LoadedValues.Clear();
 
-                            for (int CurCol = 1; CurCol < ColIdx + 1; CurCol++)
+                            for (int CurCol = 1; CurCol < ColIdx; CurCol++)
                             {
                                 try
                                 {
