@@ -355,9 +355,17 @@ namespace Main_App
 
                 if (!alignRes.AlignSuccess)
                 {
-                    // When a rebuild fails, resultValue is left unset and is still added to the
-                    // remade list, and the worker reports SUCCESS regardless.
+                    // When a rebuild fails, resultValue is left unset; the worker reports FAIL and
+                    // stops without adding the block to the remade list.
                     newAlignInfo = Rebuild_BinWrite_info(item, alignRes);
+                    if (newAlignInfo.resultValue == null)
+                    {
+                        if (this.OnWorkerComplete != null)
+                        {
+                            this.OnWorkerComplete(this, new WorkerResult(Touch_Comm_result.FAIL, null));
+                        }
+                        return;
+                    }
                 }
                 else
                 {
