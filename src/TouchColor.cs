@@ -35,7 +35,7 @@ namespace Main_App
         public Color GetColor(int id)
         {            
             Color color = _secondaryColors[id % _secondaryColors.Length];
-            return Colors.Black;
+            return color;
         }    
     } 
 }
