@@ -62,8 +62,8 @@ namespace Main_App
             }
             else
             {
-                // Manual mode adds a new Y axis without clearing the old ones, so repeated manual
-                // uploads stack axes.
+                // Manual mode replaces the Y axes with a single axis for the given range.
+                _chart_GraphView.AxesY.Clear();
                 this.applyYaxisToManual(prop.Minimum, prop.Maximum);
             }
             numberOfPointForTimePriorty = prop.NumberOfData;
