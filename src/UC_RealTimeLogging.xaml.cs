@@ -47,7 +47,7 @@ namespace Main_App
 
                 // Scrolling is skipped on an empty grid because the template's ScrollViewer is
                 // only reached when rows exist.
-                if (_dataGrid_Main.Items.Count > 0)
+                if (_dataGrid_Main.Items.Count > 0 && VisualTreeHelper.GetChildrenCount(_dataGrid_Main) > 0)
                 {
                     // The DataGrid template's first visual child is expected to be a Decorator
                     // wrapping the ScrollViewer; if the template differs, the casts fail and the
