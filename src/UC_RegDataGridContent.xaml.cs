@@ -698,10 +698,12 @@ namespace Main_App
         {
             try
             {
-                // Input is parsed as bare hex digits. AllowHexSpecifier does not accept a "0x"
-                // prefix, so text shaped like Convert's own output fails and the "ERROR" string is
-                // returned instead of a uint.
-                return (value == null) ? 00u : uint.Parse((string)value, System.Globalization.NumberStyles.AllowHexSpecifier);
+                // Input is parsed as hex digits. AllowHexSpecifier does not accept a "0x" prefix,
+                // so the prefix produced by Convert is removed first. Text that still fails to
+                // parse returns the "ERROR" string instead of a uint.
+                string hexText = value as string;
+                if (hexText != null && hexText.StartsWith("0x", StringComparison.OrdinalIgnoreCase)) { hexText = hexText.Substring(2); }
+                return (value == null) ? 00u : uint.Parse(hexText ?? (string)value, System.Globalization.NumberStyles.AllowHexSpecifier);
             }
             catch
             {
