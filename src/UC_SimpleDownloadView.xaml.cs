@@ -426,7 +426,7 @@ namespace Main_App
 
                 WorkReserve.Clear();
                 // get_InitWorker has already paused scanning and set worker by this point, so a
-                // NULL_INPUT return below leaves worker set and scanning paused.
+                // NULL_INPUT return below clears worker and releases the pause again.
                 this.worker = this.get_InitWorker();
 
                 DeviceMemory TargetMemory
@@ -446,6 +446,9 @@ namespace Main_App
                 {
                     case BinParsingResult.NULL_INPUT:
                         {
+                            this.worker = null;
+                            Evt_MainComm_AdditionalRequest?.Invoke(this, new RequestDownloadWorkerStatus(false));
+                            this.ProgressBarVisableControl(false, false);
                             return false;
                         }
 
