@@ -42,6 +42,7 @@ namespace Main_App
                 // 123 gives "[123]", and -5 gives "[-05]".
                 _chIdxTip = "[" + string.Format("{0:D2}", _channel_Idx) + "]";
                 OnPropertyChanged("Channel_Idx");
+                OnPropertyChanged("ChIdxTip");
             }
         }
 
