@@ -290,6 +290,7 @@ namespace Main_App
                         Console.WriteLine("[Device Selection Ignore] -> current Daemon silent working busy");
                         Console.WriteLine("");
                         Console.WriteLine("===================================================================================");
+                        return;
                     }
 
                     // Double-clicking where no item is selected releases the current device.
@@ -459,13 +460,16 @@ namespace Main_App
         {
             this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() =>
             {
-                DaemonSystemProp.BeepInfo.IsActivate = active;
+                if (DaemonSystemProp != null)
+                {
+                    DaemonSystemProp.BeepInfo.IsActivate = active;
+                }
                 if (active)
                 {
                     _groupBox_BeepType.IsEnabled = true;
                     // The buzzer frequency and duration controls are enabled only when beeping is
                     // active and the type is Buzzer.
-                    _panel_BuzzSetup.IsEnabled = DaemonSystemProp.BeepInfo.Type == BeepType.Buzzer ? true : false;
+                    _panel_BuzzSetup.IsEnabled = (DaemonSystemProp != null && DaemonSystemProp.BeepInfo.Type == BeepType.Buzzer) ? true : false;
                 }
                 else
                 {
@@ -582,15 +586,15 @@ namespace Main_App
 
                 // The stored type follows the Buzzer box. Any state other than checked, null
                 // included, means Sound.
-                DaemonSystemProp.BeepInfo.Type = (_chkBox_BeepTypeBuzzer.IsChecked == true) ? BeepType.Buzzer : BeepType.Sound;
                 if (DaemonSystemProp != null)
                 {
+                    DaemonSystemProp.BeepInfo.Type = (_chkBox_BeepTypeBuzzer.IsChecked == true) ? BeepType.Buzzer : BeepType.Sound;
                     DaemonSystemSetting_Update(DaemonSystemProp.Clone() as DaemonSettingItems);
                 }
 
                 this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() =>
                 {
-                    if (DaemonSystemProp.BeepInfo.Type == BeepType.Buzzer)
+                    if (DaemonSystemProp != null && DaemonSystemProp.BeepInfo.Type == BeepType.Buzzer)
                     {
                         // A fresh buzzer controller is created on each switch to Buzzer. If Reinit
                         // fails, Sound is forced and the Buzzer option is disabled.
@@ -604,7 +608,7 @@ namespace Main_App
 
                     // The buzzer panel is enabled again only when Buzzer is still the type after
                     // the reinit check.
-                    _panel_BuzzSetup.IsEnabled = DaemonSystemProp.BeepInfo.Type == BeepType.Buzzer ? true : false;
+                    _panel_BuzzSetup.IsEnabled = (DaemonSystemProp != null && DaemonSystemProp.BeepInfo.Type == BeepType.Buzzer) ? true : false;
                     _cusSlider_Buzz_Freq.SliderEnable = _panel_BuzzSetup.IsEnabled;
                     _cusSlider_Buzz_Duration.SliderEnable = _panel_BuzzSetup.IsEnabled;
                 }));
