@@ -704,7 +704,7 @@ namespace Main_App
             Console.WriteLine("Daemon Working is " + ((daemon_busy) ? "[Busy]" : "[None]") + "");
             Console.WriteLine("----------------------------------------------");
 
-            if (this._ucDaemonDevControl != null &&
+            if (this._ucDaemonDevControl != null && dev_info_daemon != null &&
                 this._ucDaemonDevControl is UC_DeviceSettingIPanel)
             {
                 var daemon_control_view_itf = (this._ucDaemonDevControl as UC_DeviceSettingIPanel);
