@@ -19,8 +19,8 @@ namespace Main_App
         RemapStatus isRemap;
 
         /// <summary>
-        /// This default is never replaced in the constructor, so the prepare and finish steps in Do
-        /// act on this empty instance rather than on the caller's properties.
+        /// This default is replaced in the constructor, so the prepare and finish steps in Do
+        /// act on the caller's properties.
         /// </summary>
         protected FlashAccess_CommonProp FlashProp = new FlashAccess_CommonProp();
 
@@ -47,6 +47,7 @@ namespace Main_App
 			isRemap = RemapStatus.REMAP_NOTHING;
             MyClassName = GetType().Name;
             PbBuild = new ProgressCountBuild(0);
+            FlashProp = commProp;
             // Reads the memory map from a deep copy, so later changes to the caller's device
             // properties do not affect this read.
             DevProp = UtilityMethod.DeepClone<ConnectedDevInterfaceProp>(commProp.TargetDevCtrlProp);
@@ -64,7 +65,7 @@ namespace Main_App
             MemSectionInfo targetMem = DevProp.Get_MemInfo(MemoryType.FLASH);
 
             // For progress value
-            PbBuild = new ProgressCountBuild((targetMem.EndAddress - targetMem.StartAddress) + 140d);
+            PbBuild = new ProgressCountBuild(targetMem == null ? 140d : (targetMem.EndAddress - targetMem.StartAddress) + 140d);
             string tmpFailMsg = "";
 
             Console.WriteLine(@"=============================================================");
@@ -72,8 +73,8 @@ namespace Main_App
             Console.WriteLine(@"	[" + MyClassName + "] Do -> Address Parsing");
 
             SetProgressValue(PbBuild.getCurrVal(0), PbBuild.getCompleteVal(), "Read Prepare...", true);
-            // targetMem is already dereferenced above, so a null section throws before reaching
-            // this check. The message names RAM even though the section read is FLASH.
+            // A null section is handled here and reported as a failure. The message names RAM even
+            // though the section read is FLASH.
             if (targetMem == null)
             {
                 SetProgressValue(0, double.NaN, "Couldn't find any " + MemoryType.RAM.ToString() + " memories.", true);
