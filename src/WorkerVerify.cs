@@ -102,6 +102,7 @@ namespace Main_App
             {
                 VerifyResult temp = new VerifyResult();
                 temp.IsSuccess = Verification_Work(currData, PAGE_LENGTH);
+                if (true == isStop) { if (OnWorkerComplete != null) OnWorkerComplete(this, new WorkerResult(Touch_Comm_result.FAIL, protectDataArray)); return; }
                 temp.StartAddress = currData.Dest_Addr;
                 temp.Length = (uint)currData.wrData.Length;
 
@@ -146,6 +147,7 @@ namespace Main_App
                     {
                         VerifyResult temp = new VerifyResult();
                         temp.IsSuccess = Verification_Work(item.Key, PAGE_LENGTH);
+                        if (true == isStop) { if (OnWorkerComplete != null) OnWorkerComplete(this, new WorkerResult(Touch_Comm_result.FAIL, protectDataArray)); return; }
                         temp.StartAddress = item.Key.Dest_Addr;
                         temp.Length = (uint)item.Key.wrData.Length;
 
@@ -271,9 +273,8 @@ namespace Main_App
                 if (true == isStop)  //중단 유무 체크
                 {
                     SetProgressValue(double.NaN, double.NaN, "Stopped by user.", true);
-                    // The stop path raises OnWorkerComplete here and returns false, so Do treats
-                    // it as a verify failure and may go on to retry the images.
-                    if (OnWorkerComplete != null) OnWorkerComplete(this, new WorkerResult(Touch_Comm_result.FAIL, protectDataArray));
+                    // The stop path returns false; Do checks isStop after each call, raises
+                    // OnWorkerComplete once and returns without going on.
                     return false;
                 }
 

@@ -114,6 +114,25 @@ namespace Main_App.Tests
         }
 
         [Fact]
+        public void Verify_StopDuringAnImagesLastRead_CompletesOnceWithFail()
+        {
+            var device = Device();
+            var comm = new Communicator_HID_to_I2C(new Management_HID.USBDeviceInfo(device));
+            List<BinWrite_info> sections = new DownloadBin_Parsing().AppBinary_Parsing(AppBin(), false).infoValues;
+            device.WriteMemory(0x0000, Code, 0, Code.Length);
+            device.WriteMemory(ParamDest, Param, 0, Param.Length);
+
+            var verify = new WorkerVerify(sections, Prop(FLASH_RUN_MODE.UNKNOWN_MODE, CPU_RESET_MODE.ACTIVE, FLASH_RUN_MODE.UNKNOWN_MODE, true));
+            // The user presses Stop while the last page of the code image is read.
+            verify.OnWorkerRequest += (s, e) => { var r = (RequestCommunicationItem)e; if (r.address < ParamDest && r.address + r.byteLength >= Code.Length) verify.RequestStop(); };
+            int completions = 0;
+            verify.OnWorkerComplete += (s, e) => completions++;
+
+            Assert.Equal(Touch_Comm_result.FAIL, WorkerRouting.Run(verify, comm, false, false).IsSuccess);
+            Assert.Equal(1, completions);
+        }
+
+        [Fact]
         public void EraseThenRead_GivesErasedFlash()
         {
             var device = Device();
