@@ -547,7 +547,7 @@ namespace Main_App
                     // Customer면서 Default UI가 ADMIN이면 탈락
                     if (user != UserAccount.GUEST)
                     {
-                        if (user != UserAccount.BEGIN_CUSTOMER)
+                        if (user != UserAccount.BEGIN_CUSTOMER && user != UserAccount.ADMIN)
                         {
                             if (tmpUserType != UserAccount.CUSTOMER)
                             {

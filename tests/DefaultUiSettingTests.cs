@@ -94,6 +94,26 @@ namespace Main_App.Tests
         }
 
         [Fact]
+        public void DeviceTable_AdminAccount_GetsTheAdminAndCustomerPacks()
+        {
+            var device = new StandInTouchController(StandInTouchController.Connection.DirectHid, 0x32D7, 0x0001, "standin-hid");
+            var comm = new Communicator_HID_BELVEVEX126(new Management_HID.USBDeviceInfo(device));
+            byte[] channels = new uint[] { 20, 12, 0, 0 }.SelectMany(BitConverter.GetBytes).ToArray();
+            device.WriteMemory(OfficialFixedInfos.ADDR_CHANNEL_INFO_BUFFER, channels, 0, channels.Length);
+            byte[] table = { 0x5A, 2, 29, 0, 0, 0, 0, 0xA5, 0, 0, 0, 0, (byte)'T', (byte)'1', (byte)'0', (byte)'1' };
+            byte[] memory = table.Concat(Pack(0x5B, 0xB5, 0x01, "RAWDATA", 1, 0x20002000, 8, 4, 1, 2, 1, 1, 0, 0))
+                                 .Concat(Pack(0x5C, 0xC5, 0x03, "DELTA", 2, 0x20001000, 23 * 14 * 2, 2, 2, 1, 0x83, 0x82, 10, 300)).ToArray();
+            device.WriteMemory(OfficialFixedInfos.TABLE_INFO_ADDRESS, memory, 0, memory.Length);
+
+            var defaultUi = new DefaultUiSettingRead(new List<UiContentItemV6>());
+            WorkerResult read = WorkerRouting.Run(new WorkerDefaultUiSettingRead(defaultUi, new TuningParamSheetVersion(), UserAccount.ADMIN), comm);
+            comm.Communicator_Close();
+
+            Assert.Equal(Touch_Comm_result.SUCCESS, read.IsSuccess);
+            Assert.Equal(new[] { "DELTA", "RAWDATA" }, defaultUi.ContentPacks.Keys.OrderBy(k => k));
+        }
+
+        [Fact]
         public void ErasedTable_ReadsNoPacks_SoNoSavedViewIsTouched()
         {
             var device = new StandInTouchController(StandInTouchController.Connection.DirectHid, 0x32D7, 0x0001, "standin-hid");
