@@ -269,7 +269,7 @@ namespace Main_App
             object new_ = this.InnerCellProperties.ObjectValue;
             if (param != null)
             {
-                if (param.GetType().Equals(new_.GetType()))
+                if (new_ == null || param.GetType().Equals(new_.GetType()))
                 {
                     new_ = param;
                 }
