@@ -352,9 +352,8 @@ namespace Main_App
             set
             {
                 nBase = value;
-                // The event name is "NumberBase", not the property name "numberbase".
                 if (PropertyChanged != null)
-                    PropertyChanged(this, new PropertyChangedEventArgs("NumberBase"));
+                    PropertyChanged(this, new PropertyChangedEventArgs("numberbase"));
             }
         }
 
