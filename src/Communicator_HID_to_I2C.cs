@@ -379,6 +379,7 @@ namespace Main_App
         public System.Threading.Thread commWorkerThread { get; set; }
         public RequestList commReqList { get; set; }
         public RequestList commReqHighList { get; set; }
+        private readonly object commReqLock = new object();
         public AutoResetEvent ARE { get; set; }
         public event EventHandler HidCommRequest_CompleteEvt;
 
@@ -420,6 +421,8 @@ namespace Main_App
         /// </summary>
         public int CommWorker_AddRequest(RequestCommunicationEventArgs r)
         {
+            lock (commReqLock)
+            {
             if (commReqList.CopyComplete == true)
             {
                 commReqList.list.RemoveRange(0, commReqList.CopyNum);
@@ -458,6 +461,7 @@ namespace Main_App
                     commReqList.list.Add(r.item);
                 commReqList.CopyComplete = false;
             }
+            }
 
             ARE.Set();
 
@@ -490,6 +494,7 @@ namespace Main_App
 
                     try
                     {
+                        lock (commReqLock)
                         if (commReqHighList.list.Count > 0)
                         {
                             item = commReqHighList.list[0];
@@ -552,6 +557,7 @@ namespace Main_App
                                 // byteLength, and only from the list it came from. A normal cancel
                                 // leaves HIGHEST requests in place.
                                 List<RequestCommunicationItem> RemoveItems = new List<RequestCommunicationItem>();
+                                lock (commReqLock)
                                 if (bHighPriority == true)
                                 {
                                     RemoveItems = new List<RequestCommunicationItem>();
