@@ -9,7 +9,7 @@ namespace Main_App
     /// <summary>
     /// Wraps one Spire.XLS workbook at a time, and every cell, style and chart call acts on
     /// whichever sheet is active. While the workbook is null (before create or open, after close,
-    /// or after a failed create, open or save), each call returns without doing anything, or
+    /// or after a failed create or open), each call returns without doing anything, or
     /// returns false, an empty value or Error.
     /// </summary>
     public class ExcelBuildAutomationSpireXLS
@@ -205,8 +205,7 @@ namespace Main_App
         }
 
         /// <summary>
-        /// On failure the workbook is dropped as well, so unsaved edits are lost and false is
-        /// returned.
+        /// On failure the workbook is kept, so the save can be retried, and false is returned.
         /// </summary>
         public bool SaveExcelFile(string savePath)
         {
@@ -227,7 +226,6 @@ namespace Main_App
             {
                 if (ErrorMessageBoxEnable)
                     MessageBox.Show($"{err.Message}", $"{ExcelMethodName}ExcelFile Build Error", MessageBoxButton.OK, MessageBoxImage.Error);
-                InitWorkBook();
             }
             return isSaved;
         }
