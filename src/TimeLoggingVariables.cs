@@ -57,9 +57,9 @@ namespace Main_App
             {
                 int nVal = 0;
 
-                if (ItemDictionary != null)
+                if (InnerItems != null)
                 {
-                    nVal = ItemDictionary.Count;
+                    nVal = InnerItems.Count;
                 }
 
                 return nVal;
@@ -68,8 +68,7 @@ namespace Main_App
         //========================================================================================================
         public TimeLoggingVariables()
         {
-            // With the dictionary null, NumberOfRecords returns 0 until a dictionary is assigned;
-            // it never counts InnerItems.
+            // NumberOfRecords counts InnerItems; added items are kept there, not here.
             ItemDictionary = null;
         }
         //========================================================================================================
