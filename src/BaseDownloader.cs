@@ -64,9 +64,9 @@ namespace Main_App
                 return new WorkerResult(Touch_Comm_result.FAIL, null);
             }
 
-            // The wait can also be released by Set_AutoResetEvent. In that case result may still
-            // hold an older reply or be null.
-            if (wait.WaitOne(5000))
+            // The wait can also be released by Set_AutoResetEvent. Without a reply to this
+            // request, FAIL is returned instead of an older reply or none.
+            if (wait.WaitOne(5000) && result != null && request.Equals(result.requestedItem.extendInfo as RequestCommunicationItem))
             {
                 return new WorkerResult(result.isSuccess, result.Value.ToArray());
             }
@@ -102,7 +102,7 @@ namespace Main_App
                 return new WorkerResult(Touch_Comm_result.FAIL, null);
             }
 
-            if (wait.WaitOne(5000))
+            if (wait.WaitOne(5000) && result != null && request.Equals(result.requestedItem.extendInfo as RequestCommunicationItem))
             {
                 return new WorkerResult(result.isSuccess, null);
             }
