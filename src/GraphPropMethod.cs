@@ -26,12 +26,11 @@ namespace Main_App
         public static List<byte> RandomFreqGroupToByteArray(List<RandomFreqGroup> freqGroup)
         {
             List<RandomFreqGroup> freqChartInfo = new List<RandomFreqGroup>();
+            // One Random serves the whole loop, so the sums do not repeat a clock seed.
+            Random r = new Random();
             foreach (RandomFreqGroup _group in freqGroup)
             {
-                Random r = new Random();
                 freqChartInfo.Add(new RandomFreqGroup(_group.Freq, r.Next(Math.Min(0, 200), Math.Max(0, 200))));
-                // A Random created with no seed is seeded from the clock. The pause spaces out the
-                // instances created in this loop so they do not share a seed.
                 System.Threading.Thread.Sleep(10);
             }
 
