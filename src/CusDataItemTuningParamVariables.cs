@@ -166,11 +166,8 @@ namespace Main_App
                     ItemDictionary.Add(cusItem.IdString, cusItem);
                 }
 
-                // An empty source leaves an empty dictionary and raises no notification.
-                if (source.Count > 0)
-                {
-                    OnPropertyChanged("InnerItems");
-                }
+                // Raised even with an empty source, since the table was replaced.
+                OnPropertyChanged("InnerItems");
             }, System.Threading.CancellationToken.None, TaskCreationOptions.None, scheduler).Wait();
         }
 
