@@ -142,11 +142,8 @@ namespace Main_App
                     ItemDictionary.Add(NewDataItem.IdString, NewDataItem);
                 }
 
-                // An empty source still leaves an empty table, but the view is not told about it.
-                if (source.Count > 0)
-                {
-                    OnPropertyChanged("InnerItems");
-                }
+                // Raised even with an empty source, since the table was replaced.
+                OnPropertyChanged("InnerItems");
             }, System.Threading.CancellationToken.None, TaskCreationOptions.None, context).Wait();
         }
 
