@@ -129,13 +129,9 @@ namespace Main_App
                 }
                 
 
-                // An empty source leaves an empty dictionary and raises no notice, so the grid
-                // keeps whatever view it had.
-                if(source.Count > 0)
-                {
-                    // 컨트롤 업데이트 이벤트.
-                    OnPropertyChanged("InnerItems");
-                }
+                // Raised even with an empty source, since the table was replaced.
+                // 컨트롤 업데이트 이벤트.
+                OnPropertyChanged("InnerItems");
                 
             }, System.Threading.CancellationToken.None, TaskCreationOptions.None, _uiTaskScheduler).Wait();
 
