@@ -49,10 +49,8 @@ namespace Main_App
             // Get target memory info
             MemSectionInfo targetMem = FlashProp.TargetDevCtrlProp.Get_MemInfo(MemoryType.FLASH);
             // For progress value
-            PbBuild = new ProgressCountBuild((targetMem.EndAddress - targetMem.StartAddress) + 140d);
+            PbBuild = new ProgressCountBuild(targetMem == null ? 140d : (targetMem.EndAddress - targetMem.StartAddress) + 140d);
 
-            // targetMem is dereferenced above when the progress total is built, so a null section
-            // throws there before this null check is reached.
             Console.WriteLine(@"=============================================================");
             Console.WriteLine(@" ");
             Console.WriteLine(@"	[" + MyClassName + "] Do -> Erasing the flash memories...");
