@@ -9,7 +9,7 @@ namespace Visifire.Charts
 {
     /// <summary>
     /// How a series is drawn. The customised build's numeric values are not known from this
-    /// program (___226_DefaultUISetting.cs keeps one as a byte), so these are in plain order.
+    /// program (DefaultUISetting.cs keeps one as a byte), so these are in plain order.
     /// </summary>
     public enum RenderAs_MultiSeries
     {
