@@ -1,5 +1,5 @@
 // Stand-in for OSVersionExt (namespaces OSVersionExtension and OSVersionExt), which no package
-// registry serves. It holds only what Main_App.cs, UserAccountManagement.cs and WindowMain.2.xaml.cs
+// registry serves. It holds only what Main_App.cs, UserAccountManagement.cs and WindowMain.DeviceList.cs
 // use, and reads the running OS for real: the version .NET reports (Environment.OSVersion), whether
 // the OS is 64-bit, and on Windows the version numbers, installation type and Windows 10 version
 // values kept in the registry under HKLM\SOFTWARE\Microsoft\Windows NT\CurrentVersion, whose
