@@ -1,189 +1,123 @@
 using System;
-using System.Linq;
+
 
 namespace Main_App
 {
     /// <summary>
-    /// TouchDirection and the classes below are saved with DataContractSerializer; renaming or
-    /// removing a property changes the stored file format.
+    /// Beep 출력 방식: the beep driver's buzzer, or a Windows sound.
     /// </summary>
-    [Serializable]
-    public class TouchDirection
+    public enum BeepType
     {
-        public ScreenAngle ScreenAngleInfo { get; set; }
-        public bool Reverse_X { get; set; }
-        public bool Reverse_Y { get; set; }
-        public bool Change_XY { get; set; }
+        Buzzer,
+        Sound,
+    }
 
-        // range modify 
-        public int X_Min_Offset { get; set; }
-        public int X_Max_Offset { get; set; }
-        public int Y_Min_Offset { get; set; }
-        public int Y_Max_Offset { get; set; }
+    /// <summary>
+    /// Beep 출력 설정항목
+    /// </summary>
+    [Serializable()]
+    public class BeepSetupProp
+    {
+        /// <summary>
+        /// Beep 출력 사용 유무
+        /// </summary>
+        public bool IsActivate { get; set; }
 
-        public TouchDirection()
+
+
+        /// <summary>
+        /// Beep 출력 방식
+        /// </summary>
+        public BeepType Type { get; set; }
+        
+
+
+        /// <summary>
+        /// Buzzer 출력 주파수
+        /// </summary>
+        public int BuzzerFreq { get; set; }
+
+
+        /// <summary>
+        /// Buzzer 출력 시간
+        /// </summary>
+        public int BuzzerDuration { get; set; }
+        
+
+        /// <summary>
+        /// By default the buzzer is on at 500 Hz for a duration value of 100.
+        /// </summary>
+        public BeepSetupProp()
         {
-            ScreenAngleInfo = ScreenAngle.IS_0;
-            Reverse_X = false;
-            Reverse_Y = false;
-            Change_XY = false;
-            X_Min_Offset = 0;
-            X_Max_Offset = 0;
-            Y_Min_Offset = 0;
-            Y_Max_Offset = 0;
+            IsActivate = true;
+            Type = BeepType.Buzzer;
+            BuzzerFreq = 500;
+            BuzzerDuration = 100;
         }
     }
 
-    [Serializable]
-    public class TouchSettings
-    {
-        public DaemonReportType ReportType { get; set; }
-        public bool Left_Click_ClickOn_Touch { get; set; }
-        public bool Left_Click_DragOff { get; set; }
-        public bool Right_Click_ClickOn_Touch { get; set; }
-        public bool Right_Click_ClickOn_Release { get; set; }
-        public bool Right_Click_DisableRightClick { get; set; }
-        public int Right_Click_Area { get; set; }
-        public int Right_Click_Time { get; set; }
 
 
-        public TouchSettings()
-        {
-            ReportType = DaemonReportType.None;
-            Left_Click_ClickOn_Touch = false;
-            Left_Click_DragOff = false;
-            Right_Click_ClickOn_Touch = false;
-            Right_Click_ClickOn_Release = false;
-            Right_Click_DisableRightClick = false;
-            Right_Click_Area = 0;
-            Right_Click_Time = 0;
-        }
-    }
 
-    [Serializable]
-    public class CalibrationSettings
-    {
-        public int PalmRejectionSize { get; set; }
-        public int FingerThreshold { get; set; }
-        public int MaxID_Number { get; set; }
 
-        public CalibrationSettings()
-        {
-            PalmRejectionSize = 0;
-            FingerThreshold = 0;
-            MaxID_Number = 0;
-        }
-    }
 
-    #region -{{ Screen Setting }}-
-    [Serializable]
-    public class ScreenInfoSource
-    {
-        public int Screen_Left { get; set; }
-        public int Screen_Top { get; set; }
-        public int Width { get; set; }
-        public int Height { get; set; }
-    }
-
-    [Serializable]
-    public class DestScreenItem
-    {
-        public int MouseGenType { get; set; }
-        public int StartLocation_X { get; set; }
-        public int StartLocation_Y { get; set; }
-        public int ResWidth { get; set; }
-        public int ResHeight { get; set; }
-        public double dStartLocation_X { get; set; }
-        public double dStartLocation_Y { get; set; }
-        public double dResWidth { get; set; }
-        public double dResHeight{ get; set; }
-        public ScreenInfoSource SourceInfo { get; set; } = new ScreenInfoSource();
-    }
 
 
 
     /// <summary>
-    /// Builds the bounding rectangle of all monitors. It starts from the primary screen and grows
-    /// as each screen is added through CanvasUpdate.
+    /// Daemon Server 구동에 대한 설정사항
     /// </summary>
-    [Serializable]
-    public class ScreenBackCavasVariables
+    [Serializable()]
+    public class DaemonSettingItems : ICloneable
     {
-        // Define Back-Shif Position
-        public int Min_X { get; private set; }
-        public int Min_Y { get; private set; }
-        public int Max_X { get; private set; }
-        public int Max_Y { get; private set; }
+        /// <summary>
+        /// Beep 출력 설정항목
+        /// </summary>
+        public BeepSetupProp BeepInfo { get; set; }
 
-        // Resolution Information from Screen Array
-        public int ResWidth { get; private set; }
-        public int ResHeight { get; private set; }
 
-        // Zero-Shift Value by Monitor-Array Rectangle Size
-        public int ZeroShift_X { get; private set; }
-        public int ZeroShift_Y { get; private set; }
 
-        //Coordinate variables calculate result
-        public double X_Resolution { get; set; }
-        public double Y_Resolution { get; set; }
 
-        public ScreenBackCavasVariables(ModifiedScreenInfo primaryScreen)
+        /// <summary>
+        /// DO Status에 상태 출력을 표시 유무에 대한 설정 값
+        /// </summary>
+        public bool IdentifyEnable { get; set; }
+
+
+
+
+        public DaemonSettingItems()
         {
-            // With a null screen every value stays 0 until CanvasUpdate is called.
-            if (primaryScreen != null)
-            {
-                Min_X = primaryScreen.Bounds.X;
-                Min_Y = primaryScreen.Bounds.Y;
-                Max_X = primaryScreen.Bounds.Right;
-                Max_Y = primaryScreen.Bounds.Bottom;
-
-                RectCalculateValue(Min_X, Min_Y, Max_X, Max_Y);
-            }
+            BeepInfo = new BeepSetupProp();
+            IdentifyEnable = false;
         }
 
         /// <summary>
-        /// Only widens the rectangle and never shrinks it, so a monitor that is removed still
-        /// counts until a new instance is made.
+        /// BeepInfo is copied into a new BeepSetupProp, so the clone and the original
+        /// can be changed independently.
         /// </summary>
-        public void CanvasUpdate(ModifiedScreenInfo updated_screen)
+        public object Clone()
         {
-            if (updated_screen != null)
+            var clone = new DaemonSettingItems
             {
-                if (Min_X >= updated_screen.Bounds.X)
-                    Min_X = updated_screen.Bounds.X;
-                if (Min_Y >= updated_screen.Bounds.Y)
-                    Min_Y = updated_screen.Bounds.Y;
-
-                if (Max_X <= updated_screen.Bounds.Right)
-                    Max_X = updated_screen.Bounds.Right;
-                if (Max_Y <= updated_screen.Bounds.Bottom)
-                    Max_Y = updated_screen.Bounds.Bottom;
-
-                RectCalculateValue(Min_X, Min_Y, Max_X, Max_Y);
-            }
+                BeepInfo = this.BeepInfo == null ? null : new BeepSetupProp
+                {
+                    IsActivate = this.BeepInfo.IsActivate,
+                    Type = this.BeepInfo.Type,
+                    BuzzerFreq = this.BeepInfo.BuzzerFreq,
+                    BuzzerDuration = this.BeepInfo.BuzzerDuration
+                },
+                IdentifyEnable = this.IdentifyEnable
+            };
+            return clone;
         }
 
-        /// <summary>
-        /// ZeroShift moves the top-left corner to the origin. Example: minX = -1920 and maxX = 1920
-        /// give ResWidth 3840 and ZeroShift_X 1920.
-        /// </summary>
-        public void RectCalculateValue(int minX, int minY, int maxX, int maxY)
-        {
-            ResWidth = maxX - minX;
-            ResHeight = maxY - minY;
 
-
-            ZeroShift_X = 0;
-            ZeroShift_Y = 0;
-
-            // This test is the same as minX != 0; for zero the shift stays 0, which equals -minX
-            // anyway.
-            if (minX < 0 || minX > 0)
-                ZeroShift_X = (-1) * minX;
-
-            if (minY < 0 || minY > 0)
-                ZeroShift_Y = (-1) * minY;
-        }
     }
-    #endregion
+
+
+
+
+
+
 }
