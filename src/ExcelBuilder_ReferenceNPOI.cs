@@ -740,20 +740,20 @@ namespace Main_App
             {
                 for (int hidx = 0; hidx < this.HeaderInfo.SingleLineSeqHeaders.Length; hidx++)
                 {
-                    // Despite its name, this holds a column number: column = reference start
-                    // column + header index. The letter derived from it is used for the average
+                    // Column = reference start column + header index.
+                    // The letter derived from it is used for the average
                     // range. The average therefore reads the same column letter in the raw table,
                     // so the Ref-Avg block and the raw block must start in the same column for
                     // each average to line up with its node.
-                    int rowTemp1 = colRefStart + hidx;
-                    string colCharAlphaIndex = ExcelSubMethod.GetExcelColumnNumberToChar(rowTemp1);
+                    int colTemp1 = colRefStart + hidx;
+                    string colCharAlphaIndex = ExcelSubMethod.GetExcelColumnNumberToChar(colTemp1);
                     // The raw table header goes in the same position, offset from the raw start
                     // column. Data written later by SetRawData starts in that column.
                     int colTemp2 = colResultStart + hidx;
 
                     this.excelExt.SetValue(
                             rowRefStart - 1, 
-                            rowTemp1, 
+                            colTemp1, 
                             this.HeaderInfo.SingleLineSeqHeaders[hidx]);
 
                     {
@@ -767,7 +767,7 @@ namespace Main_App
                         formula += colCharAlphaIndex + maxRefGroup.ToString();
                         formula += ")), 0)";
 
-                        this.excelExt.SetFormula(rowRefStart, rowTemp1, formula);
+                        this.excelExt.SetFormula(rowRefStart, colTemp1, formula);
                     }
 
                     this.excelExt.SetValue(

@@ -61,22 +61,21 @@ namespace Main_App
                 this.resolution = resolution;
                 dispatcher.Invoke(DispatcherPriority.Send, new System.Action(() =>
                 {
-                    // The name is historical: these are boxes. Ids left in the copy after the loop
-                    // have lifted.
-                    Dictionary<int, DataVisualizer> old_ellipses = new Dictionary<int, Main_App.DataVisualizer>(_activeVisualizer);
+                    // Ids left in the copy after the loop have lifted.
+                    Dictionary<int, DataVisualizer> old_boxes = new Dictionary<int, Main_App.DataVisualizer>(_activeVisualizer);
 
-                    DataVisualizer newEllipse;
+                    DataVisualizer box;
                     for (int i = 0; i < arg.NumberOfTouch; i++)
                     {
-                        if (_activeVisualizer.TryGetValue(arg.listOfCoordinates[i].Id, out newEllipse))
+                        if (_activeVisualizer.TryGetValue(arg.listOfCoordinates[i].Id, out box))
                         {
-                            old_ellipses.Remove(arg.listOfCoordinates[i].Id);
+                            old_boxes.Remove(arg.listOfCoordinates[i].Id);
                         }
                         else
                         {
-                            newEllipse = new DataVisualizer();
-                            DrawCanvas.Children.Add(newEllipse);
-                            _activeVisualizer[arg.listOfCoordinates[i].Id] = newEllipse;
+                            box = new DataVisualizer();
+                            DrawCanvas.Children.Add(box);
+                            _activeVisualizer[arg.listOfCoordinates[i].Id] = box;
                         }
                         Point newPoint = AdjustPointToCanvas(new Point(arg.listOfCoordinates[i].X, arg.listOfCoordinates[i].Y), this.resolution);
                         // The box is placed by its top-left Margin and flips to the other side of
@@ -84,26 +83,26 @@ namespace Main_App
                         // box is created, ActualWidth and ActualHeight are still 0 because it has
                         // not been laid out, so it cannot flip yet.
                         Thickness newMargin = new Thickness(0, 0, 0, 0);
-                        if (newEllipse.ActualHeight + newPoint.Y > DrawCanvas.RenderSize.Height)
+                        if (box.ActualHeight + newPoint.Y > DrawCanvas.RenderSize.Height)
                         {
-                            newMargin.Top = newPoint.Y - newEllipse.ActualHeight;
+                            newMargin.Top = newPoint.Y - box.ActualHeight;
                         }
                         else
                         {
                             newMargin.Top = newPoint.Y;
                         }
-                        if (newEllipse.ActualWidth + newPoint.X > DrawCanvas.RenderSize.Width)
+                        if (box.ActualWidth + newPoint.X > DrawCanvas.RenderSize.Width)
                         {
-                            newMargin.Left = newPoint.X - newEllipse.ActualWidth;
+                            newMargin.Left = newPoint.X - box.ActualWidth;
                         }
                         else
                         {
                             newMargin.Left = newPoint.X;
                         }
-                        newEllipse.Margin = newMargin;
-                        newEllipse.SetTouchData(arg.listOfCoordinates[i].Id, new Point(arg.listOfCoordinates[i].X, arg.listOfCoordinates[i].Y));
+                        box.Margin = newMargin;
+                        box.SetTouchData(arg.listOfCoordinates[i].Id, new Point(arg.listOfCoordinates[i].X, arg.listOfCoordinates[i].Y));
                     }
-                    foreach (var item in old_ellipses)
+                    foreach (var item in old_boxes)
                     {
                         DrawCanvas.Children.Remove(item.Value);
                         _activeVisualizer.Remove(item.Key);
