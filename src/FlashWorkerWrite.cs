@@ -318,7 +318,7 @@ namespace Main_App
 
             // Each pass programs one 64-byte block, so an image of 130 bytes takes three passes
             // (0, 64 and 128), and the last pass is padded with zeros.
-            for (uint num = targetMem.StartAddress; num < binaryEndAddress; num = num + 64u)
+            for (uint blockAddress = targetMem.StartAddress; blockAddress < binaryEndAddress; blockAddress = blockAddress + 64u)
             {
                 // Before a stop leaves the loop, the control registers get the same values as at
                 // the normal end (1 at 62464 and 0 at 62468). This leaves the chip in the same
@@ -342,10 +342,10 @@ namespace Main_App
 
                 for (int i = 0; i < 64; i += 2)
                 {
-                    // The offset is relative to the area start, so num equal to StartAddress reads
+                    // The offset is relative to the area start, so blockAddress equal to StartAddress reads
                     // image byte 0. Bytes are copied in pairs, and the second byte of the final
                     // pair of an odd-length image is zero-filled.
-                    long ArrayIdx = (long)num - targetMem.StartAddress + i;
+                    long ArrayIdx = (long)blockAddress - targetMem.StartAddress + i;
                     if (ArrayIdx < this.protectDataArray.Length)
                     {
                         ls.Add(this.protectDataArray[ArrayIdx]);
@@ -361,7 +361,7 @@ namespace Main_App
 
 
                 WorkerResult writeres;
-                writeres = this.Write(num, ls);
+                writeres = this.Write(blockAddress, ls);
                 // Only an explicit FAIL aborts here. Any other result that is not SUCCESS is
                 // treated as a good write.
                 if (writeres.IsSuccess == Touch_Comm_result.FAIL)
@@ -375,7 +375,7 @@ namespace Main_App
                        DataParser.ParsingUnitToByte(0, NumberOfBytes.HWORD)
                     );
 
-                    return new MemoryWriteDetailResult { Result = false, Desc = string.Format("Download data Fail at 0x{0:X04}", num - targetMem.StartAddress) };
+                    return new MemoryWriteDetailResult { Result = false, Desc = string.Format("Download data Fail at 0x{0:X04}", blockAddress - targetMem.StartAddress) };
                 }
 
 
@@ -387,7 +387,7 @@ namespace Main_App
 
 
                 base.Write(
-                   (long)num,
+                   (long)blockAddress,
                    DataParser.ParsingUnitToByte(0, NumberOfBytes.HWORD)
                );
 
@@ -422,7 +422,7 @@ namespace Main_App
                            DataParser.ParsingUnitToByte(0, NumberOfBytes.HWORD)
                         );
 
-                        return new MemoryWriteDetailResult { Result = false, Desc = string.Format("Download data Fail at 0x{0:X04}", num - targetMem.StartAddress) };
+                        return new MemoryWriteDetailResult { Result = false, Desc = string.Format("Download data Fail at 0x{0:X04}", blockAddress - targetMem.StartAddress) };
                     }
                 }
                 while ((DataParser.ParsingByteToUnitSingle(writeres.resultData, NumberOfBytes.HWORD) & 4) == 0);
@@ -534,7 +534,7 @@ namespace Main_App
             // through erase, then program, then program-end, and the mode register is returned to
             // 0 after each page.
             long i = targetMem.StartAddress;
-            int num2 = 0;
+            int wstate = 0;
             // A break from this loop (stop, status timeout or page-data failure) still runs the
             // protect and wait-time restore below, and resultsBam then carries the failure. A
             // failed register write returns at once and skips that restore.
@@ -622,11 +622,11 @@ namespace Main_App
                 }
 
                 // Status confirmation after page erasure
-                bool flag = true;
+                bool pollSucceeded = true;
 
                 regAddress = GetRegAddress((uint)(i), All_EmemRegister.RegisterOffset.WSTATE);
-                num2 = 0;
-                int num3 = 0;
+                wstate = 0;
+                int pollCount = 0;
                 // This polls WSTATE about once per millisecond until it reads 1. After more than
                 // 1000 polls it gives up with a timeout, so each phase waits roughly one second at
                 // most.
@@ -637,16 +637,16 @@ namespace Main_App
                     WorkerResult ret = this.Read((long)regAddress, (long)(4));
                     if (ret.IsSuccess != Touch_Comm_result.SUCCESS)
                     {
-                        flag = false;
+                        pollSucceeded = false;
                         resultsBam = new MemoryWriteDetailResult();
                         resultsBam.Result = false;
                         resultsBam.Desc = "Prepare WTATE Read Fail";
                         break;
                     }
-                    num2 = DataParser.ParsingByteToUnitSingle(ret.resultData, NumberOfBytes.WORD);
-                    if (num3++ > (int)1000)
+                    wstate = DataParser.ParsingByteToUnitSingle(ret.resultData, NumberOfBytes.WORD);
+                    if (pollCount++ > (int)1000)
                     {
-                        flag = false;
+                        pollSucceeded = false;
                         resultsBam = new MemoryWriteDetailResult();
                         resultsBam.Result = false;
                         resultsBam.Desc = "Time Over Error after erase while Writing";
@@ -654,8 +654,8 @@ namespace Main_App
                     }
 
                 }
-                while (num2 != 1);
-                if (!flag)
+                while (wstate != 1);
+                if (!pollSucceeded)
                 {
                     break;
                 }
@@ -745,34 +745,34 @@ namespace Main_App
                     return results;
                 }
 
-                flag = true;
+                pollSucceeded = true;
                 regAddress = GetRegAddress((uint)i, All_EmemRegister.RegisterOffset.WSTATE);
-                num2 = 0;
-                num3 = 0;
+                wstate = 0;
+                pollCount = 0;
                 do
                 {
                     MsDelay(1);
                     WorkerResult ret = Read((long)regAddress, (long)(4));
                     if (ret.IsSuccess != Touch_Comm_result.SUCCESS)
                     {
-                        flag = false;
+                        pollSucceeded = false;
                         resultsBam = new MemoryWriteDetailResult();
                         resultsBam.Result = false;
                         resultsBam.Desc = "Finish WTATE Read Fail";
                         break;
                     }
-                    num2 = DataParser.ParsingByteToUnitSingle(ret.resultData, NumberOfBytes.WORD);
-                    if (num3++ > (int)1000)
+                    wstate = DataParser.ParsingByteToUnitSingle(ret.resultData, NumberOfBytes.WORD);
+                    if (pollCount++ > (int)1000)
                     {
-                        flag = false;
+                        pollSucceeded = false;
                         resultsBam = new MemoryWriteDetailResult();
                         resultsBam.Result = false;
                         resultsBam.Desc = "Time Over Error after program while Writing";
                         break;
                     }
                 }
-                while (num2 != 1);
-                if (!flag)
+                while (wstate != 1);
+                if (!pollSucceeded)
                 {
                     break;
                 }
@@ -846,7 +846,7 @@ namespace Main_App
             regAddress = GetRegAddress((uint)0x00010000, All_EmemRegister.RegisterOffset.TWWAIT);
             // This result is checked only after the log lines, so the finish message prints even
             // when this last write fails.
-            WorkerResult xretss = this.Write(regAddress, DataParser.ParsingUnitToByte(0xFF, NumberOfBytes.WORD));
+            WorkerResult lastWriteResult = this.Write(regAddress, DataParser.ParsingUnitToByte(0xFF, NumberOfBytes.WORD));
 
             // 2021.09.22 Write Finish.
             Console.WriteLine("-----------------------------------------------");
@@ -857,7 +857,7 @@ namespace Main_App
 
             // A failure in this final write takes priority over a failure recorded during the page
             // loop.
-            if (xretss.IsSuccess != Touch_Comm_result.SUCCESS)
+            if (lastWriteResult.IsSuccess != Touch_Comm_result.SUCCESS)
             {
                 results = new MemoryWriteDetailResult();
                 results.Result = false;

@@ -458,16 +458,16 @@ namespace Main_App
             {
                 if (conts.Content is ICustomContent_Control)
                 {
-                    ICustomContent_Control uccc = conts.Content as ICustomContent_Control;
+                    ICustomContent_Control contentControl = conts.Content as ICustomContent_Control;
                     // Every view whose item name equals oldName is renamed, and RenameItem is
                     // called once per match.
-                    if (uccc.GetUiContentItemDelegator().Name == oldName)
+                    if (contentControl.GetUiContentItemDelegator().Name == oldName)
                     {
-                        UiContentItemV6 item = uccc.GetUiContentItemDelegator();
+                        UiContentItemV6 item = contentControl.GetUiContentItemDelegator();
                         item.Name = newName;
                         // The renamed item is handed back to the control so its own copy agrees
                         // with the title.
-                        uccc.SetUiLayoutDelegator(item);
+                        contentControl.SetUiLayoutDelegator(item);
 
                         conts.Title = newName;
                         mContentItemInfo.RenameItem(oldName, newName);
