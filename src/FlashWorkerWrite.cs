@@ -126,7 +126,7 @@ namespace Main_App
                     List<byte> list = DataParser.ParsingUint32ToByte(0x1ACCE551, NumberOfBytes.WORD);
                     if (Write(0x400D5C00, list).IsSuccess != Touch_Comm_result.SUCCESS)
                     {
-                        MemWriteResult.Make(0x400D5C00, (int)0x1ACCE551, NumberOfBytes.WORD);
+                        MemWriteResult.Make(0x400D5C00, 0x1ACCE551, NumberOfBytes.WORD);
 
                         SetProgressValue(double.NaN, double.NaN, this.MyClassName + " :: WDT-UNLOCK fail", percentEnable: true);
                         if (OnWorkerComplete != null)
@@ -139,7 +139,7 @@ namespace Main_App
                     list = DataParser.ParsingUint32ToByte(0x00000000, NumberOfBytes.WORD);
                     if (Write(0x400D5008, list).IsSuccess != Touch_Comm_result.SUCCESS)
                     {
-                        MemWriteResult.Make(0x400D5008, (int)0, NumberOfBytes.WORD);
+                        MemWriteResult.Make(0x400D5008, 0, NumberOfBytes.WORD);
                         SetProgressValue(double.NaN, double.NaN, this.MyClassName + " :: WDT-Control fail", percentEnable: true);
                         if (OnWorkerComplete != null)
                         {
@@ -151,7 +151,7 @@ namespace Main_App
                     list = DataParser.ParsingUint32ToByte(0x00000000, NumberOfBytes.WORD);
                     if (Write(0x400D5C00, list).IsSuccess != Touch_Comm_result.SUCCESS)
                     {
-                        MemWriteResult.Make(0x400D5C00, (int)0, NumberOfBytes.WORD);
+                        MemWriteResult.Make(0x400D5C00, 0, NumberOfBytes.WORD);
                         SetProgressValue(double.NaN, double.NaN, this.MyClassName + " :: WDT-LOCK fail", percentEnable: true);
 
                         /* finish */
@@ -308,11 +308,11 @@ namespace Main_App
             // Writing 0 to 62464 and 8 to 62468 puts the controller into write mode before the
             // first block.
             base.Write(
-                (long)62464,
+                62464,
                 DataParser.ParsingUnitToByte(0, NumberOfBytes.HWORD)
            );
             base.Write(
-                (long)62468,
+                62468,
                 DataParser.ParsingUnitToByte(0x8, NumberOfBytes.HWORD)
            );
 
@@ -327,11 +327,11 @@ namespace Main_App
                 {
                     // 2021.09.22 
                     base.Write(
-                       (long)62464,
+                       62464,
                        DataParser.ParsingUnitToByte(1, NumberOfBytes.HWORD)
                    );
                     base.Write(
-                       (long)62468,
+                       62468,
                        DataParser.ParsingUnitToByte(0, NumberOfBytes.HWORD)
                     );
                     return new MemoryWriteDetailResult { Result = false, Desc = "Stopped by user." };
@@ -367,11 +367,11 @@ namespace Main_App
                 if (writeres.IsSuccess == Touch_Comm_result.FAIL)
                 {
                     base.Write(
-                       (long)62464,
+                       62464,
                        DataParser.ParsingUnitToByte(1, NumberOfBytes.HWORD)
                     );
                     base.Write(
-                       (long)62468,
+                       62468,
                        DataParser.ParsingUnitToByte(0, NumberOfBytes.HWORD)
                     );
 
@@ -381,7 +381,7 @@ namespace Main_App
 
                 // ctrl
                 base.Write(
-                    (long)62464,
+                    62464,
                     DataParser.ParsingUnitToByte(128, NumberOfBytes.HWORD)
                 );
 
@@ -399,11 +399,11 @@ namespace Main_App
                     if (this.isStop)
                     {
                         base.Write(
-                           (long)62464,
+                           62464,
                            DataParser.ParsingUnitToByte(1, NumberOfBytes.HWORD)
                         );
                         base.Write(
-                           (long)62468,
+                           62468,
                            DataParser.ParsingUnitToByte(0, NumberOfBytes.HWORD)
                         );
                         return new MemoryWriteDetailResult { Result = false, Desc = "Stopped by user." };
@@ -414,11 +414,11 @@ namespace Main_App
                     if (writeres.IsSuccess == Touch_Comm_result.FAIL)
                     {
                         base.Write(
-                           (long)62464,
+                           62464,
                            DataParser.ParsingUnitToByte(1, NumberOfBytes.HWORD)
                         );
                         base.Write(
-                           (long)62468,
+                           62468,
                            DataParser.ParsingUnitToByte(0, NumberOfBytes.HWORD)
                         );
 
@@ -429,7 +429,7 @@ namespace Main_App
 
                 // ctrl
                 base.Write(
-                    (long)62464,
+                    62464,
                      DataParser.ParsingUnitToByte(0, NumberOfBytes.HWORD)
                 );
 
@@ -440,13 +440,13 @@ namespace Main_App
              
             // ctrl
             base.Write(
-                (long)62464,
+                62464,
                 DataParser.ParsingUnitToByte(1, NumberOfBytes.HWORD)
             );
 
             // 2021.09.22
             base.Write(
-               (long)62468,
+               62468,
                DataParser.ParsingUnitToByte(0, NumberOfBytes.HWORD)
             );
 
@@ -480,45 +480,45 @@ namespace Main_App
 
             //   BAM
             // The setting timing of TRWAIT and TWWAIT must be the same as the boot code.
-            long regAddress = GetRegAddress(0U, All_EmemRegister.RegisterOffset.TRWAIT);
+            long regAddress = GetRegAddress(MAIN_BUFFER_EMEM0_R0, All_EmemRegister.RegisterOffset.TRWAIT);
             if (this.Write(regAddress, DataParser.ParsingUnitToByte(0xFF, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
-                results = MemWriteResult.Make(regAddress, (int)0xFF, NumberOfBytes.WORD);
+                results = MemWriteResult.Make(regAddress, 0xFF, NumberOfBytes.WORD);
                 return results;
             }
-            regAddress = GetRegAddress((uint)0x00010000, All_EmemRegister.RegisterOffset.TRWAIT);
+            regAddress = GetRegAddress(MAIN_BUFFER_EMEM1_R0, All_EmemRegister.RegisterOffset.TRWAIT);
             if (this.Write(regAddress, DataParser.ParsingUnitToByte(0xFF, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
-                results = MemWriteResult.Make(regAddress, (int)0xFF, NumberOfBytes.WORD);
+                results = MemWriteResult.Make(regAddress, 0xFF, NumberOfBytes.WORD);
                 return results;
             }
 
 
-            regAddress = GetRegAddress(0U, All_EmemRegister.RegisterOffset.TWWAIT);
+            regAddress = GetRegAddress(MAIN_BUFFER_EMEM0_R0, All_EmemRegister.RegisterOffset.TWWAIT);
             if (this.Write(regAddress, DataParser.ParsingUnitToByte(0xFF, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
-                results = MemWriteResult.Make(regAddress, (int)0xFF, NumberOfBytes.WORD);
+                results = MemWriteResult.Make(regAddress, 0xFF, NumberOfBytes.WORD);
                 return results;
             }
-            regAddress = GetRegAddress((uint)0x00010000, All_EmemRegister.RegisterOffset.TWWAIT);
+            regAddress = GetRegAddress(MAIN_BUFFER_EMEM1_R0, All_EmemRegister.RegisterOffset.TWWAIT);
             if (this.Write(regAddress, DataParser.ParsingUnitToByte(0xFF, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
-                results = MemWriteResult.Make(regAddress, (int)0xFF, NumberOfBytes.WORD);
+                results = MemWriteResult.Make(regAddress, 0xFF, NumberOfBytes.WORD);
                 return results;
             }
 
             // =>   2021.09.22 Protect  
             // 首先保护解除
-            regAddress = GetRegAddress(0U, All_EmemRegister.RegisterOffset.PROT);
+            regAddress = GetRegAddress(MAIN_BUFFER_EMEM0_R0, All_EmemRegister.RegisterOffset.PROT);
             if (this.Write(regAddress, DataParser.ParsingUnitToByte(0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
-                results = MemWriteResult.Make(regAddress, (int)0, NumberOfBytes.WORD);
+                results = MemWriteResult.Make(regAddress, 0, NumberOfBytes.WORD);
                 return results;
             }
-            regAddress = GetRegAddress((uint)0x00010000, All_EmemRegister.RegisterOffset.PROT);
+            regAddress = GetRegAddress(MAIN_BUFFER_EMEM1_R0, All_EmemRegister.RegisterOffset.PROT);
             if (this.Write(regAddress, DataParser.ParsingUnitToByte(0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
-                results = MemWriteResult.Make(regAddress, (int)0, NumberOfBytes.WORD);
+                results = MemWriteResult.Make(regAddress, 0, NumberOfBytes.WORD);
                 return results;
             }
 
@@ -554,7 +554,7 @@ namespace Main_App
 
 
                 //both side
-                long dstAddr = (i & 1048575U) <= 65535U ? 196608U : 524288U;
+                long dstAddr = (i & 1048575U) <= 65535U ? PAGE_BUFFER_EMEM0_R0 : PAGE_BUFFER_EMEM1_R0;
 
 
                 // The loop builds one 128-byte page from 32 four-byte words. Past the end of the
@@ -562,7 +562,7 @@ namespace Main_App
                 // when the length is not a multiple of 4.
                 for (int j = 0; j < 128; j += 4)
                 {
-                    long ArrayIdx = i - (long)((ulong)targetMem.StartAddress) + j;
+                    long ArrayIdx = i - targetMem.StartAddress + j;
                     if (ArrayIdx < this.protectDataArray.Length)
                     {
                         ls.Add(this.protectDataArray[ArrayIdx]);
@@ -593,7 +593,7 @@ namespace Main_App
                 // Page erase command
                 if (this.Write(i, DataParser.ParsingUnitToByte(0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(i, (int)0, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(i, 0, NumberOfBytes.WORD);
                     return results;
                 }
 
@@ -602,7 +602,7 @@ namespace Main_App
                 // Page erase
                 if (this.Write(regAddress, DataParser.ParsingUnitToByte(0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(regAddress, (int)0, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(regAddress, 0, NumberOfBytes.WORD);
                     return results;
                 }
 
@@ -617,7 +617,7 @@ namespace Main_App
                 // Page erase enable
                 if (this.Write(i, DataParser.ParsingUnitToByte(0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(i, (int)0, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(i, 0, NumberOfBytes.WORD);
                     return results;
                 }
 
@@ -634,7 +634,7 @@ namespace Main_App
                 {
                     MsDelay(1);
 
-                    WorkerResult ret = this.Read((long)regAddress, (long)(4));
+                    WorkerResult ret = this.Read(regAddress, 4);
                     if (ret.IsSuccess != Touch_Comm_result.SUCCESS)
                     {
                         pollSucceeded = false;
@@ -644,7 +644,7 @@ namespace Main_App
                         break;
                     }
                     wstate = DataParser.ParsingByteToUnitSingle(ret.resultData, NumberOfBytes.WORD);
-                    if (pollCount++ > (int)1000)
+                    if (pollCount++ > 1000)
                     {
                         pollSucceeded = false;
                         resultsBam = new MemoryWriteDetailResult();
@@ -667,7 +667,7 @@ namespace Main_App
                 // Page erase state reset
                 if (this.Write(regAddress, DataParser.ParsingUnitToByte(0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(regAddress, (int)0, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(regAddress, 0, NumberOfBytes.WORD);
                     return results;
                 }
 
@@ -680,14 +680,14 @@ namespace Main_App
                 regAddress = GetRegAddress((uint)i, All_EmemRegister.RegisterOffset.MODE);
                 if (this.Write(regAddress, DataParser.ParsingUnitToByte(4, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(regAddress, (int)4, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(regAddress, 4, NumberOfBytes.WORD);
                     return results;
                 }
 
                 // Program command now.
                 if (this.Write(i, DataParser.ParsingUnitToByte(0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(i, (int)0, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(i, 0, NumberOfBytes.WORD);
                     return results;
                 }
 
@@ -695,14 +695,14 @@ namespace Main_App
 
                 if (this.Write(regAddress, DataParser.ParsingUnitToByte(0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(regAddress, (int)0, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(regAddress, 0, NumberOfBytes.WORD);
                     return results;
                 }
 
                 // Program start
                 if (this.Write(regAddress, DataParser.ParsingUnitToByte(0x00000005, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(regAddress, (int)0x00000005, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(regAddress, 0x00000005, NumberOfBytes.WORD);
                     return results;
                 }
 
@@ -722,7 +722,7 @@ namespace Main_App
                 // program finish 
                 if (this.Write(regAddress, DataParser.ParsingUnitToByte(0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(regAddress, (int)0, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(regAddress, 0, NumberOfBytes.WORD);
                     return results;
                 }
 
@@ -734,14 +734,14 @@ namespace Main_App
                 // Program end
                 if (this.Write(regAddress, DataParser.ParsingUnitToByte(2, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(regAddress, (int)2, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(regAddress, 2, NumberOfBytes.WORD);
                     return results;
                 }
 
                 // Program end command
                 if (this.Write(i, DataParser.ParsingUnitToByte(0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(i, (int)0, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(i, 0, NumberOfBytes.WORD);
                     return results;
                 }
 
@@ -752,7 +752,7 @@ namespace Main_App
                 do
                 {
                     MsDelay(1);
-                    WorkerResult ret = Read((long)regAddress, (long)(4));
+                    WorkerResult ret = Read(regAddress, 4);
                     if (ret.IsSuccess != Touch_Comm_result.SUCCESS)
                     {
                         pollSucceeded = false;
@@ -762,7 +762,7 @@ namespace Main_App
                         break;
                     }
                     wstate = DataParser.ParsingByteToUnitSingle(ret.resultData, NumberOfBytes.WORD);
-                    if (pollCount++ > (int)1000)
+                    if (pollCount++ > 1000)
                     {
                         pollSucceeded = false;
                         resultsBam = new MemoryWriteDetailResult();
@@ -786,7 +786,7 @@ namespace Main_App
                 // Program close.
                 if (this.Write(regAddress, DataParser.ParsingUnitToByte(0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(regAddress, (int)0, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(regAddress, 0, NumberOfBytes.WORD);
                     return results;
                 }
 
@@ -810,13 +810,13 @@ namespace Main_App
             resultsBamFinish.Desc = "SuccessRes_init";
 
             // Write is finished. Protect is restored. 
-            regAddress = GetRegAddress(0U, All_EmemRegister.RegisterOffset.PROT);
+            regAddress = GetRegAddress(MAIN_BUFFER_EMEM0_R0, All_EmemRegister.RegisterOffset.PROT);
             if (this.Write(regAddress, DataParser.ParsingUnitToByte(0x00000001, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
                 resultsBamFinish = MemWriteResult.Make(regAddress, 0x00000001, NumberOfBytes.WORD);
                 return resultsBamFinish;
             }
-            regAddress = GetRegAddress(65536U, All_EmemRegister.RegisterOffset.PROT);
+            regAddress = GetRegAddress(MAIN_BUFFER_EMEM1_R0, All_EmemRegister.RegisterOffset.PROT);
             if (this.Write(regAddress, DataParser.ParsingUnitToByte(0x00000001, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
                 resultsBamFinish = MemWriteResult.Make(regAddress, 0x00000001, NumberOfBytes.WORD);
@@ -824,26 +824,26 @@ namespace Main_App
             }
 
             // =>  2021.09.22  BAM   end - start 
-            regAddress = GetRegAddress(0U, All_EmemRegister.RegisterOffset.TRWAIT);
+            regAddress = GetRegAddress(MAIN_BUFFER_EMEM0_R0, All_EmemRegister.RegisterOffset.TRWAIT);
             if (this.Write(regAddress, DataParser.ParsingUnitToByte(0x0000007F, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
                 resultsBamFinish = MemWriteResult.Make(regAddress, 0x0000007F, NumberOfBytes.WORD);
                 return resultsBamFinish;
             }
-            regAddress = GetRegAddress((uint)0x00010000, All_EmemRegister.RegisterOffset.TRWAIT);
+            regAddress = GetRegAddress(MAIN_BUFFER_EMEM1_R0, All_EmemRegister.RegisterOffset.TRWAIT);
             if (this.Write(regAddress, DataParser.ParsingUnitToByte(0x0000007F, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
                 resultsBamFinish = MemWriteResult.Make(regAddress, 0x0000007F, NumberOfBytes.WORD);
                 return resultsBamFinish;
             }
 
-            regAddress = GetRegAddress(0U, All_EmemRegister.RegisterOffset.TWWAIT);
+            regAddress = GetRegAddress(MAIN_BUFFER_EMEM0_R0, All_EmemRegister.RegisterOffset.TWWAIT);
             if (this.Write(regAddress, DataParser.ParsingUnitToByte(0xFF, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
-                resultsBamFinish = MemWriteResult.Make(regAddress, (int)0xFF, NumberOfBytes.WORD);
+                resultsBamFinish = MemWriteResult.Make(regAddress, 0xFF, NumberOfBytes.WORD);
                 return resultsBamFinish;
             }
-            regAddress = GetRegAddress((uint)0x00010000, All_EmemRegister.RegisterOffset.TWWAIT);
+            regAddress = GetRegAddress(MAIN_BUFFER_EMEM1_R0, All_EmemRegister.RegisterOffset.TWWAIT);
             // This result is checked only after the log lines, so the finish message prints even
             // when this last write fails.
             WorkerResult lastWriteResult = this.Write(regAddress, DataParser.ParsingUnitToByte(0xFF, NumberOfBytes.WORD));

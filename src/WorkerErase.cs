@@ -180,31 +180,31 @@ namespace Main_App
             // Set Flash Timing
 
             // Area0 Read Wait Time Register
-            long targetAddress = All_EmemRegister.GetRegAddress(0x0000, All_EmemRegister.RegisterOffset.TRWAIT);
+            long targetAddress = All_EmemRegister.GetRegAddress(All_EmemRegister.MAIN_BUFFER_EMEM0_R0, All_EmemRegister.RegisterOffset.TRWAIT);
             // Read and write waits are set to 0x00FF for the erase. The read wait is returned to
             // 0x007F at the end, and the write wait stays at 0x00FF.
             Write(targetAddress, DataParser.ParsingUnitToByte(0x00FF, NumberOfBytes.WORD));
 
             // Area1 Read Wait Time Register
-            targetAddress = All_EmemRegister.GetRegAddress(0x010000, All_EmemRegister.RegisterOffset.TRWAIT);
+            targetAddress = All_EmemRegister.GetRegAddress(All_EmemRegister.MAIN_BUFFER_EMEM1_R0, All_EmemRegister.RegisterOffset.TRWAIT);
             Write(targetAddress, DataParser.ParsingUnitToByte(0x00FF, NumberOfBytes.WORD));
 
             // Area0 Write Wait Time Register
-            targetAddress = All_EmemRegister.GetRegAddress(0x0000, All_EmemRegister.RegisterOffset.TWWAIT);
+            targetAddress = All_EmemRegister.GetRegAddress(All_EmemRegister.MAIN_BUFFER_EMEM0_R0, All_EmemRegister.RegisterOffset.TWWAIT);
             Write(targetAddress, DataParser.ParsingUnitToByte(0x00FF, NumberOfBytes.WORD));
 
             // Area1 Write Wait Time Register
-            targetAddress = All_EmemRegister.GetRegAddress(0x010000, All_EmemRegister.RegisterOffset.TWWAIT);
+            targetAddress = All_EmemRegister.GetRegAddress(All_EmemRegister.MAIN_BUFFER_EMEM1_R0, All_EmemRegister.RegisterOffset.TWWAIT);
             Write(targetAddress, DataParser.ParsingUnitToByte(0x00FF, NumberOfBytes.WORD));
 
             // Area0 Protection Mask Register
-            targetAddress = All_EmemRegister.GetRegAddress(0x0000, All_EmemRegister.RegisterOffset.PROT);
+            targetAddress = All_EmemRegister.GetRegAddress(All_EmemRegister.MAIN_BUFFER_EMEM0_R0, All_EmemRegister.RegisterOffset.PROT);
             // Clearing the protection mask on both areas must come before the mode sequence, or
             // the erase would run against protected areas.
             Write(targetAddress, DataParser.ParsingUnitToByte(0x0000, NumberOfBytes.WORD));
 
             // Area1 Protection Mask Register
-            targetAddress = All_EmemRegister.GetRegAddress(0x010000, All_EmemRegister.RegisterOffset.PROT);
+            targetAddress = All_EmemRegister.GetRegAddress(All_EmemRegister.MAIN_BUFFER_EMEM1_R0, All_EmemRegister.RegisterOffset.PROT);
             Write(targetAddress, DataParser.ParsingUnitToByte(0x0000, NumberOfBytes.WORD));
 
 
@@ -286,31 +286,31 @@ namespace Main_App
             }
 
             // Protection Mask Register
-            targetAddress = All_EmemRegister.GetRegAddress(0x0000, All_EmemRegister.RegisterOffset.PROT);
+            targetAddress = All_EmemRegister.GetRegAddress(All_EmemRegister.MAIN_BUFFER_EMEM0_R0, All_EmemRegister.RegisterOffset.PROT);
             // Sets protection back on both areas once both erases have finished. An early return
             // from the polling loop skips this and the timing restore.
             Write(targetAddress, DataParser.ParsingUnitToByte(0x0001, NumberOfBytes.WORD));
 
             // Protection Mask Register
-            targetAddress = All_EmemRegister.GetRegAddress(0x010000, All_EmemRegister.RegisterOffset.PROT);
+            targetAddress = All_EmemRegister.GetRegAddress(All_EmemRegister.MAIN_BUFFER_EMEM1_R0, All_EmemRegister.RegisterOffset.PROT);
             Write(targetAddress, DataParser.ParsingUnitToByte(0x0001, NumberOfBytes.WORD));
 
             // Rest to original value
 
             // Read Wait Time Register
-            targetAddress = All_EmemRegister.GetRegAddress(0x0000, All_EmemRegister.RegisterOffset.TRWAIT);
+            targetAddress = All_EmemRegister.GetRegAddress(All_EmemRegister.MAIN_BUFFER_EMEM0_R0, All_EmemRegister.RegisterOffset.TRWAIT);
             Write(targetAddress, DataParser.ParsingUnitToByte(0x007F, NumberOfBytes.WORD));
 
             // Read Wait Time Register
-            targetAddress = All_EmemRegister.GetRegAddress(0x010000, All_EmemRegister.RegisterOffset.TRWAIT);
+            targetAddress = All_EmemRegister.GetRegAddress(All_EmemRegister.MAIN_BUFFER_EMEM1_R0, All_EmemRegister.RegisterOffset.TRWAIT);
             Write(targetAddress, DataParser.ParsingUnitToByte(0x007F, NumberOfBytes.WORD));
 
             // Write Wait Time Register
-            targetAddress = All_EmemRegister.GetRegAddress(0x0000, All_EmemRegister.RegisterOffset.TWWAIT);
+            targetAddress = All_EmemRegister.GetRegAddress(All_EmemRegister.MAIN_BUFFER_EMEM0_R0, All_EmemRegister.RegisterOffset.TWWAIT);
             Write(targetAddress, DataParser.ParsingUnitToByte(0x00FF, NumberOfBytes.WORD));
 
             // Write Wait Time Register
-            targetAddress = All_EmemRegister.GetRegAddress(0x010000, All_EmemRegister.RegisterOffset.TWWAIT);
+            targetAddress = All_EmemRegister.GetRegAddress(All_EmemRegister.MAIN_BUFFER_EMEM1_R0, All_EmemRegister.RegisterOffset.TWWAIT);
             Write(targetAddress, DataParser.ParsingUnitToByte(0x00FF, NumberOfBytes.WORD));
 
             Result.Result = true;
