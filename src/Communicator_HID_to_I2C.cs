@@ -1091,9 +1091,7 @@ namespace Main_App
             }
 
             // -- Byte Serialize to uFT260_I2C_Status Structure -- //
-            uFT260_I2C_Status i2cState = Deserialiser.ReportToStructure<uFT260_I2C_Status>(uReqStr_getStatus);
-
-            return i2cState;
+            return Deserialiser.ReportToStructure<uFT260_I2C_Status>(uReqStr_getStatus);
         }
 
         /// <summary>

@@ -714,8 +714,7 @@ namespace Main_App
 		{
 			uint inverse_setBit = ~DestValue;
 
-			uint Ret = ((Prev_Data & inverse_setBit) | DestValue);
-			return Ret;
+			return ((Prev_Data & inverse_setBit) | DestValue);
 		}
 
 		// HEX string Parsing, in destinated range

@@ -367,9 +367,7 @@ namespace Main_App
                 i++;
             }
 
-            PropertyDescriptorCollection propCol = new PropertyDescriptorCollection(props);
-
-            return propCol;
+            return new PropertyDescriptorCollection(props);
         }
 
         public object GetPropertyOwner(PropertyDescriptor pd)

@@ -130,8 +130,7 @@ namespace Main_App
             // as "0x32D7,0x0001". The reader takes this same "vid,pid" form back.
             string vid = string.Format("0x{0:X4}", item_info.VID);
             string pid = string.Format("0x{0:X4}", item_info.PID);
-            string retStr = "" + vid + "," + pid;
-            return retStr;
+            return "" + vid + "," + pid;
         }
 
         /// <summary>

@@ -467,11 +467,9 @@ namespace Main_App
             var results = new MemoryWriteDetailResult();
 
             var resultsBam = new MemoryWriteDetailResult();
-            resultsBam = new MemoryWriteDetailResult();
             resultsBam.Result = true;
             resultsBam.Desc = "SuccessRes_init";
 
-            results = new MemoryWriteDetailResult();
             results.Result = true;
             results.Desc = "SuccessRes_init";
 
@@ -805,7 +803,6 @@ namespace Main_App
 
             //   BAM
             var resultsBamFinish = new MemoryWriteDetailResult();
-            resultsBamFinish = new MemoryWriteDetailResult();
             resultsBamFinish.Result = true;
             resultsBamFinish.Desc = "SuccessRes_init";
 

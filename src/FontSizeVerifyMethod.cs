@@ -51,8 +51,7 @@ namespace Main_App
 
         private static double Make_FontSizeVariable_NodeView(int textLength)
         {
-            double retVal = 0.6 - (textLength * 0.05);
-            return retVal;
+            return 0.6 - (textLength * 0.05);
         }
         /// <summary>
         /// Steps up by 1 while the text fits, or down by 1 while it is too big. The search stops at

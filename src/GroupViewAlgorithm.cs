@@ -172,9 +172,7 @@ namespace Main_App
 
         public object Clone()
         {
-            DrawAreaInformation acquire = new DrawAreaInformation(Col_Start, Col_End, Row_Start, Row_End);
-
-            return acquire;
+            return new DrawAreaInformation(Col_Start, Col_End, Row_Start, Row_End);
         }
     }
 

@@ -489,9 +489,7 @@ namespace Main_App
     {
         public static DefaultDocFileInformation GetDefault(DocFileType cmd = DocFileType.UNKNOWN)
         {
-            DefaultDocFileInformation def = new DefaultDocFileInformation(cmd, "", new List<string>(), "");
-
-            return def;
+            return new DefaultDocFileInformation(cmd, "", new List<string>(), "");
         }
         /// <summary>
         /// UNKNOWN and the CMD_MAXIMUM sentinel are not valid document types. Every other value

@@ -30,8 +30,7 @@ namespace Main_App
             DateTime DateTime_Now = DateTime.Now;
             string timeFormat = "MMM d yyyy HH:mm:ss";
             if(DateTime_Now.Day < 10) timeFormat = "MMM  d yyyy HH:mm:ss";
-            string _currTime = DateTime_Now.ToString(timeFormat, culture);
-            return _currTime;
+            return DateTime_Now.ToString(timeFormat, culture);
         }
 
         //int 로 넘어 오는 값에 대해서 inputSize를 확인하면서 패킷을 만들어 줌.

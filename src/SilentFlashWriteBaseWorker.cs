@@ -1378,8 +1378,7 @@ namespace Main_App
                 // Any failure to read the device properties, including a missing interface, maps
                 // to UNKNOWN_DEV.
                 var prop = ConnDevPropMethod.GetDevProp(basedown_tcInterface);
-                var devType = prop.DeviceType;
-                return devType;
+                return prop.DeviceType;
             }
             catch
             {

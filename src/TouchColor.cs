@@ -34,8 +34,7 @@ namespace Main_App
 
         public Color GetColor(int id)
         {            
-            Color color = _secondaryColors[id % _secondaryColors.Length];
-            return color;
+            return _secondaryColors[id % _secondaryColors.Length];
         }    
     } 
 }
