@@ -397,7 +397,7 @@ namespace Main_App
 
         #endregion ::::: [MainWindow] :::::
 
-        #region ::::: [AvaleonDock Control Methods] :::::
+        #region ::::: [AvalonDock Control Methods] :::::
 
 
         private void TaskBarProgressControl(bool enable)
@@ -681,7 +681,7 @@ namespace Main_App
             Save_PropertiesFile();
         }
 
-        #endregion ::::: [AvaleonDock Control Methods] :::::
+        #endregion ::::: [AvalonDock Control Methods] :::::
 
 
 
