@@ -126,7 +126,7 @@ namespace Main_App
                     List<byte> list = DataParser.ParsingUint32ToByte(0x1ACCE551, NumberOfBytes.WORD);
                     if (Write(0x400D5C00, list).IsSuccess != Touch_Comm_result.SUCCESS)
                     {
-                        MemWriteResult.Make(0x400D5C00, (int)0x1ACCE551, NumberOfBytes.WORD);
+                        MemWriteResult.Make(0x400D5C00, 0x1ACCE551, NumberOfBytes.WORD);
 
                         SetProgressValue(double.NaN, double.NaN, this.MyClassName + " :: WDT-UNLOCK fail", percentEnable: true);
                         if (OnWorkerComplete != null)
@@ -139,7 +139,7 @@ namespace Main_App
                     list = DataParser.ParsingUint32ToByte(0x00000000, NumberOfBytes.WORD);
                     if (Write(0x400D5008, list).IsSuccess != Touch_Comm_result.SUCCESS)
                     {
-                        MemWriteResult.Make(0x400D5008, (int)0, NumberOfBytes.WORD);
+                        MemWriteResult.Make(0x400D5008, 0, NumberOfBytes.WORD);
                         SetProgressValue(double.NaN, double.NaN, this.MyClassName + " :: WDT-Control fail", percentEnable: true);
                         if (OnWorkerComplete != null)
                         {
@@ -151,7 +151,7 @@ namespace Main_App
                     list = DataParser.ParsingUint32ToByte(0x00000000, NumberOfBytes.WORD);
                     if (Write(0x400D5C00, list).IsSuccess != Touch_Comm_result.SUCCESS)
                     {
-                        MemWriteResult.Make(0x400D5C00, (int)0, NumberOfBytes.WORD);
+                        MemWriteResult.Make(0x400D5C00, 0, NumberOfBytes.WORD);
                         SetProgressValue(double.NaN, double.NaN, this.MyClassName + " :: WDT-LOCK fail", percentEnable: true);
 
                         /* finish */
@@ -308,17 +308,17 @@ namespace Main_App
             // Writing 0 to 62464 and 8 to 62468 puts the controller into write mode before the
             // first block.
             base.Write(
-                (long)62464,
+                62464,
                 DataParser.ParsingUnitToByte(0, NumberOfBytes.HWORD)
            );
             base.Write(
-                (long)62468,
+                62468,
                 DataParser.ParsingUnitToByte(0x8, NumberOfBytes.HWORD)
            );
 
             // Each pass programs one 64-byte block, so an image of 130 bytes takes three passes
             // (0, 64 and 128), and the last pass is padded with zeros.
-            for (uint num = targetMem.StartAddress; num < binaryEndAddress; num = num + 64u)
+            for (uint blockAddress = targetMem.StartAddress; blockAddress < binaryEndAddress; blockAddress = blockAddress + 64u)
             {
                 // Before a stop leaves the loop, the control registers get the same values as at
                 // the normal end (1 at 62464 and 0 at 62468). This leaves the chip in the same
@@ -327,11 +327,11 @@ namespace Main_App
                 {
                     // 2021.09.22 
                     base.Write(
-                       (long)62464,
+                       62464,
                        DataParser.ParsingUnitToByte(1, NumberOfBytes.HWORD)
                    );
                     base.Write(
-                       (long)62468,
+                       62468,
                        DataParser.ParsingUnitToByte(0, NumberOfBytes.HWORD)
                     );
                     return new MemoryWriteDetailResult { Result = false, Desc = "Stopped by user." };
@@ -342,10 +342,10 @@ namespace Main_App
 
                 for (int i = 0; i < 64; i += 2)
                 {
-                    // The offset is relative to the area start, so num equal to StartAddress reads
+                    // The offset is relative to the area start, so blockAddress equal to StartAddress reads
                     // image byte 0. Bytes are copied in pairs, and the second byte of the final
                     // pair of an odd-length image is zero-filled.
-                    long ArrayIdx = (long)num - targetMem.StartAddress + i;
+                    long ArrayIdx = (long)blockAddress - targetMem.StartAddress + i;
                     if (ArrayIdx < this.protectDataArray.Length)
                     {
                         ls.Add(this.protectDataArray[ArrayIdx]);
@@ -361,33 +361,33 @@ namespace Main_App
 
 
                 WorkerResult writeres;
-                writeres = this.Write(num, ls);
+                writeres = this.Write(blockAddress, ls);
                 // Only an explicit FAIL aborts here. Any other result that is not SUCCESS is
                 // treated as a good write.
                 if (writeres.IsSuccess == Touch_Comm_result.FAIL)
                 {
                     base.Write(
-                       (long)62464,
+                       62464,
                        DataParser.ParsingUnitToByte(1, NumberOfBytes.HWORD)
                     );
                     base.Write(
-                       (long)62468,
+                       62468,
                        DataParser.ParsingUnitToByte(0, NumberOfBytes.HWORD)
                     );
 
-                    return new MemoryWriteDetailResult { Result = false, Desc = string.Format("Download data Fail at 0x{0:X04}", num - targetMem.StartAddress) };
+                    return new MemoryWriteDetailResult { Result = false, Desc = string.Format("Download data Fail at 0x{0:X04}", blockAddress - targetMem.StartAddress) };
                 }
 
 
                 // ctrl
                 base.Write(
-                    (long)62464,
+                    62464,
                     DataParser.ParsingUnitToByte(128, NumberOfBytes.HWORD)
                 );
 
 
                 base.Write(
-                   (long)num,
+                   (long)blockAddress,
                    DataParser.ParsingUnitToByte(0, NumberOfBytes.HWORD)
                );
 
@@ -399,11 +399,11 @@ namespace Main_App
                     if (this.isStop)
                     {
                         base.Write(
-                           (long)62464,
+                           62464,
                            DataParser.ParsingUnitToByte(1, NumberOfBytes.HWORD)
                         );
                         base.Write(
-                           (long)62468,
+                           62468,
                            DataParser.ParsingUnitToByte(0, NumberOfBytes.HWORD)
                         );
                         return new MemoryWriteDetailResult { Result = false, Desc = "Stopped by user." };
@@ -414,22 +414,22 @@ namespace Main_App
                     if (writeres.IsSuccess == Touch_Comm_result.FAIL)
                     {
                         base.Write(
-                           (long)62464,
+                           62464,
                            DataParser.ParsingUnitToByte(1, NumberOfBytes.HWORD)
                         );
                         base.Write(
-                           (long)62468,
+                           62468,
                            DataParser.ParsingUnitToByte(0, NumberOfBytes.HWORD)
                         );
 
-                        return new MemoryWriteDetailResult { Result = false, Desc = string.Format("Download data Fail at 0x{0:X04}", num - targetMem.StartAddress) };
+                        return new MemoryWriteDetailResult { Result = false, Desc = string.Format("Download data Fail at 0x{0:X04}", blockAddress - targetMem.StartAddress) };
                     }
                 }
                 while ((DataParser.ParsingByteToUnitSingle(writeres.resultData, NumberOfBytes.HWORD) & 4) == 0);
 
                 // ctrl
                 base.Write(
-                    (long)62464,
+                    62464,
                      DataParser.ParsingUnitToByte(0, NumberOfBytes.HWORD)
                 );
 
@@ -440,13 +440,13 @@ namespace Main_App
              
             // ctrl
             base.Write(
-                (long)62464,
+                62464,
                 DataParser.ParsingUnitToByte(1, NumberOfBytes.HWORD)
             );
 
             // 2021.09.22
             base.Write(
-               (long)62468,
+               62468,
                DataParser.ParsingUnitToByte(0, NumberOfBytes.HWORD)
             );
 
@@ -467,11 +467,9 @@ namespace Main_App
             var results = new MemoryWriteDetailResult();
 
             var resultsBam = new MemoryWriteDetailResult();
-            resultsBam = new MemoryWriteDetailResult();
             resultsBam.Result = true;
             resultsBam.Desc = "SuccessRes_init";
 
-            results = new MemoryWriteDetailResult();
             results.Result = true;
             results.Desc = "SuccessRes_init";
 
@@ -480,45 +478,45 @@ namespace Main_App
 
             //   BAM
             // The setting timing of TRWAIT and TWWAIT must be the same as the boot code.
-            long regAddress = GetRegAddress(0U, All_EmemRegister.RegisterOffset.TRWAIT);
+            long regAddress = GetRegAddress(MAIN_BUFFER_EMEM0_R0, All_EmemRegister.RegisterOffset.TRWAIT);
             if (this.Write(regAddress, DataParser.ParsingUnitToByte(0xFF, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
-                results = MemWriteResult.Make(regAddress, (int)0xFF, NumberOfBytes.WORD);
+                results = MemWriteResult.Make(regAddress, 0xFF, NumberOfBytes.WORD);
                 return results;
             }
-            regAddress = GetRegAddress((uint)0x00010000, All_EmemRegister.RegisterOffset.TRWAIT);
+            regAddress = GetRegAddress(MAIN_BUFFER_EMEM1_R0, All_EmemRegister.RegisterOffset.TRWAIT);
             if (this.Write(regAddress, DataParser.ParsingUnitToByte(0xFF, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
-                results = MemWriteResult.Make(regAddress, (int)0xFF, NumberOfBytes.WORD);
+                results = MemWriteResult.Make(regAddress, 0xFF, NumberOfBytes.WORD);
                 return results;
             }
 
 
-            regAddress = GetRegAddress(0U, All_EmemRegister.RegisterOffset.TWWAIT);
+            regAddress = GetRegAddress(MAIN_BUFFER_EMEM0_R0, All_EmemRegister.RegisterOffset.TWWAIT);
             if (this.Write(regAddress, DataParser.ParsingUnitToByte(0xFF, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
-                results = MemWriteResult.Make(regAddress, (int)0xFF, NumberOfBytes.WORD);
+                results = MemWriteResult.Make(regAddress, 0xFF, NumberOfBytes.WORD);
                 return results;
             }
-            regAddress = GetRegAddress((uint)0x00010000, All_EmemRegister.RegisterOffset.TWWAIT);
+            regAddress = GetRegAddress(MAIN_BUFFER_EMEM1_R0, All_EmemRegister.RegisterOffset.TWWAIT);
             if (this.Write(regAddress, DataParser.ParsingUnitToByte(0xFF, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
-                results = MemWriteResult.Make(regAddress, (int)0xFF, NumberOfBytes.WORD);
+                results = MemWriteResult.Make(regAddress, 0xFF, NumberOfBytes.WORD);
                 return results;
             }
 
             // =>   2021.09.22 Protect  
             // 首先保护解除
-            regAddress = GetRegAddress(0U, All_EmemRegister.RegisterOffset.PROT);
+            regAddress = GetRegAddress(MAIN_BUFFER_EMEM0_R0, All_EmemRegister.RegisterOffset.PROT);
             if (this.Write(regAddress, DataParser.ParsingUnitToByte(0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
-                results = MemWriteResult.Make(regAddress, (int)0, NumberOfBytes.WORD);
+                results = MemWriteResult.Make(regAddress, 0, NumberOfBytes.WORD);
                 return results;
             }
-            regAddress = GetRegAddress((uint)0x00010000, All_EmemRegister.RegisterOffset.PROT);
+            regAddress = GetRegAddress(MAIN_BUFFER_EMEM1_R0, All_EmemRegister.RegisterOffset.PROT);
             if (this.Write(regAddress, DataParser.ParsingUnitToByte(0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
-                results = MemWriteResult.Make(regAddress, (int)0, NumberOfBytes.WORD);
+                results = MemWriteResult.Make(regAddress, 0, NumberOfBytes.WORD);
                 return results;
             }
 
@@ -534,7 +532,7 @@ namespace Main_App
             // through erase, then program, then program-end, and the mode register is returned to
             // 0 after each page.
             long i = targetMem.StartAddress;
-            int num2 = 0;
+            int wstate = 0;
             // A break from this loop (stop, status timeout or page-data failure) still runs the
             // protect and wait-time restore below, and resultsBam then carries the failure. A
             // failed register write returns at once and skips that restore.
@@ -554,7 +552,7 @@ namespace Main_App
 
 
                 //both side
-                long dstAddr = (i & 1048575U) <= 65535U ? 196608U : 524288U;
+                long dstAddr = (i & 1048575U) <= 65535U ? PAGE_BUFFER_EMEM0_R0 : PAGE_BUFFER_EMEM1_R0;
 
 
                 // The loop builds one 128-byte page from 32 four-byte words. Past the end of the
@@ -562,7 +560,7 @@ namespace Main_App
                 // when the length is not a multiple of 4.
                 for (int j = 0; j < 128; j += 4)
                 {
-                    long ArrayIdx = i - (long)((ulong)targetMem.StartAddress) + j;
+                    long ArrayIdx = i - targetMem.StartAddress + j;
                     if (ArrayIdx < this.protectDataArray.Length)
                     {
                         ls.Add(this.protectDataArray[ArrayIdx]);
@@ -593,7 +591,7 @@ namespace Main_App
                 // Page erase command
                 if (this.Write(i, DataParser.ParsingUnitToByte(0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(i, (int)0, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(i, 0, NumberOfBytes.WORD);
                     return results;
                 }
 
@@ -602,7 +600,7 @@ namespace Main_App
                 // Page erase
                 if (this.Write(regAddress, DataParser.ParsingUnitToByte(0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(regAddress, (int)0, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(regAddress, 0, NumberOfBytes.WORD);
                     return results;
                 }
 
@@ -617,16 +615,16 @@ namespace Main_App
                 // Page erase enable
                 if (this.Write(i, DataParser.ParsingUnitToByte(0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(i, (int)0, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(i, 0, NumberOfBytes.WORD);
                     return results;
                 }
 
                 // Status confirmation after page erasure
-                bool flag = true;
+                bool pollSucceeded = true;
 
                 regAddress = GetRegAddress((uint)(i), All_EmemRegister.RegisterOffset.WSTATE);
-                num2 = 0;
-                int num3 = 0;
+                wstate = 0;
+                int pollCount = 0;
                 // This polls WSTATE about once per millisecond until it reads 1. After more than
                 // 1000 polls it gives up with a timeout, so each phase waits roughly one second at
                 // most.
@@ -634,19 +632,19 @@ namespace Main_App
                 {
                     MsDelay(1);
 
-                    WorkerResult ret = this.Read((long)regAddress, (long)(4));
+                    WorkerResult ret = this.Read(regAddress, 4);
                     if (ret.IsSuccess != Touch_Comm_result.SUCCESS)
                     {
-                        flag = false;
+                        pollSucceeded = false;
                         resultsBam = new MemoryWriteDetailResult();
                         resultsBam.Result = false;
                         resultsBam.Desc = "Prepare WTATE Read Fail";
                         break;
                     }
-                    num2 = DataParser.ParsingByteToUnitSingle(ret.resultData, NumberOfBytes.WORD);
-                    if (num3++ > (int)1000)
+                    wstate = DataParser.ParsingByteToUnitSingle(ret.resultData, NumberOfBytes.WORD);
+                    if (pollCount++ > 1000)
                     {
-                        flag = false;
+                        pollSucceeded = false;
                         resultsBam = new MemoryWriteDetailResult();
                         resultsBam.Result = false;
                         resultsBam.Desc = "Time Over Error after erase while Writing";
@@ -654,8 +652,8 @@ namespace Main_App
                     }
 
                 }
-                while (num2 != 1);
-                if (!flag)
+                while (wstate != 1);
+                if (!pollSucceeded)
                 {
                     break;
                 }
@@ -667,7 +665,7 @@ namespace Main_App
                 // Page erase state reset
                 if (this.Write(regAddress, DataParser.ParsingUnitToByte(0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(regAddress, (int)0, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(regAddress, 0, NumberOfBytes.WORD);
                     return results;
                 }
 
@@ -680,14 +678,14 @@ namespace Main_App
                 regAddress = GetRegAddress((uint)i, All_EmemRegister.RegisterOffset.MODE);
                 if (this.Write(regAddress, DataParser.ParsingUnitToByte(4, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(regAddress, (int)4, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(regAddress, 4, NumberOfBytes.WORD);
                     return results;
                 }
 
                 // Program command now.
                 if (this.Write(i, DataParser.ParsingUnitToByte(0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(i, (int)0, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(i, 0, NumberOfBytes.WORD);
                     return results;
                 }
 
@@ -695,14 +693,14 @@ namespace Main_App
 
                 if (this.Write(regAddress, DataParser.ParsingUnitToByte(0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(regAddress, (int)0, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(regAddress, 0, NumberOfBytes.WORD);
                     return results;
                 }
 
                 // Program start
                 if (this.Write(regAddress, DataParser.ParsingUnitToByte(0x00000005, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(regAddress, (int)0x00000005, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(regAddress, 0x00000005, NumberOfBytes.WORD);
                     return results;
                 }
 
@@ -722,7 +720,7 @@ namespace Main_App
                 // program finish 
                 if (this.Write(regAddress, DataParser.ParsingUnitToByte(0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(regAddress, (int)0, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(regAddress, 0, NumberOfBytes.WORD);
                     return results;
                 }
 
@@ -734,45 +732,45 @@ namespace Main_App
                 // Program end
                 if (this.Write(regAddress, DataParser.ParsingUnitToByte(2, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(regAddress, (int)2, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(regAddress, 2, NumberOfBytes.WORD);
                     return results;
                 }
 
                 // Program end command
                 if (this.Write(i, DataParser.ParsingUnitToByte(0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(i, (int)0, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(i, 0, NumberOfBytes.WORD);
                     return results;
                 }
 
-                flag = true;
+                pollSucceeded = true;
                 regAddress = GetRegAddress((uint)i, All_EmemRegister.RegisterOffset.WSTATE);
-                num2 = 0;
-                num3 = 0;
+                wstate = 0;
+                pollCount = 0;
                 do
                 {
                     MsDelay(1);
-                    WorkerResult ret = Read((long)regAddress, (long)(4));
+                    WorkerResult ret = Read(regAddress, 4);
                     if (ret.IsSuccess != Touch_Comm_result.SUCCESS)
                     {
-                        flag = false;
+                        pollSucceeded = false;
                         resultsBam = new MemoryWriteDetailResult();
                         resultsBam.Result = false;
                         resultsBam.Desc = "Finish WTATE Read Fail";
                         break;
                     }
-                    num2 = DataParser.ParsingByteToUnitSingle(ret.resultData, NumberOfBytes.WORD);
-                    if (num3++ > (int)1000)
+                    wstate = DataParser.ParsingByteToUnitSingle(ret.resultData, NumberOfBytes.WORD);
+                    if (pollCount++ > 1000)
                     {
-                        flag = false;
+                        pollSucceeded = false;
                         resultsBam = new MemoryWriteDetailResult();
                         resultsBam.Result = false;
                         resultsBam.Desc = "Time Over Error after program while Writing";
                         break;
                     }
                 }
-                while (num2 != 1);
-                if (!flag)
+                while (wstate != 1);
+                if (!pollSucceeded)
                 {
                     break;
                 }
@@ -786,7 +784,7 @@ namespace Main_App
                 // Program close.
                 if (this.Write(regAddress, DataParser.ParsingUnitToByte(0, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
                 {
-                    results = MemWriteResult.Make(regAddress, (int)0, NumberOfBytes.WORD);
+                    results = MemWriteResult.Make(regAddress, 0, NumberOfBytes.WORD);
                     return results;
                 }
 
@@ -805,18 +803,17 @@ namespace Main_App
 
             //   BAM
             var resultsBamFinish = new MemoryWriteDetailResult();
-            resultsBamFinish = new MemoryWriteDetailResult();
             resultsBamFinish.Result = true;
             resultsBamFinish.Desc = "SuccessRes_init";
 
             // Write is finished. Protect is restored. 
-            regAddress = GetRegAddress(0U, All_EmemRegister.RegisterOffset.PROT);
+            regAddress = GetRegAddress(MAIN_BUFFER_EMEM0_R0, All_EmemRegister.RegisterOffset.PROT);
             if (this.Write(regAddress, DataParser.ParsingUnitToByte(0x00000001, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
                 resultsBamFinish = MemWriteResult.Make(regAddress, 0x00000001, NumberOfBytes.WORD);
                 return resultsBamFinish;
             }
-            regAddress = GetRegAddress(65536U, All_EmemRegister.RegisterOffset.PROT);
+            regAddress = GetRegAddress(MAIN_BUFFER_EMEM1_R0, All_EmemRegister.RegisterOffset.PROT);
             if (this.Write(regAddress, DataParser.ParsingUnitToByte(0x00000001, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
                 resultsBamFinish = MemWriteResult.Make(regAddress, 0x00000001, NumberOfBytes.WORD);
@@ -824,29 +821,29 @@ namespace Main_App
             }
 
             // =>  2021.09.22  BAM   end - start 
-            regAddress = GetRegAddress(0U, All_EmemRegister.RegisterOffset.TRWAIT);
+            regAddress = GetRegAddress(MAIN_BUFFER_EMEM0_R0, All_EmemRegister.RegisterOffset.TRWAIT);
             if (this.Write(regAddress, DataParser.ParsingUnitToByte(0x0000007F, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
                 resultsBamFinish = MemWriteResult.Make(regAddress, 0x0000007F, NumberOfBytes.WORD);
                 return resultsBamFinish;
             }
-            regAddress = GetRegAddress((uint)0x00010000, All_EmemRegister.RegisterOffset.TRWAIT);
+            regAddress = GetRegAddress(MAIN_BUFFER_EMEM1_R0, All_EmemRegister.RegisterOffset.TRWAIT);
             if (this.Write(regAddress, DataParser.ParsingUnitToByte(0x0000007F, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
                 resultsBamFinish = MemWriteResult.Make(regAddress, 0x0000007F, NumberOfBytes.WORD);
                 return resultsBamFinish;
             }
 
-            regAddress = GetRegAddress(0U, All_EmemRegister.RegisterOffset.TWWAIT);
+            regAddress = GetRegAddress(MAIN_BUFFER_EMEM0_R0, All_EmemRegister.RegisterOffset.TWWAIT);
             if (this.Write(regAddress, DataParser.ParsingUnitToByte(0xFF, NumberOfBytes.WORD)).IsSuccess != Touch_Comm_result.SUCCESS)
             {
-                resultsBamFinish = MemWriteResult.Make(regAddress, (int)0xFF, NumberOfBytes.WORD);
+                resultsBamFinish = MemWriteResult.Make(regAddress, 0xFF, NumberOfBytes.WORD);
                 return resultsBamFinish;
             }
-            regAddress = GetRegAddress((uint)0x00010000, All_EmemRegister.RegisterOffset.TWWAIT);
+            regAddress = GetRegAddress(MAIN_BUFFER_EMEM1_R0, All_EmemRegister.RegisterOffset.TWWAIT);
             // This result is checked only after the log lines, so the finish message prints even
             // when this last write fails.
-            WorkerResult xretss = this.Write(regAddress, DataParser.ParsingUnitToByte(0xFF, NumberOfBytes.WORD));
+            WorkerResult lastWriteResult = this.Write(regAddress, DataParser.ParsingUnitToByte(0xFF, NumberOfBytes.WORD));
 
             // 2021.09.22 Write Finish.
             Console.WriteLine("-----------------------------------------------");
@@ -857,7 +854,7 @@ namespace Main_App
 
             // A failure in this final write takes priority over a failure recorded during the page
             // loop.
-            if (xretss.IsSuccess != Touch_Comm_result.SUCCESS)
+            if (lastWriteResult.IsSuccess != Touch_Comm_result.SUCCESS)
             {
                 results = new MemoryWriteDetailResult();
                 results.Result = false;
