@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 
 namespace Main_App
 {
@@ -241,5 +242,39 @@ namespace Main_App
         }
         #endregion
     }
-   
+
+    /// <summary>
+    /// Lets a contents file name only the map's own types, enums, primitives, strings and the
+    /// generic collections the map is made of; any other type in the file ends the load.
+    /// </summary>
+    public sealed class UiContentItemMapBinder : SerializationBinder
+    {
+        private static readonly string[] COLLECTION_TYPES =
+        {
+            "System.Collections.Generic.List`1", "System.Collections.Generic.Dictionary`2",
+            "System.Collections.Generic.KeyValuePair`2", "System.Collections.Generic.GenericEqualityComparer`1",
+            "System.Collections.Generic.ObjectEqualityComparer`1", "System.Collections.Generic.EnumEqualityComparer`1",
+        };
+
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = Type.GetType(typeName + ", " + assemblyName);
+            if (type == null || !IsAllowed(type))
+            {
+                throw new SerializationException("Type not allowed in a contents file: " + typeName);
+            }
+            return type;
+        }
+
+        private static bool IsAllowed(Type type)
+        {
+            if (type.IsArray)
+                return IsAllowed(type.GetElementType());
+            bool ownType = type.Assembly == typeof(UiContentItemMapV6).Assembly;
+            if (type.IsGenericType)
+                return (ownType || Array.IndexOf(COLLECTION_TYPES, type.GetGenericTypeDefinition().FullName) >= 0)
+                    && Array.TrueForAll(type.GetGenericArguments(), IsAllowed);
+            return ownType || type.IsPrimitive || type.IsEnum || type == typeof(string);
+        }
+    }
 }

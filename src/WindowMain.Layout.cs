@@ -504,7 +504,7 @@ namespace Main_App
             {
                 using (System.IO.Stream stream = System.IO.File.OpenRead(filename))
                 {
-                    var formatter = new BinaryFormatter();
+                    var formatter = new BinaryFormatter() { Binder = new UiContentItemMapBinder() };
                     mContentItemInfo = (UiContentItemMapV6)formatter.Deserialize(stream);
                     mContentItemInfo.setUserAccount(USER_ACCOUNT);
                 }

@@ -18,7 +18,7 @@ namespace Main_App.Tests
             var stream = new MemoryStream();
             new BinaryFormatter().Serialize(stream, map);
             stream.Position = 0;
-            var loaded = (UiContentItemMapV6)new BinaryFormatter().Deserialize(stream);
+            var loaded = (UiContentItemMapV6)new BinaryFormatter() { Binder = new UiContentItemMapBinder() }.Deserialize(stream);
 
             Assert.Equal(new[] { "Registers", "Nodes" }, loaded.GetiListCollector().ConvertAll(i => i.Name).ToArray());
             Assert.Equal(0x20000100u, loaded.GetItem(0).Address);
@@ -26,6 +26,12 @@ namespace Main_App.Tests
             Assert.Equal(12, loaded.GetItem(1).Node_Row);
             Assert.Equal(1280, loaded.getMainWindowSizeRegister()._windowWidth);
             Assert.Equal(30, loaded.getMainWindowSizeRegister()._windowTop);
+
+            // A file holding a type that is no part of the map is refused.
+            stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, new System.Collections.Generic.List<System.Version> { new System.Version(1, 2) });
+            stream.Position = 0;
+            Assert.Throws<System.Runtime.Serialization.SerializationException>(() => new BinaryFormatter() { Binder = new UiContentItemMapBinder() }.Deserialize(stream));
         }
     }
 }
