@@ -361,18 +361,18 @@ namespace Main_App
 
         /// <summary>
         /// Stops the worker. The event is signalled so a worker blocked in WaitOne sees the flag,
-        /// and Join waits at most 800 ms. Both queues are discarded without reporting their
-        /// requests.
+        /// and Join waits at most 800 ms; a worker still inside a transfer then leaves its loop
+        /// after it. Both queues are discarded without reporting their requests.
         /// </summary>
         public void Communicator_Close()
         {
             CommWorker_isRunning = false;
             ARE.Set();
-            commWorkerThread.Join(800);
+            bool workerStopped = commWorkerThread.Join(800);
             commWorkerThread = null;
             commReqList = new RequestList();
             commReqHighList = new RequestList();
-            CommWorker_isRunning = true;
+            CommWorker_isRunning = workerStopped;
         }
 
         //Communicator Add
@@ -823,8 +823,8 @@ namespace Main_App
 
         /// <summary>
         /// Detection runs in two phases. First it clears error and arbitration bits (reset on each
-        /// hit, recovery if they never clear), then it requires a status with no address NAK,
-        /// error, arbitration loss or busy within the retry count.
+        /// hit, recovery if they never clear, unless recovery is what called it), then it requires
+        /// a status with no address NAK, error, arbitration loss or busy within the retry count.
         /// </summary>
         public bool uFT260_I2C_Detect(int i2c_addr)
         {
@@ -850,7 +850,7 @@ namespace Main_App
                 Thread.Sleep(1);
             }
 
-            if (bNoError == false)
+            if (bNoError == false && uFT260_i2c_Recovery_Running == false)
             {
                 uFT260_I2C_Recovery();
             }
@@ -920,7 +920,8 @@ namespace Main_App
 
                 if (CurrentSel_Dev.Hid_write(w_request, w_request.Length) == 0)
                 {
-                    if (uFT260_WaitTransactionComplead().Error == true)
+                    uFT260_I2C_Status done = uFT260_WaitTransactionComplead();
+                    if (done.Error == true || done.Busy == true)
                     {
                         uFT260_I2C_Recovery();
                         return false;
@@ -957,9 +958,10 @@ namespace Main_App
 
                 if (CurrentSel_Dev.Hid_write(r_request, r_request.Length) == 0)
                 {
-                    // A chunk whose status shows an error after the bus goes idle ends the read
-                    // and triggers full recovery.
-                    if (uFT260_WaitTransactionComplead().Error == true)
+                    // A chunk whose status shows an error after the bus goes idle, or that never
+                    // went idle, ends the read and triggers full recovery.
+                    uFT260_I2C_Status done = uFT260_WaitTransactionComplead();
+                    if (done.Error == true || done.Busy == true)
                     {
                         uFT260_I2C_Recovery();
                         return false;

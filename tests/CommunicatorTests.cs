@@ -65,5 +65,32 @@ namespace Main_App.Tests
             device.Answering = false;
             Assert.Equal(Touch_Comm_result.FAIL, Serve(comm, 0x20000000, ReqType.READ, 10).isSuccess);
         }
+
+        [Fact]
+        public void HidToI2c_ClosedDuringALongTransfer_WorkerStopsAfterIt()
+        {
+            var device = new StandInTouchController(StandInTouchController.Connection.HidToI2cBridge, 0x7777, 0xB030, "standin-ft260");
+            var comm = new Communicator_HID_to_I2C(new Management_HID.USBDeviceInfo(device));
+            Thread worker = comm.commWorkerThread;
+            var longRead = new RequestCommunicationItem(null, 0x20000000, ReqType.READ, 16 << 20, null, null);
+            comm.CommWorker_AddRequest(new RequestCommunicationEventArgs(longRead, Communication_Priorty.NORMAL));
+            Thread.Sleep(200);
+
+            comm.Communicator_Close();
+            Assert.True(worker.Join(20000), "the worker kept running after Close");
+        }
+
+        [Fact]
+        public void HidToI2c_BusStaysBusy_DetectEndsAndTransfersFail()
+        {
+            var device = new StandInTouchController(StandInTouchController.Connection.HidToI2cBridge, 0x7777, 0xB030, "standin-ft260") { BusHeld = true };
+            Communicator_HID_to_I2C comm = null;
+            var opening = new Thread(() => comm = new Communicator_HID_to_I2C(new Management_HID.USBDeviceInfo(device))) { IsBackground = true };
+            opening.Start();
+            Assert.True(opening.Join(60000), "detect and recovery kept calling each other");
+            Assert.Equal(USB_INTERFACE_READY_STATE.INITIALIZE_FAIL, comm.InitializeReadyState);
+            Assert.Equal(Touch_Comm_result.FAIL, Serve(comm, 0x20000000, ReqType.READ, 10).isSuccess);
+            Assert.Equal(Touch_Comm_result.FAIL, Serve(comm, 0x20000000, ReqType.WRITE, 4, new List<byte> { 1, 2, 3, 4 }).isSuccess);
+        }
     }
 }

@@ -36,6 +36,12 @@ namespace Stubs.TouchController
         /// </summary>
         public bool Answering { get; set; } = true;
 
+        /// <summary>
+        /// While true the FT260 bridge reports its I2C controller and the bus busy, whatever it is
+        /// sent.
+        /// </summary>
+        public bool BusHeld { get; set; }
+
         public StandInTouchController(Connection link, int vendorId, int productId, string path)
         {
             Link = link;
@@ -270,6 +276,7 @@ namespace Stubs.TouchController
             private const byte STATUS_ERROR = 0x02;
             private const byte STATUS_ADDR_NACK = 0x04;
             private const byte STATUS_IDLE = 0x20;
+            private const byte STATUS_HELD = 0x41;
             private const byte FLAG_START = 0x02;
 
             private bool i2cEnabled;
@@ -293,7 +300,7 @@ namespace Stubs.TouchController
                         Buffer.BlockCopy(gpio, 0, b, offset + 1, gpio.Length);
                         break;
                     case 0xC0:
-                        b[offset + 1] = busStatus;
+                        b[offset + 1] = controller.BusHeld ? STATUS_HELD : busStatus;
                         b[offset + 2] = (byte)(speedKhz & 0xFF);
                         b[offset + 3] = (byte)(speedKhz >> 8);
                         break;
