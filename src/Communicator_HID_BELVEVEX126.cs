@@ -123,15 +123,15 @@ namespace Main_App
             // leave its loop.
             ARE.Set();
             // Waits at most 800 ms; if the worker is still inside a transfer, the reference is
-            // dropped anyway.
-            commWorkerThread.Join(800);
+            // dropped anyway and the flag stays cleared, so the worker leaves its loop after it.
+            bool workerStopped = commWorkerThread.Join(800);
             commWorkerThread = null;
 
             //큐 정리.
             commReqList = new RequestList();
             commReqHighList = new RequestList();
 
-            CommWorker_isRunning = true;
+            CommWorker_isRunning = workerStopped;
         }
 
         // communicator event defaults 
