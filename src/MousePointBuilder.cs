@@ -733,9 +733,15 @@ namespace Main_App
                     // Then we can get the mouse data with `.Mouse` member.
                     switch (mouseData.Mouse.Buttons)
                     {
+                        case RawMouseButtonFlags.None:
+                        case RawMouseButtonFlags.RightButtonDown:
+                        case RawMouseButtonFlags.RightButtonUp:
+                            // A move without a button or a right-button report is no touch, as in
+                            // DevItemInfo.RawInputDataParsing_Mouse.
+                            return TouchState.Unknown;
                         case RawMouseButtonFlags.LeftButtonUp:
-                            // Only an explicit left-button-up counts as release. Any other flag,
-                            // including none, reads as a press.
+                            // Only an explicit left-button-up counts as release. Any other flag
+                            // reads as a press.
                             return TouchState.Release;
                         default:
                             return TouchState.Press;

@@ -133,6 +133,10 @@ namespace Main_App.Tests
             Assert.Equal(3200, mouse.wXpos);
             Assert.Equal(4200, mouse.wYpos);
             Assert.Equal(255, lastId);
+
+            // A mouse report: a plain move is no touch, a left-button-up a release.
+            Assert.Equal(TouchState.Unknown, MousePointBuilder.getTouchState(new RawInputMouseData { Mouse = new RawMouse { Buttons = RawMouseButtonFlags.None } }));
+            Assert.Equal(TouchState.Release, MousePointBuilder.getTouchState(new RawInputMouseData { Mouse = new RawMouse { Buttons = RawMouseButtonFlags.LeftButtonUp } }));
         }
     }
 }
