@@ -1126,7 +1126,7 @@ namespace Main_App
             if (this.silent_hid_communicator != null)
             {
                 //Hot Plug Thread Enable LOCK (LINE_01 :: for FinishWork)
-                this.silent_hid_communicator.HotPlugThread_Control(new RequestHotPlugThreadEnable(false));
+                this.silent_hid_communicator.HotPlugThread_Control(new RequestHotPlugThreadEnable(enable, withInit));
             }
         }
 
