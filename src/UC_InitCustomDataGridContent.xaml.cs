@@ -58,8 +58,8 @@ namespace Main_App
 
         /// <summary>
         /// Hooks the cell event handler to the static CellItemControlEventInterface and fills the
-        /// singleton from dataGridItem. The handler is added again on every call, so calling this
-        /// more than once makes each cell event reach CellCustomItemEventHandler once per call.
+        /// singleton from dataGridItem. The handler is taken off before it is added, so each cell
+        /// event reaches CellCustomItemEventHandler once however often this is called.
         /// </summary>
         public void DataGridContentBuild(List<CustomDataGridItem> dataGridItem)
         {
@@ -70,6 +70,7 @@ namespace Main_App
             this.DataContext = this.ObjectVariableDataProvider;
 
 
+            InitialCustomDataItemVariables.CellItemControlEventInterface -= CellCustomItemEventHandler;
             InitialCustomDataItemVariables.CellItemControlEventInterface += CellCustomItemEventHandler;
 
             InitialCustomDataItemVariables.Instance.CreateVariable(dataGridItem, null);
