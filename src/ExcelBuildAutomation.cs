@@ -627,8 +627,8 @@ namespace Main_App
                 // back on.
                 excel.DisplayAlerts = isDisplayAlerts;
 
-                // The fileName argument is ignored; the workbook is saved to its current path.
-                wb.Save();
+                // Saved under fileName, which then becomes the workbook's path.
+                wb.SaveAs(fileName);
 
                 excel.DisplayAlerts = true;
             }
