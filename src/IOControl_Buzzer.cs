@@ -377,8 +377,8 @@ namespace Main_App
 
         /// <summary>
         /// Opens the device again and sends the on and play requests without checking their
-        /// results, and always returns true. The old handle is closed before the reopen, and
-        /// CtrlResult must already exist.
+        /// results. It returns false only when the device does not open. The old handle is closed
+        /// before the reopen, and CtrlResult must already exist.
         /// </summary>
         public bool BeepForcePlay(int freq, int duration)
         {
@@ -428,6 +428,14 @@ namespace Main_App
                 // This line throws if CreateFile returns null; the catch below reports that case
                 // on the console.
                 Console.WriteLine("\t\t *** Handle is Invalid State = [" + hIoCtrl.IsInvalid.ToString() + "]");
+                // As in HandleMake, a handle that did not open is dropped, so the next beep opens
+                // the device again, and nothing is played.
+                if (hIoCtrl.IsInvalid)
+                {
+                    hIoCtrl = null;
+                    CtrlResult.InitType = Device_IO_InitType.IS_FAIL;
+                    return false;
+                }
                 Console.WriteLine("\t\t *** Handle Make Pass");
                 if (hIoCtrl != null)
                 {
